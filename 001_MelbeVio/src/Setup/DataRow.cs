@@ -1,0 +1,44 @@
+namespace MelbeVio.Setup
+{
+    public class DataRow
+    {
+
+        public Timeouts timeouts { get; set; }
+
+        public class Timeouts
+        {
+
+            public string timeoutsStyle { get; set; }
+            public int timeoutsPeriod1 { get; set; }
+            public int timeoutsPeriod2 { get; set; }
+            public int timeoutsPeriod3 { get; set; }
+            public int timeoutsPeriod4 { get; set; }
+            public int timeoutsHalf1 { get; set; }
+            public int timeoutsHalf2 { get; set; }
+            public int timeoutsExtraTime { get; set; }
+
+        
+
+        }
+
+
+        public DataRow()
+        {
+            timeouts = new Timeouts();
+        }
+
+        public DataRow(dynamic json) {
+            this.timeouts = new Timeouts();
+            dynamic timeouts = json["timeouts"];
+            if (timeouts["timeoutsStyle"] != null)
+                this.timeouts.timeoutsStyle = timeouts["timeoutsStyle"].ToString();
+            if (timeouts["timeoutsHalf1"] != null)
+                this.timeouts.timeoutsHalf1 = int.Parse(timeouts["timeoutsHalf1"].ToString());
+            if (timeouts["timeoutsHalf2"] != null)
+                this.timeouts.timeoutsHalf2 = int.Parse(timeouts["timeoutsHalf2"].ToString());
+            if (timeouts["timeoutsExtraTime"] != null)
+                this.timeouts.timeoutsExtraTime = int.Parse(timeouts["timeoutsExtraTime"].ToString());
+        }
+
+    }
+}

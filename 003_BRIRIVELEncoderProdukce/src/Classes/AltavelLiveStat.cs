@@ -1,0 +1,49 @@
+using System;
+using System.Text;
+using System.IO;
+using System.Xml.Serialization;
+using System.Windows;
+using BRIRIVEL.Core.Entities.AltavelLiveStat;
+
+namespace BRIRIVEL.Encoder.Produkce.Classes
+{
+    public static class AltavelLiveStat
+    {
+        public static DataRow ReadData()
+        {
+            var wc = new WebClientWithTimeout(3000);
+            wc.Encoding = System.Text.Encoding.UTF8;
+
+            String s;
+            try
+            {
+                String altavelLiveStatData = Settings.WcfDataService.AltavelLiveStatsWebClient.Replace("{VideoId}", Program.VideoId.ToString());
+                s = wc.DownloadString(altavelLiveStatData);
+
+                if (s == "Error")
+                {
+                    return null;
+                }
+            }
+            catch
+            {
+                return null;
+            }
+
+            DataRow result = null;
+            XmlSerializer x = new XmlSerializer(typeof(DataRow));
+            StringReader sr = new StringReader(s);
+            try
+            {
+                result = (DataRow)x.Deserialize(sr);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
+            }
+
+
+            return result;
+        }
+    }
+}
