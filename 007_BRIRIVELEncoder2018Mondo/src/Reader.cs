@@ -166,6 +166,8 @@ namespace BRIRIVEL.Encoder2018.Mondo
                         OnReaderProgress(GetReaderProgress());
                     }
 
+                    FrameStart = -1;
+                    FrameEnd = -1;
                 }
             }
         }

@@ -341,7 +341,7 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
         private int? ParseTwoBytes(int counter)
         {
             var AData = this.DataPacket.Data;
-            if (AData.Length < counter + 2)
+            if (AData.Length < counter + 3)
                 return null;
 
             char b1 = (char)AData[counter + 1];
