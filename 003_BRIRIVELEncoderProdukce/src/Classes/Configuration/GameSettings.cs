@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using BRIRIVEL.Encoder.Produkce.Classes.Action.Type;
-using static BRIRIVEL.Encoder.Produkce.Variables;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Configuration
 {

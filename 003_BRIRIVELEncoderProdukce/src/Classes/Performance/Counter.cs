@@ -71,15 +71,15 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Performance
                 case "Zaznam":
                     TextBoxControl = "TextBoxRecordCpu";
                     //zjisti instance counteru
-                    List<Classes.Data.WmiProcess> processes = Classes.Data.GetRunningFfMpeg();
-                    foreach (Classes.Data.WmiProcess process in processes)
+                    List<Data.WmiProcess> processes = Data.GetRunningFfMpeg();
+                    foreach (Data.WmiProcess process in processes)
                     {
                         string commandLine = process.CommandLine;
                         if (commandLine != null)
                         {
                             if (commandLine.Contains(@"-i \\.\pipe\"))
                             {
-                                string name = Classes.Data.GetProcessInstanceName(process.ProcessId);
+                                string name = Data.GetProcessInstanceName(process.ProcessId);
                                 if (name != null)
                                     PerformanceCounter = new PerformanceCounter("Process", "% Processor Time", name,
                                         true);
@@ -91,8 +91,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Performance
                 case "Streaming":
                     TextBoxControl = "TextBoxStreamingCpu";
                     //zjisti instance counteru
-                    List<Classes.Data.WmiProcess> processes2 = Classes.Data.GetRunningFfMpeg();
-                    foreach (Classes.Data.WmiProcess process in processes2)
+                    List<Data.WmiProcess> processes2 = Data.GetRunningFfMpeg();
+                    foreach (Data.WmiProcess process in processes2)
                     {
                         string commandLine = process.CommandLine;
                         if (commandLine != null
@@ -100,7 +100,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Performance
                             || commandLine.Contains("ingest-1.stream.example:1935")
                             || commandLine.Contains("ingest-2.stream.example:1935")))
                         {
-                            string name = Classes.Data.GetProcessInstanceName(process.ProcessId);
+                            string name = Data.GetProcessInstanceName(process.ProcessId);
                             if (name != null)
                                 PerformanceCounter = new PerformanceCounter("Process", "% Processor Time", name, true);
                         }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
-using BRIRIVEL.Encoder.Produkce.Classes.Overlays;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
 {

@@ -1,4 +1,3 @@
-using DirectShowLib;
 
 using FFMpeg;
 

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using DirectShowLib;
 using System.Windows.Forms;
 using System.Xaml;
 using MelbeVio;
 
 
 using BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic;
-using BRIRIVEL.Encoder.Produkce.Classes.Basketbal.Import;
 
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
@@ -70,8 +68,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
         public static void FillDataFromMelbeVio(Guid layer, string title)
         {
             bool isTypeOfHenrik = Program.IsAnimatedGraphicsAllowed && Program.IsGtZipTemplate;
-            BoxScore.Player p1 = Reader.BoxScoreData.GetTeam1().Players.Where(p => p.pno == 0).Single();
-            BoxScore.Player p2 = Reader.BoxScoreData.GetTeam2().Players.Where(p => p.pno == 0).Single();
+            MelbeVio.BoxScore.Player p1 = Reader.BoxScoreData.GetTeam1().Players.Where(p => p.pno == 0).Single();
+            MelbeVio.BoxScore.Player p2 = Reader.BoxScoreData.GetTeam2().Players.Where(p => p.pno == 0).Single();
             //setting common fields
             FillStatisticField(layer, isTypeOfHenrik ? "prestavka.Text" : "BreakType", title);
 
@@ -112,14 +110,14 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
 
 
-        public static Guid? ShowStatsMelbeVio(Team.Person teamPerson, int DataType, bool IsHomeTeam)
+        public static Guid? ShowStatsMelbeVio(MelbeVio.Team.Person teamPerson, int DataType, bool IsHomeTeam)
         {
             string Name = "";
             if (teamPerson != null) Name = teamPerson.familyName + " " + teamPerson.firstName.Substring(0, 1) + ".";
             Guid? lGraphicGuid = null;
             string Data;
-            List<BoxScore.Player> player;
-            BoxScore.Player p1, p2, p3;
+            List<MelbeVio.BoxScore.Player> player;
+            MelbeVio.BoxScore.Player p1, p2, p3;
             if (Program.IsGtZipTemplate && Program.IsAnimatedGraphicsAllowed)
                 lGraphicGuid = Program.GraphicSettings.LoadAltavelStatInfoLine(DataType);
             else

@@ -1,13 +1,11 @@
 using System;
 using System.Text;
-using DirectShowLib;
 using System.Windows.Forms;
 using System.Xaml;
 using MelbeVio;
 
 
 using BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic;
-using BRIRIVEL.Encoder.Produkce.Classes.Basketbal.Import;
 
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal

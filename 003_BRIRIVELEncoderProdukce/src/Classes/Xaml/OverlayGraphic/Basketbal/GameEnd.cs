@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
-using BRIRIVEL.Encoder.Produkce.Classes.Overlay;
 using BRIRIVEL.Core.Entities;
 using BRIRIVEL.Encoder.Produkce.Classes.Settings;
 

@@ -1,5 +1,4 @@
 using System;
-using BRIRIVEL.Encoder.Produkce.Classes.Overlay;
 using BRIRIVEL.Encoder.Produkce.Classes.Settings;
 using System.Windows.Forms;
 

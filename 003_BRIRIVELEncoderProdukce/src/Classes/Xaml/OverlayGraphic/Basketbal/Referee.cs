@@ -1,6 +1,5 @@
 using System;
 using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
-using BRIRIVEL.Encoder.Produkce.Classes.Overlay;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 {

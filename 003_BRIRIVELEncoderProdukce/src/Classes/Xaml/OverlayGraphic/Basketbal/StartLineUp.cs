@@ -6,9 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
-using BRIRIVEL.Encoder.Produkce.Classes.Overlay;
-using BRIRIVEL.Encoder.Produkce.Classes.Statistics;
-using BRIRIVEL.Encoder.Produkce.Classes.Utils;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 {
@@ -145,7 +142,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                 return;
             }
 
-            Team t = homeTeam ? data.GetTeam1() : data.GetTeam2();
+            MelbeVio.Team.Team t = homeTeam ? data.GetTeam1() : data.GetTeam2();
 
             List<Person> players = t.Players;
             Person coach = t.Coach;
@@ -224,7 +221,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                 return;
             }
 
-            Team t = homeTeam ? data.GetTeam1() : data.GetTeam2();
+            MelbeVio.Team.Team t = homeTeam ? data.GetTeam1() : data.GetTeam2();
 
             List<Person> players = t.Players;
             Person coach = t.Coach;

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text;
 using BRIRIVEL.Encoder.Produkce.Classes.Action;
 using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
-using BRIRIVEL.Encoder.Produkce.Classes.Utilities;
-using vMixTitleLib;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
 {

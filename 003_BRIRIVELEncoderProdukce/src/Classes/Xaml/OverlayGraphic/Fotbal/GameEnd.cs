@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using BRIRIVEL.Encoder.Produkce.Classes.Action;
-using BRIRIVEL.Encoder.Produkce.Classes.Utilities;
-using vMixTitleLib;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
 {

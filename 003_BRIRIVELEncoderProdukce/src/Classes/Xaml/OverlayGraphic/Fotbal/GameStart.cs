@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using BRIRIVEL.Encoder.Produkce.Classes.Utilities;
-using vMixTitleLib;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
 {

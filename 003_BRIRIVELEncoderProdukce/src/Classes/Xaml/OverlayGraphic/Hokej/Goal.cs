@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using BRIRIVEL.Encoder.Produkce.Classes.Action;
-using ExtensionObject;
 using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Hokej {

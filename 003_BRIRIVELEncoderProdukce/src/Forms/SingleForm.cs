@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace BRIRIVEL.Encoder.Produkce.Forms
+{
+    /// <summary>
+    /// Hlavní okno obsluhy během přenosu: spodní řádek a prostřední sloupec.
+    /// </summary>
+    public partial class SingleForm : Form
+    {
+        public SingleForm()
+        {
+            this.InitializeComponent();
+            this.Text = "BRIRIVEL Encoder Produkce - " + Program.TransmisionSettings.HomeTeam.Name + " : " + Program.TransmisionSettings.AwayTeam.Name;
+        }
+    }
+}

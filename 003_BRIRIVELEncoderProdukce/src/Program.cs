@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using BRIRIVEL.Encoder.Produkce.ActionController;
+using BRIRIVEL.Encoder.Produkce.Classes;
+using BRIRIVEL.Encoder.Produkce.Classes.Action;
+using BRIRIVEL.Encoder.Produkce.Classes.Action.List;
+using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
+using BRIRIVEL.Encoder.Produkce.Classes.Controller.UserInterface;
+using BRIRIVEL.Encoder.Produkce.Classes.GameTime;
+using BRIRIVEL.Encoder.Produkce.Classes.Score;
+using BRIRIVEL.Encoder.Produkce.Classes.vMix;
+using BRIRIVEL.Encoder.Produkce.Classes.Xaml;
+using OverlayGraphic = BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic;
+
+namespace BRIRIVEL.Encoder.Produkce
+{
+    /// <summary>
+    /// BRIRIVEL Encoder "Produkce": start aplikace a její stav během přenosu.
+    /// </summary>
+    public static class Program
+    {
+        public static TransmisionSettings TransmisionSettings { get; private set; }
+        public static GraphicSettings GraphicSettings { get; private set; }
+        public static GameSettings GameSettings { get; private set; }
+        public static Vmix VmixSettings { get; private set; }
+        public static Api VmixApi { get; set; }
+
+        public static Manual ManualScore { get; private set; }
+        public static Time GameTime { get; private set; }
+        public static GoalList GoalList { get; private set; }
+        public static PenaltyList PenaltyList { get; private set; }
+        public static AlternationList AlternationList { get; private set; }
+        public static ShootoutList ShootoutList { get; private set; }
+
+        public static PenaltyController PenaltyController { get; private set; }
+        public static ImportController ImportController { get; private set; }
+        public static OverlayGraphics OverlayGraphics { get; private set; }
+        public static Controler UserInterfaceControler { get; private set; }
+
+        public static List<RunTimeInfo> RunTimeInfo { get; } = new List<RunTimeInfo>();
+        public static DateTime EncoderStarted { get; } = DateTime.Now;
+        public static int VideoId { get; private set; }
+        public static bool IsOnline { get; private set; }
+        public static bool IsGtZipTemplate { get; set; }
+        public static bool IsAnimatedGraphicsAllowed { get; private set; }
+
+        public static bool IsStreaming { get; set; }
+        public static DateTime StreamingStarted { get; set; }
+        public static int StreamingReconnectCount { get; set; }
+        public static int CtStreamingReconnectCount { get; set; }
+        public static bool IsRecording { get; set; }
+
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Start();
+            Application.Run(new Forms.SingleForm());
+        }
+
+        /// <summary>
+        /// Načte nastavení přenosu, vytvoří objekty aplikace, načte soubor utkání, nastaví grafiku sportu
+        /// a načte do vMixu šablonu skóre.
+        /// </summary>
+        public static void Start()
+        {
+            foreach (string folder in new[] { "Log", "Logs", "Logo" })
+                Directory.CreateDirectory(Path.Combine(Application.StartupPath, folder));
+
+            XElement settings = XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Config\Settings.xml").Root;
+            VideoId = (int)settings.Attribute("VideoId");
+            IsOnline = (bool)settings.Attribute("IsOnline");
+            IsAnimatedGraphicsAllowed = (bool)settings.Attribute("IsAnimatedGraphicsAllowed");
+            TransmisionSettings = new TransmisionSettings(settings.Element("TransmisionSettings"));
+            Classes.Settings.WcfDataService.Load(settings.Element("WcfDataService"));
+            Classes.Settings.InjectageButton.Load(settings.Element("InjectageButton"));
+
+            GraphicSettings = new GraphicSettings();
+            GameSettings = new GameSettings();
+            GameSettings.Configure();
+            VmixSettings = new Vmix();
+            ManualScore = new Manual();
+            GameTime = new Time();
+            GameTime.Setup();
+            GoalList = new GoalList();
+            PenaltyList = new PenaltyList();
+            AlternationList = new AlternationList();
+            ShootoutList = new ShootoutList();
+            PenaltyController = new PenaltyController();
+            ImportController = new ImportController();
+            OverlayGraphics = new OverlayGraphics();
+            UserInterfaceControler = new Controler();
+
+            XElement players = XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Config\Game\" + VideoId + ".xml").Root.Element("Players");
+            TransmisionSettings.HomeTeam.ParsePlayers(players.Element("Home").Elements("Player"));
+            TransmisionSettings.AwayTeam.ParsePlayers(players.Element("Away").Elements("Player"));
+            TransmisionSettings.HomeTeam.SplitNameIntoTwoLines();
+            TransmisionSettings.AwayTeam.SplitNameIntoTwoLines();
+            GoalList.Load();
+            PenaltyList.Load();
+            AlternationList.Load();
+            ShootoutList.Load();
+
+            ConfigureGraphics();
+
+            VmixApi = Dal.ReadApi();
+            if (VmixApi == null)
+            {
+                WriteErrorLog(true, null, "Nepodařilo se spojit s vMixem (" + VmixSettings.GetApiUrl() + "), grafika nebude k dispozici.");
+                return;
+            }
+            GraphicSettings.ScoreTemplateGuid = Display.LoadXaml(GraphicSettings.ScoreXamlFile);
+        }
+
+        private static void ConfigureGraphics()
+        {
+            switch (TransmisionSettings.SportTypeId)
+            {
+                case 1: OverlayGraphic.Fotbal.Configure.DoIt(); break;
+                case 2: OverlayGraphic.Hazena.Configure.DoIt(); break;
+                case 3: OverlayGraphic.Basketbal.Configure.DoIt(); break;
+                case 4: OverlayGraphic.Florbal.Configure.DoIt(); break;
+                case 5: OverlayGraphic.Volejbal.Configure.DoIt(); break;
+                case 6: OverlayGraphic.Hokej.Configure.DoIt(); break;
+                case 10: OverlayGraphic.Futsal.Configure.DoIt(); break;
+                case 20: OverlayGraphic.Rugby.Configure.DoIt(); break;
+                case 49: OverlayGraphic.AmerickyFotbal.Configure.DoIt(); break;
+                case 59: OverlayGraphic.PlazovaHazena.Configure.DoIt(); break;
+                case (int)BRIRIVEL.Core.Entities.Models.Sport.SportTypeEnum.Tenis: OverlayGraphic.Tenis.Configure.DoIt(); break;
+            }
+        }
+
+        public static void WriteErrorLog(bool showMessage, Exception exception, string message)
+        {
+            string text = message + (exception == null ? "" : Environment.NewLine + exception);
+            Logging.WriteLog(Logging.EncoderRuntimeLogFileName, text);
+            if (showMessage)
+                MessageBox.Show(text, "BRIRIVEL Encoder - chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+    }
+}
