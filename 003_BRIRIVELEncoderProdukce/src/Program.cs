@@ -82,7 +82,8 @@ namespace BRIRIVEL.Encoder.Produkce
             GraphicSettings = new GraphicSettings();
             GameSettings = new GameSettings();
             GameSettings.Configure();
-            VmixSettings = new Vmix();
+            XElement vmix = settings.Element("Vmix");
+            VmixSettings = vmix == null ? new Vmix() : new Vmix { Url = (string)vmix.Attribute("Url"), Port = (int)vmix.Attribute("Port") };
             ManualScore = new Manual();
             GameTime = new Time();
             GameTime.Setup();

@@ -1,4 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Xml.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -63,5 +67,78 @@ namespace BRIRIVEL.Tests
             }
             return done();
         }
+    }
+
+    /// <summary>
+    /// The vMix stand-in (stubs/vMix, built as vmix64 beside the tests) on a free port, one for the whole test run.
+    /// </summary>
+    public static class VmixStandIn
+    {
+        private static readonly Lazy<int> port = new Lazy<int>(() =>
+        {
+            var free = LocalHttp.FreePort();
+            var exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/vMix/bin/Debug/net48/vmix64"));
+            process = Process.Start(new ProcessStartInfo(exe, free.ToString()) { UseShellExecute = false, RedirectStandardOutput = true });
+            process.BeginOutputReadLine();
+            var until = DateTime.Now.AddSeconds(10);
+            while (DateTime.Now < until)
+            {
+                try { using (new TcpClient("127.0.0.1", free)) return free; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            throw new TimeoutException("vmix64 did not start");
+        });
+
+        private static Process process;
+
+        public static int Port => port.Value;
+
+        public static void Stop() => process?.Kill();
+
+        public static XElement State() => XDocument.Load("http://127.0.0.1:" + Port + "/API/").Root;
+    }
+
+    /// <summary>Tests of the program's state: one at a time, with the vMix stand-in stopped after the last.</summary>
+    [Xunit.CollectionDefinition("Program")]
+    public sealed class ProgramCollection : Xunit.ICollectionFixture<ProgramCollection>, IDisposable
+    {
+        public void Dispose() => VmixStandIn.Stop();
+    }
+
+    /// <summary>
+    /// Starts the program's state (Program.Start) on a transmission and a game file written for the test.
+    /// The program reads its settings beside the assembly and its game file beside the executable; under the
+    /// test host these are two folders, so the files go to both.
+    /// </summary>
+    public static class TestProgram
+    {
+        public static readonly string[] Folders = { AppDomain.CurrentDomain.BaseDirectory, Application.StartupPath };
+
+        public static void Start(int sport, int league, string game, string transmision = "", string more = "")
+        {
+            var settings = $@"<Settings VideoId=""0"" IsOnline=""true"" IsAnimatedGraphicsAllowed=""false"">
+  <Vmix Url=""http://127.0.0.1"" Port=""{VmixStandIn.Port}"" />
+  <TransmisionSettings SportTypeId=""{sport}"" SportLeagueId=""{league}"" LeagueName=""Testovací liga"" {transmision}>
+    <HomeTeam Id=""1"" Name=""Domácí tým"" ShortName=""DOM"" UpperColor=""#D30000"" />
+    <AwayTeam Id=""2"" Name=""Hostující tým"" ShortName=""HOS"" UpperColor=""#0F5EC0"" />
+  </TransmisionSettings>
+  <WcfDataService EndGame=""http://127.0.0.1:1/EndGame?VideoId={{VideoId}}"" AltavelLiveStatsWebClient=""http://127.0.0.1:1/Altavel?VideoId={{VideoId}}"" />
+  {more}
+</Settings>";
+            foreach (var folder in Folders)
+            {
+                Directory.CreateDirectory(Path.Combine(folder, "Config", "Game"));
+                File.WriteAllText(Path.Combine(folder, "Config", "Settings.xml"), settings);
+                File.WriteAllText(Path.Combine(folder, "Config", "Game", "0.xml"), "<Game>" + game + "</Game>");
+            }
+            // PhaseList keeps the phases of the first sport it is asked for: one transmission per run of the program.
+            typeof(BRIRIVEL.Encoder.Produkce.Classes.Configuration.PhaseList).GetField("Phases", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            BRIRIVEL.Encoder.Produkce.Program.Start();
+        }
+
+        public static string Players(string home, string away) => $"<Players><Home>{home}</Home><Away>{away}</Away></Players>";
+
+        public static string Player(int id, int number, string lastName, int playerType = 3, bool onBoard = true) =>
+            $@"<Player Id=""{id}"" Number=""{number}"" FirstName=""Jan"" LastName=""{lastName}"" PlayerType=""{playerType}"" Deleted=""false"" Captain=""false"" IsOnBoard=""{onBoard}"" />";
     }
 }
