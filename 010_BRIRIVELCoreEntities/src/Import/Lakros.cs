@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Net;
 using System.Text;
-using PRIVALOR.Tools;
 using Newtonsoft.Json;
 
 namespace BRIRIVEL.Core.Entities.Import

@@ -1,5 +1,3 @@
-using Apollo;
-using Apollo.ExtensionObject;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,5 @@
-using Apollo.ExtensionObject;
 using System;
 using System.Runtime.CompilerServices;
-using BRIRIVEL.Core.Entities.Interfaces;
 
 namespace BRIRIVEL.Core.Entities.SportovniServis
 {

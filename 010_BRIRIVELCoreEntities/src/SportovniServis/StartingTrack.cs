@@ -1,4 +1,3 @@
-using Apollo.ExtensionObject;
 using System.Collections.Generic;
 
 namespace BRIRIVEL.Core.Entities.SportovniServis

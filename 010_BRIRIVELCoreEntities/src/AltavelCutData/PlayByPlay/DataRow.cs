@@ -1,5 +1,4 @@
 using System;
-using Apollo.ExtensionObject;
 
 namespace BRIRIVEL.Core.Entities.AltavelCutData.PlayByPlay;
 

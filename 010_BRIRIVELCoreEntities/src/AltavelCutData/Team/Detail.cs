@@ -1,4 +1,3 @@
-using Apollo.ExtensionObject;
 using Newtonsoft.Json;
 
 namespace BRIRIVEL.Core.Entities.AltavelCutData.Team

@@ -1,4 +1,3 @@
-using Apollo.ExtensionObject;
 using System;
 using System.Collections.Generic;
 using System.Net;
