@@ -50,8 +50,8 @@ public class DataRow
         ActionType = oJson["actionType"];
         Success = oJson["success"];
         SubType = oJson["subType"];
-        Score1 = oJson["score1"];
-        Score2 = oJson["score2"];
+        Score1 = oJson["scoreHome"];
+        Score2 = oJson["scoreAway"];
         if (oJson["teamNumber"] != null) TeamNumber = oJson["teamNumber"];
         if (oJson["pno"] != null) Pno = oJson["pno"];
     }
