@@ -268,7 +268,7 @@ namespace MelbeVio
                 {
                     // message is splited to two proto objects
                     string completText = unProcessedMessagePart + e.ReceivedMessage.Text;
-                    e.ReceivedMessage.Text = completText;
+                    e.ReceivedMessage = new ReceivedMessage() { Text = completText, Received = e.ReceivedMessage.Received };
                     if (e.ReceivedMessage.GetMessageType() != "Unknown")
                     {
                         // found valid messageType for two proto objects
