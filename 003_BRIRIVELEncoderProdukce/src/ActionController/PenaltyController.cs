@@ -21,8 +21,8 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
         public void PrepareActivePelanties()
         {
             TimeSpan currentGameTime = Program.GameTime.GetTimeTotal();
-            var goals = Program.GoalList.GetData().Where(p => !p.Deleted && (p.GetTimeTotal() <= currentGameTime)).OrderBy(p => p.Phase.Id).ThenBy(p => p.GameTime);
-            var penalties = Program.PenaltyList.GetData().Where(p => !p.Deleted && (p.PenaltyType != PenaltyType.Penalty10)).OrderBy(p => p.Phase.Id).ThenBy(p => p.GameTime);
+            var goals = Program.GoalList.GetData().Where(p => !p.Deleted && (p.GetTimeTotal() <= currentGameTime)).OrderBy(p => p.GetTimeTotal());
+            var penalties = Program.PenaltyList.GetData().Where(p => !p.Deleted && (p.PenaltyType != PenaltyType.Penalty10)).OrderBy(p => p.GetTimeTotal());
             var actPenalties = penalties.Where(p => p.GetTimeTotal() <= currentGameTime);
 
             List<Penalty> actPenaltiesList = new List<Penalty>();
@@ -46,7 +46,7 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
                         {
                             if (cancelingPenalty.PenaltyType == PenaltyType.Penalty22)
                             {
-                                if (cancelingPenalty.GetPenaltyRemainingTime() > TimeSpan.FromMinutes(2))
+                                if (cancelingPenalty.GetPenaltyEndTime().Subtract(goalTime) > TimeSpan.FromMinutes(2))
                                 {
                                     cancelingPenalty.CancelFirstPartGameTimeTotal = goalTime;
                                 }
@@ -69,7 +69,7 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
                         {
                             if (cancelingPenalty.PenaltyType == PenaltyType.Penalty22)
                             {
-                                if (cancelingPenalty.GetPenaltyRemainingTime() > TimeSpan.FromMinutes(2))
+                                if (cancelingPenalty.GetPenaltyEndTime().Subtract(goalTime) > TimeSpan.FromMinutes(2))
                                 {
                                     cancelingPenalty.CancelFirstPartGameTimeTotal = goalTime;
                                 }

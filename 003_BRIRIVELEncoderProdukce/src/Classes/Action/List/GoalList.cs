@@ -30,7 +30,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
         {
             int homeScore = 0;
             int awayScore = 0;
-            foreach (var goal in Program.GoalList.GetData().OrderBy(p => p.Phase.Id).ThenBy(p => p.GameTime))
+            foreach (var goal in Program.GoalList.GetData().OrderBy(p => p.GetTimeTotal()))
             {
                 if (!goal.Deleted)
                 {

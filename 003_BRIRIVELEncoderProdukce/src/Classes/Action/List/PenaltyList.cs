@@ -70,12 +70,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
 
         private CardType GetLastPlayerCard(Player player)
         {
-            TimeSpan GameTime = Program.GameTime.GetTime();
-            int phaseId = Program.ManualScore.GamePhase.Id;
+            TimeSpan GameTime = Program.GameTime.GetTimeTotal();
             Penalty res = Program.PenaltyList.GetData().Where(p => !p.Deleted &&
                 p.Player == player &&
-                p.Phase.Id <= phaseId &&
-                p.GameTime <= GameTime)
+                p.GetTimeTotal() <= GameTime)
                 .OrderByDescending(p => p.GetTimeTotal()).FirstOrDefault();
             if (res == null)
                 return CardType.None;
