@@ -35,7 +35,7 @@ namespace BRIRIVEL.Tests
             var team = new Team();
             team.ParsePlayers(game.Element("Players").Element("Home").Elements("Player"));
             Assert.Equal(new[] { "1 Jan Brankář", "99 Jan Střelec" }, team.Players.Select(p => p.GetDisplayName()));
-            Assert.Equal(PlayerType.Goaler, team.Players[0].PlayerType);
+            Assert.Equal("Brankář", team.Players[0].GetPlayerType());
             Assert.True(team.Players[1].Captain && team.Players[1].StartingGrid && !team.Players[1].IsOnBoard);
             team.ParsePlayers(game.Element("Players").Element("Away").Elements("Player"));
             Assert.Equal("Jiří Šťastný", team.Players[1].GetFullName());
