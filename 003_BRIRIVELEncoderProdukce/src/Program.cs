@@ -93,6 +93,7 @@ namespace BRIRIVEL.Encoder.Produkce
             ShootoutList = new ShootoutList();
             PenaltyController = new PenaltyController();
             ImportController = new ImportController();
+            ImportController.Load();
             OverlayGraphics = new OverlayGraphics();
             UserInterfaceControler = new Controler();
 
@@ -107,6 +108,11 @@ namespace BRIRIVEL.Encoder.Produkce
             ShootoutList.Load();
 
             ConfigureGraphics();
+
+            if (ImportController.IsImportBasketbalMelbeVio())
+                MelbeVio.Reader.Connect(ImportController.ImportSetting.MelbeVio.IpAddress, ImportController.ImportSetting.MelbeVio.Port);
+            if (ImportController.IsImportBasketbalMondo() && ImportController.ImportSetting.Mondo.PortOpen)
+                ImportController.ImportSetting.Mondo.MondoReader.Connect(ImportController.ImportSetting.Mondo.PortName);
 
             VmixApi = Dal.ReadApi();
             if (VmixApi == null)

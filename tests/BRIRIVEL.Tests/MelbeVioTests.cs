@@ -15,7 +15,7 @@ namespace BRIRIVEL.Tests
 {
     public class MelbeVioTests
     {
-        const string Teams = "{'type':'teams','teams':[{'teamNumber':1,'detail':{'teamCode':'USK','teamName':'USK Praha'},'coach':{'firstName':'Petr','familyName':'Dvorak'},"
+        internal const string Teams = "{'type':'teams','teams':[{'teamNumber':1,'detail':{'teamCode':'USK','teamName':'USK Praha'},'coach':{'firstName':'Petr','familyName':'Dvorak'},"
             + "'players':[{'pno':5,'firstName':'Jan','familyName':'Novak','shirtNumber':7,'starter':1,'captain':1,'active':1}]},"
             + "{'teamNumber':2,'detail':{'teamCode':'NYM','teamName':'Nymburk'},'players':[{'pno':3,'firstName':'Ota','familyName':'Kral','shirtNumber':12}]}]}";
         const string BoxScore = "{'type':'boxscore','teams':[{'teamNumber':1,'total':{'players':[{'pno':5,'sPoints':14,'sTwoPointersMade':4,'sTwoPointersAttempted':8,'sTwoPointersPercentage':0.5,"
@@ -185,7 +185,7 @@ namespace BRIRIVEL.Tests
 
         /// <summary>The scorer's feed for one test: a TcpListener on 127.0.0.1 that sends the messages it is given.
         /// It records every event of the static MelbeVio.Reader while it lives, and leaves the Reader disconnected and unsubscribed.</summary>
-        private sealed class Feed : IDisposable
+        internal sealed class Feed : IDisposable
         {
             private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             private TcpClient client;
@@ -205,10 +205,19 @@ namespace BRIRIVEL.Tests
                 }
             }
 
+            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+
             /// <summary>Connects the Reader to this feed and returns the client's first line, its request.</summary>
             public string Connect()
             {
-                Reader.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+                Reader.Connect("127.0.0.1", Port);
+                return Accept();
+            }
+
+            /// <summary>Takes the Reader's connection and returns its first line, its request.</summary>
+            public string Accept()
+            {
+                if (!Wait(listener.Pending)) throw new TimeoutException("the Reader did not connect");
                 client = listener.AcceptTcpClient();
                 return new StreamReader(client.GetStream()).ReadLine();
             }
