@@ -54,24 +54,24 @@ namespace BRIRIVEL.Encoder.Produkce
         public static bool IsRecording { get; set; }
 
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Start();
+            Start(args.Length > 0 ? args[0] : @"Config\Settings.xml");
             Application.Run(new Forms.SingleForm());
         }
 
         /// <summary>
         /// Načte nastavení přenosu, vytvoří objekty aplikace, načte soubor utkání, nastaví grafiku sportu
-        /// a načte do vMixu šablonu skóre.
+        /// a načte do vMixu šablonu skóre. Soubor nastavení je relativní ke složce programu.
         /// </summary>
-        public static void Start()
+        public static void Start(string settingsFile = @"Config\Settings.xml")
         {
             foreach (string folder in new[] { "Log", "Logs", "Logo" })
                 Directory.CreateDirectory(Path.Combine(Application.StartupPath, folder));
 
-            XElement settings = XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Config\Settings.xml").Root;
+            XElement settings = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settingsFile)).Root;
             VideoId = (int)settings.Attribute("VideoId");
             IsOnline = (bool)settings.Attribute("IsOnline");
             IsAnimatedGraphicsAllowed = (bool)settings.Attribute("IsAnimatedGraphicsAllowed");
@@ -96,7 +96,8 @@ namespace BRIRIVEL.Encoder.Produkce
             OverlayGraphics = new OverlayGraphics();
             UserInterfaceControler = new Controler();
 
-            XElement players = XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Config\Game\" + VideoId + ".xml").Root.Element("Players");
+            XElement game = XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Config\Game\" + VideoId + ".xml").Root;
+            XElement players = game.Element("Players");
             TransmisionSettings.HomeTeam.ParsePlayers(players.Element("Home").Elements("Player"));
             TransmisionSettings.AwayTeam.ParsePlayers(players.Element("Away").Elements("Player"));
             TransmisionSettings.HomeTeam.SplitNameIntoTwoLines();
@@ -105,6 +106,9 @@ namespace BRIRIVEL.Encoder.Produkce
             PenaltyList.Load();
             AlternationList.Load();
             ShootoutList.Load();
+            List<Phase> phases = PhaseList.GetPhases();
+            if (phases != null) // fáze uložená v souboru utkání, jinak první fáze sportu
+                UserInterfaceControler.SetNewPeriodEvent(phases.Find(p => p.Id == (int?)game.Element("GamePhase")?.Attribute("Id")) ?? phases[0]);
 
             ConfigureGraphics();
 

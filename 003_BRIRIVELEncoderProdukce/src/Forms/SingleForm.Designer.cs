@@ -30,6 +30,10 @@ namespace BRIRIVEL.Encoder.Produkce.Forms
         {
             this.PanelBottomRow = new System.Windows.Forms.Panel();
             this.PanelCenterColumn = new System.Windows.Forms.FlowLayoutPanel();
+            this.penaltyList1 = new BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.PenaltyList();
+            this.alternationList1 = new BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.AlternationList();
+            this.penaltyShootOut1 = new BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.PenaltyShootOut();
+            this.PanelCenterColumn.SuspendLayout();
             this.SuspendLayout();
             // 
             // PanelBottomRow
@@ -43,11 +47,32 @@ namespace BRIRIVEL.Encoder.Produkce.Forms
             // PanelCenterColumn
             // 
             this.PanelCenterColumn.AutoScroll = true;
+            this.PanelCenterColumn.Controls.Add(this.penaltyList1);
+            this.PanelCenterColumn.Controls.Add(this.alternationList1);
+            this.PanelCenterColumn.Controls.Add(this.penaltyShootOut1);
             this.PanelCenterColumn.Dock = System.Windows.Forms.DockStyle.Fill;
             this.PanelCenterColumn.Location = new System.Drawing.Point(0, 0);
             this.PanelCenterColumn.Name = "PanelCenterColumn";
             this.PanelCenterColumn.Size = new System.Drawing.Size(1360, 520);
             this.PanelCenterColumn.TabIndex = 1;
+            // 
+            // penaltyList1
+            // 
+            this.penaltyList1.Margin = new System.Windows.Forms.Padding(0);
+            this.penaltyList1.Name = "penaltyList1";
+            this.penaltyList1.TabIndex = 0;
+            // 
+            // alternationList1
+            // 
+            this.alternationList1.Margin = new System.Windows.Forms.Padding(0);
+            this.alternationList1.Name = "alternationList1";
+            this.alternationList1.TabIndex = 1;
+            // 
+            // penaltyShootOut1
+            // 
+            this.penaltyShootOut1.Margin = new System.Windows.Forms.Padding(0);
+            this.penaltyShootOut1.Name = "penaltyShootOut1";
+            this.penaltyShootOut1.TabIndex = 2;
             // 
             // SingleForm
             // 
@@ -59,6 +84,7 @@ namespace BRIRIVEL.Encoder.Produkce.Forms
             this.Name = "SingleForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "BRIRIVEL Encoder Produkce";
+            this.PanelCenterColumn.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -67,5 +93,8 @@ namespace BRIRIVEL.Encoder.Produkce.Forms
 
         private System.Windows.Forms.Panel PanelBottomRow;
         private System.Windows.Forms.FlowLayoutPanel PanelCenterColumn;
+        private BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.PenaltyList penaltyList1;
+        private BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.AlternationList alternationList1;
+        private BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.PenaltyShootOut penaltyShootOut1;
     }
 }

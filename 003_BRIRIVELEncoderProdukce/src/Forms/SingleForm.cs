@@ -11,6 +11,10 @@ namespace BRIRIVEL.Encoder.Produkce.Forms
         {
             this.InitializeComponent();
             this.Text = "BRIRIVEL Encoder Produkce - " + Program.TransmisionSettings.HomeTeam.Name + " : " + Program.TransmisionSettings.AwayTeam.Name;
+            this.penaltyList1.Setup();
+            this.alternationList1.Setup();
+            this.penaltyShootOut1.Setup();
+            this.penaltyShootOut1.Visible = Program.ManualScore.GamePhase != null && Program.ManualScore.GamePhase.IsPenaltyShootOut;
         }
     }
 }

@@ -31,6 +31,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             this.FlpActions = new System.Windows.Forms.FlowLayoutPanel();
             this.LabelTitle = new System.Windows.Forms.Label();
             this.editAlternation1 = new BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.EditAlternation.EditAlternation();
+            this.ButtonEdableEdit = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // FlpActions
@@ -75,10 +76,22 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             this.editAlternation1.Title = "Úprava akce";
             this.editAlternation1.Visible = false;
             // 
+            // ButtonEdableEdit
+            // 
+            this.ButtonEdableEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.ButtonEdableEdit.Location = new System.Drawing.Point(373, 3);
+            this.ButtonEdableEdit.Name = "ButtonEdableEdit";
+            this.ButtonEdableEdit.Size = new System.Drawing.Size(75, 23);
+            this.ButtonEdableEdit.TabIndex = 21;
+            this.ButtonEdableEdit.Text = "Upravit";
+            this.ButtonEdableEdit.UseVisualStyleBackColor = true;
+            this.ButtonEdableEdit.Click += new System.EventHandler(this.ButtonEdableEdit_Click);
+            // 
             // AlternationList
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.ButtonEdableEdit);
             this.Controls.Add(this.LabelTitle);
             this.Controls.Add(this.editAlternation1);
             this.Controls.Add(this.FlpActions);
@@ -95,5 +108,6 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
         private System.Windows.Forms.FlowLayoutPanel FlpActions;
         private System.Windows.Forms.Label LabelTitle;
         private EditAlternation.EditAlternation editAlternation1;
+        private System.Windows.Forms.Button ButtonEdableEdit;
     }
 }

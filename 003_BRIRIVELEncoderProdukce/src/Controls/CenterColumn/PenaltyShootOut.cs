@@ -52,6 +52,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             GroupBoxInfo.Text = Program.ShootoutList.GetData().Count == 0 ? "Na exekuci jde" : "Průběžný stav";
 
             Program.ShootoutList.AddRecord(e.Shootout);
+            Program.ShootoutList.Save();
             RenderShootouts(true);
             RenderShootoutScore();
             ShootOutsHome.Setup();
@@ -78,6 +79,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
 
         private void OneExecutor_ShootoutChange(object sender, Executor.ShootoutEventArgs e)
         {
+            Program.ShootoutList.Save();
             RenderShootouts(true);
             RenderShootoutScore();
             ShootOutsHome.Setup();
@@ -112,6 +114,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
         {
             var homeGoalscount = Program.ShootoutList.GetData().Where(p => p.IsHomeTeam == true && p.Success == true).Count();
             var awayGoalscount = Program.ShootoutList.GetData().Where(p => p.IsHomeTeam == false && p.Success == true).Count();
+            TextBoxShootoutHome.Visible = TextBoxShootoutAway.Visible = Program.ShootoutList.GetData().Count != 0;
             TextBoxShootoutHome.Text = homeGoalscount.ToString();
             TextBoxShootoutAway.Text = awayGoalscount.ToString();
         }
