@@ -54,24 +54,24 @@ namespace BRIRIVEL.Encoder.Produkce
         public static bool IsRecording { get; set; }
 
         [STAThread]
-        static void Main(string[] args)
+        static void Main()
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Start(args.Length > 0 ? args[0] : @"Config\Settings.xml");
+            Start();
             Application.Run(new Forms.SingleForm());
         }
 
         /// <summary>
         /// Načte nastavení přenosu, vytvoří objekty aplikace, načte soubor utkání, nastaví grafiku sportu
-        /// a načte do vMixu šablonu skóre. Soubor nastavení je relativní ke složce programu.
+        /// a načte do vMixu šablonu skóre.
         /// </summary>
-        public static void Start(string settingsFile = @"Config\Settings.xml")
+        public static void Start()
         {
             foreach (string folder in new[] { "Log", "Logs", "Logo" })
                 Directory.CreateDirectory(Path.Combine(Application.StartupPath, folder));
 
-            XElement settings = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settingsFile)).Root;
+            XElement settings = XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Config\Settings.xml").Root;
             VideoId = (int)settings.Attribute("VideoId");
             IsOnline = (bool)settings.Attribute("IsOnline");
             IsAnimatedGraphicsAllowed = (bool)settings.Attribute("IsAnimatedGraphicsAllowed");

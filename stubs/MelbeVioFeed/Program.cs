@@ -37,6 +37,7 @@ namespace MelbeVioFeed
                         while ((line = reader.ReadLine()) != null && !line.Contains("\"parameters\"")) { }
                         if (line == null)
                             continue;
+                        Console.WriteLine("MelbeVioFeed: žádost " + line);
                         var bytes = Encoding.UTF8.GetBytes(string.Concat(messages.Select(m => m + "\r\n")));
                         stream.Write(bytes, 0, bytes.Length);
                         Console.WriteLine("MelbeVioFeed: odesláno " + messages.Length + " zpráv");
