@@ -11,7 +11,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml
         public static bool SetXamlText(Guid Overlay, string text, string fieldName)
         {
             //http://127.0.0.1:8088/API/?Function=SetText&Input=aac9429b-06a2-4f87-8d3d-29bad6d4015f&SelectedName=TextBlockName.Text&Value=Hello%20World%21
-            string requestUrl = Program.VmixSettings.GetApiUrl() + "?Function=SetText&Input=" + Overlay.ToString() + "&SelectedName=" + fieldName + "&Value=" + text;
+            string requestUrl = Program.VmixSettings.GetApiUrl() + "?Function=SetText&Input=" + Overlay.ToString() + "&SelectedName=" + fieldName + "&Value=" + Uri.EscapeDataString(Uri.UnescapeDataString(text ?? "")); // texty s & # + (některé už zakódované ručně, např. %2B)
             Dal.MakeCall(requestUrl);
             return true;
         }
