@@ -27,10 +27,12 @@ namespace vMix
         static bool External;
         static double ReplaySpeed = 1;
         static int ReplayEvents;
+        static string Edition = "Pro";
 
         public static void Main(string[] args)
         {
             string prefix = "http://127.0.0.1:" + (args.Length > 0 ? int.Parse(args[0]) : 8088) + "/";
+            if (args.Length > 1) Edition = args[1];
             var listener = new HttpListener();
             listener.Prefixes.Add(prefix);
             listener.Start();
@@ -157,7 +159,7 @@ namespace vMix
         {
             return new XElement("vmix",
                 new XElement("version", "1.0"),
-                new XElement("edition", "Pro"),
+                new XElement("edition", Edition),
                 new XElement("inputs", Inputs.Select(i => new XElement("input",
                     new XAttribute("key", i.Key), new XAttribute("number", Number(i)), new XAttribute("type", i.Type),
                     new XAttribute("title", i.Title), new XAttribute("state", i.State), new XAttribute("position", 0),
