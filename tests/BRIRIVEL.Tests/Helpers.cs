@@ -74,11 +74,12 @@ namespace BRIRIVEL.Tests
     /// </summary>
     public static class VmixStandIn
     {
-        private static readonly Lazy<int> port = new Lazy<int>(() =>
+        private static readonly Lazy<int> port = new Lazy<int>(() => Launch(LocalHttp.FreePort(), "Pro"));
+
+        private static int Launch(int free, string edition)
         {
-            var free = LocalHttp.FreePort();
             var exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/vMix/bin/Debug/net48/vmix64"));
-            process = Process.Start(new ProcessStartInfo(exe, free.ToString()) { UseShellExecute = false, RedirectStandardOutput = true });
+            process = Process.Start(new ProcessStartInfo(exe, free + " \"" + edition + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             process.BeginOutputReadLine();
             var until = DateTime.Now.AddSeconds(10);
             while (DateTime.Now < until)
@@ -87,13 +88,23 @@ namespace BRIRIVEL.Tests
                 catch (SocketException) { Thread.Sleep(100); }
             }
             throw new TimeoutException("vmix64 did not start");
-        });
+        }
 
         private static Process process;
 
         public static int Port => port.Value;
 
         public static void Stop() => process?.Kill();
+
+        /// <summary>Starts the stand-in again, empty, on the same port as another vMix edition, or leaves none running (null).</summary>
+        public static void Restart(string edition)
+        {
+            var free = Port;
+            if (!process.HasExited)
+                process.Kill();
+            process.WaitForExit();
+            if (edition != null) Launch(free, edition);
+        }
 
         public static XElement State() => XDocument.Load("http://127.0.0.1:" + Port + "/API/").Root;
     }
@@ -114,9 +125,9 @@ namespace BRIRIVEL.Tests
     {
         public static readonly string[] Folders = { AppDomain.CurrentDomain.BaseDirectory, Application.StartupPath };
 
-        public static void Start(int sport, int league, string game, string transmision = "", string more = "")
+        public static void Start(int sport, int league, string game, string transmision = "", string more = "", bool animated = false)
         {
-            var settings = $@"<Settings VideoId=""0"" IsOnline=""true"" IsAnimatedGraphicsAllowed=""false"">
+            var settings = $@"<Settings VideoId=""0"" IsOnline=""true"" IsAnimatedGraphicsAllowed=""{(animated ? "true" : "false")}"">
   <Vmix Url=""http://127.0.0.1"" Port=""{VmixStandIn.Port}"" />
   <TransmisionSettings SportTypeId=""{sport}"" SportLeagueId=""{league}"" LeagueName=""Testovací liga"" {transmision}>
     <HomeTeam Id=""1"" Name=""Domácí tým"" ShortName=""DOM"" UpperColor=""#D30000"" />
@@ -131,8 +142,10 @@ namespace BRIRIVEL.Tests
                 File.WriteAllText(Path.Combine(folder, "Config", "Settings.xml"), settings);
                 File.WriteAllText(Path.Combine(folder, "Config", "Game", "0.xml"), "<Game>" + game + "</Game>");
             }
-            // PhaseList keeps the phases of the first sport it is asked for: one transmission per run of the program.
+            // PhaseList keeps the phases of the first sport it is asked for, and only some sports set IsGtZipTemplate:
+            // one transmission per run of the program.
             typeof(BRIRIVEL.Encoder.Produkce.Classes.Configuration.PhaseList).GetField("Phases", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            BRIRIVEL.Encoder.Produkce.Program.IsGtZipTemplate = false;
             BRIRIVEL.Encoder.Produkce.Program.Start();
         }
 

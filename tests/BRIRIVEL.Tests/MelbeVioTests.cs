@@ -185,7 +185,7 @@ namespace BRIRIVEL.Tests
 
         /// <summary>The scorer's feed for one test: a TcpListener on 127.0.0.1 that sends the messages it is given.
         /// It records every event of the static MelbeVio.Reader while it lives, and leaves the Reader disconnected and unsubscribed.</summary>
-        private sealed class Feed : IDisposable
+        internal sealed class Feed : IDisposable
         {
             private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             private TcpClient client;
