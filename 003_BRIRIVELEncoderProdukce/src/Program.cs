@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using BRIRIVEL.Encoder.Produkce.ActionController;
@@ -13,6 +14,7 @@ using BRIRIVEL.Encoder.Produkce.Classes.GameTime;
 using BRIRIVEL.Encoder.Produkce.Classes.Score;
 using BRIRIVEL.Encoder.Produkce.Classes.vMix;
 using BRIRIVEL.Encoder.Produkce.Classes.Xaml;
+using FFMpeg;
 using OverlayGraphic = BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic;
 
 namespace BRIRIVEL.Encoder.Produkce
@@ -39,6 +41,10 @@ namespace BRIRIVEL.Encoder.Produkce
         public static ImportController ImportController { get; private set; }
         public static OverlayGraphics OverlayGraphics { get; private set; }
         public static Controler UserInterfaceControler { get; private set; }
+        public static FfMpegProcess FFMpegProcess { get; private set; }
+        public static FfMpegProcess CtFFMpegProcess { get; private set; }
+        public static StreamInjectage StreamInjectage { get; private set; }
+        public static ActionToReport ActionToReport { get; private set; }
 
         public static List<RunTimeInfo> RunTimeInfo { get; } = new List<RunTimeInfo>();
         public static DateTime EncoderStarted { get; } = DateTime.Now;
@@ -95,6 +101,12 @@ namespace BRIRIVEL.Encoder.Produkce
             ImportController = new ImportController();
             OverlayGraphics = new OverlayGraphics();
             UserInterfaceControler = new Controler();
+            XElement streaming = settings.Element("Streaming");
+            FFMpegProcess = CreateFfMpegProcess(streaming, streaming.Element("Server"));
+            CtFFMpegProcess = CreateFfMpegProcess(streaming, streaming.Element("CtServer"));
+            XElement injectage = settings.Element("StreamInjectage");
+            StreamInjectage = injectage == null ? null : new StreamInjectage(injectage);
+            ActionToReport = new ActionToReport();
 
             XElement players = XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Config\Game\" + VideoId + ".xml").Root.Element("Players");
             TransmisionSettings.HomeTeam.ParsePlayers(players.Element("Home").Elements("Player"));
@@ -115,6 +127,40 @@ namespace BRIRIVEL.Encoder.Produkce
                 return;
             }
             GraphicSettings.ScoreTemplateGuid = Display.LoadXaml(GraphicSettings.ScoreXamlFile);
+        }
+
+        /// <summary>
+        /// FFMpeg pro vysílání na server (element Server nebo CtServer s výstupy Stream) podle elementu Streaming:
+        /// program FFMpeg (cesta vůči složce programu), zařízení vMixu a kódování.
+        /// </summary>
+        private static FfMpegProcess CreateFfMpegProcess(XElement streaming, XElement server)
+        {
+            return new FfMpegProcess(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, (string)streaming.Attribute("FfMpeg"))), new FFMpeg.Output.Parameters
+            {
+                VideoDevice = (string)streaming.Attribute("VideoDevice"),
+                AudioDevice = (string)streaming.Attribute("AudioDevice"),
+                RtBufSize = (int)streaming.Attribute("RtBufSize"),
+                InputFps = (double)streaming.Attribute("InputFps"),
+                OutputFps = (double)streaming.Attribute("OutputFps"),
+                KeyFrameFrequency = (int)streaming.Attribute("KeyFrameFrequency"),
+                SoftwareEncoder = (string)streaming.Attribute("SoftwareEncoder"),
+                HardwareEncoder = (string)streaming.Attribute("HardwareEncoder"),
+                AudioCodec = (string)streaming.Attribute("AudioCodec"),
+                StreamingServer = new FFMpeg.Output.Server
+                {
+                    ServerUrl = (string)server.Attribute("ServerUrl"),
+                    Application = (string)server.Attribute("Application"),
+                    StreamName = (string)server.Attribute("StreamName")
+                },
+                Streams = server.Elements("Stream").Select(s => new FFMpeg.Output.Stream
+                {
+                    Width = (int)s.Attribute("Width"),
+                    Height = (int)s.Attribute("Height"),
+                    VideoBitrateKbps = (int)s.Attribute("VideoBitrateKbps"),
+                    Allowed = (bool)s.Attribute("Allowed"),
+                    UseHardwareEncoder = (bool?)s.Attribute("UseHardwareEncoder") ?? false
+                }).ToList()
+            });
         }
 
         private static void ConfigureGraphics()

@@ -13,7 +13,7 @@ namespace FFMpeg
     public class FfMpegProcess
     {
         private readonly string FfMpegPath;
-        private readonly Parameters Parameters;
+        public Parameters Parameters { get; }
         private Process Process;
 
         public event EventHandler<FfMpegExitedEventArgs> FfmpegExited;

@@ -116,14 +116,16 @@ namespace BRIRIVEL.Tests
 
         public static void Start(int sport, int league, string game, string transmision = "", string more = "")
         {
+            // The test's own elements come first: the program reads the first element of a name.
             var settings = $@"<Settings VideoId=""0"" IsOnline=""true"" IsAnimatedGraphicsAllowed=""false"">
+  {more}
   <Vmix Url=""http://127.0.0.1"" Port=""{VmixStandIn.Port}"" />
   <TransmisionSettings SportTypeId=""{sport}"" SportLeagueId=""{league}"" LeagueName=""Testovací liga"" {transmision}>
     <HomeTeam Id=""1"" Name=""Domácí tým"" ShortName=""DOM"" UpperColor=""#D30000"" />
     <AwayTeam Id=""2"" Name=""Hostující tým"" ShortName=""HOS"" UpperColor=""#0F5EC0"" />
   </TransmisionSettings>
-  <WcfDataService EndGame=""http://127.0.0.1:1/EndGame?VideoId={{VideoId}}"" AltavelLiveStatsWebClient=""http://127.0.0.1:1/Altavel?VideoId={{VideoId}}"" />
-  {more}
+  <WcfDataService EndGame=""http://127.0.0.1:1/EndGame?VideoId={{VideoId}}"" AltavelLiveStatsWebClient=""http://127.0.0.1:1/Altavel?VideoId={{VideoId}}"" ActionReport=""http://127.0.0.1:1/ActionReport"" />
+  {Streaming("rtmp://127.0.0.1:1", "rtmp://127.0.0.1:1")}
 </Settings>";
             foreach (var folder in Folders)
             {
@@ -135,6 +137,12 @@ namespace BRIRIVEL.Tests
             typeof(BRIRIVEL.Encoder.Produkce.Classes.Configuration.PhaseList).GetField("Phases", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             BRIRIVEL.Encoder.Produkce.Program.Start();
         }
+
+        /// <summary>The Streaming element: the ffmpeg stand-in (stubs/ffmpeg); the main server has a second rendition, not allowed.</summary>
+        public static string Streaming(string server, string ctServer) => $@"<Streaming FfMpeg=""{Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/ffmpeg/ffmpeg"))}"" VideoDevice=""vMix Video"" AudioDevice=""vMix Audio"" RtBufSize=""100"" InputFps=""25"" OutputFps=""25"" KeyFrameFrequency=""2"" SoftwareEncoder=""libx264"" AudioCodec=""aac"">
+    <Server ServerUrl=""{server}"" Application=""live"" StreamName=""test""><Stream Width=""1024"" Height=""576"" VideoBitrateKbps=""1250"" Allowed=""true"" /><Stream Width=""1280"" Height=""720"" VideoBitrateKbps=""2500"" Allowed=""false"" /></Server>
+    <CtServer ServerUrl=""{ctServer}"" Application=""live"" StreamName=""ct""><Stream Width=""1024"" Height=""576"" VideoBitrateKbps=""1250"" Allowed=""true"" /></CtServer>
+  </Streaming>";
 
         public static string Players(string home, string away) => $"<Players><Home>{home}</Home><Away>{away}</Away></Players>";
 

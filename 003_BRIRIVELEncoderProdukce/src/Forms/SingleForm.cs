@@ -10,6 +10,7 @@ namespace BRIRIVEL.Encoder.Produkce.Forms
         public SingleForm()
         {
             this.InitializeComponent();
+            this.PanelBottomRow.Controls.Add(new BRIRIVEL.Encoder.Produkce.Controls.BottomRow.StatusBar { Dock = DockStyle.Fill });
             this.Text = "BRIRIVEL Encoder Produkce - " + Program.TransmisionSettings.HomeTeam.Name + " : " + Program.TransmisionSettings.AwayTeam.Name;
         }
     }

@@ -10,11 +10,13 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Settings
     {
         public static string AltavelLiveStatsWebClient { get; set; }
         public static string EndGame { get; set; }
+        public static string ActionReport { get; set; }
 
         public static void Load(XElement service)
         {
             AltavelLiveStatsWebClient = (string)service.Attribute("AltavelLiveStatsWebClient");
             EndGame = (string)service.Attribute("EndGame");
+            ActionReport = (string)service.Attribute("ActionReport");
         }
     }
 }

@@ -58,7 +58,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow {
                 }
 
                 // Aktualizace možnosti vidět tlačítko s ovládáním injektáží
-                this.ButtonStartInjectage.Visible = Settings.InjectageButton.ValueInjectageButton && Program.StreamInjectage != null;
+                this.ButtonStartInjectage.Visible = Classes.Settings.InjectageButton.ValueInjectageButton && Program.StreamInjectage != null;
 
 
                 // Datové textace
@@ -155,6 +155,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow {
                 Program.IsStreaming = true;
                 this.RenderStreamingButtonState();
                 Program.FFMpegProcess.StartStreaming();
+                Program.StreamingReconnectCount++;
 
                 this.ReportStartStreaming();
 
@@ -266,7 +267,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow {
                 if (Program.StreamInjectage != null) {
                     if (this.InjectageStarted) this.InjectageStarted = false;
                     this.RenderInjectageButtonText();
-                    this.ButtonStartInjectage.Visible = Settings.InjectageButton.ValueInjectageButton && Program.StreamInjectage != null;
+                    this.ButtonStartInjectage.Visible = Classes.Settings.InjectageButton.ValueInjectageButton && Program.StreamInjectage != null;
                 }
                 if (this.InjectageLayer != null && Program.StreamInjectage != null) {
                     foreach (var item in Program.StreamInjectage.Items) {
@@ -297,13 +298,18 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow {
                 MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question);
 
-            if (res == DialogResult.Yes) {
+            if (res == DialogResult.Yes) this.ReportEndGame();
+        }
+
+        /// <summary>
+        /// Nahlášení konce přenosu službě.
+        /// </summary>
+        private void ReportEndGame() {
                 this.ButtonEndGame.Enabled = false;
-                var url = Settings.WcfDataService.EndGame.Replace("{VideoId}", Program.VideoId.ToString());
+                var url = Classes.Settings.WcfDataService.EndGame.Replace("{VideoId}", Program.VideoId.ToString());
                 var wc = new WebClientWithTimeout();
                 wc.DownloadStringCompleted += WcEndGameReporting_DownloadStringCompleted;
                 wc.DownloadStringAsync(new Uri(url));
-            }
         }
         private void WcEndGameReporting_DownloadStringCompleted(object sender, System.Net.DownloadStringCompletedEventArgs e) {
             if (e.Error != null) {

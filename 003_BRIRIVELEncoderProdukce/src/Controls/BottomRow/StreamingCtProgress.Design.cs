@@ -29,15 +29,26 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
         private DateTime LastReceivedBufferFull = DateTime.Now.AddSeconds(-5);
         private System.ComponentModel.IContainer components = null;
 
-        public StreamingCtProgress()
+        private readonly FfMpegProcess FfMpegProcess;
+        private readonly Func<int> ReconnectCount;
+
+        public StreamingCtProgress() : this(Program.CtFFMpegProcess, () => Program.CtStreamingReconnectCount, "ČT") { }
+
+        /// <summary>
+        /// Sledování procesu FFMpeg: jeho průběh, chyby bufferu, paměť a počet obnovení spojení (reconnectCount).
+        /// </summary>
+        protected StreamingCtProgress(FfMpegProcess process, Func<int> reconnectCount, string server)
         {
             InitializeComponent();
+            FfMpegProcess = process;
+            ReconnectCount = reconnectCount;
+            LabelServer.Text = server;
 
             if (!System.ComponentModel.LicenseManager.UsageMode.Equals(System.ComponentModel.LicenseUsageMode.Designtime))
             {
-                Program.CtFFMpegProcess.ReceivedData += CtFFMpegProcess_ReceivedData;
-                Program.CtFFMpegProcess.RealTimeBufferFull += CtFFMpegProcess_RealTimeBufferFull;
-                Program.CtFFMpegProcess.FfmpegExited += CtFFMpegProcess_FfmpegExited;
+                FfMpegProcess.ReceivedData += CtFFMpegProcess_ReceivedData;
+                FfMpegProcess.RealTimeBufferFull += CtFFMpegProcess_RealTimeBufferFull;
+                FfMpegProcess.FfmpegExited += CtFFMpegProcess_FfmpegExited;
                 timer1.Enabled = true;
             }
         }
@@ -95,7 +106,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
                 if (Program.IsStreaming)
                 {
                     LabelStartedBefore.Text = DateTime.Now.Subtract(Program.StreamingStarted).ToString(@"hh\:mm\:ss\.f");
-                    LabelReconectCount.Text = Program.StreamingReconnectCount.ToString();
+                    LabelReconectCount.Text = ReconnectCount().ToString();
                 }
                 else
                 {
@@ -123,7 +134,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
                     }
                 }
 
-                var p = Program.CtFFMpegProcess;
+                var p = FfMpegProcess;
                 if (FfMpegCounter == null)
                 {
                     if (p.ProcessId.HasValue)
