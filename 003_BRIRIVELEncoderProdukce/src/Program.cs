@@ -63,7 +63,8 @@ namespace BRIRIVEL.Encoder.Produkce
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
+            // Mono vykreslí text popisku s AutoSize (časy vysílání) jen v kompatibilním (GDI+) vykreslování.
+            Application.SetCompatibleTextRenderingDefault(true);
             Start();
             Application.Run(new Forms.SingleForm());
         }
@@ -74,6 +75,8 @@ namespace BRIRIVEL.Encoder.Produkce
         /// </summary>
         public static void Start()
         {
+            // Mono čte výstup každého FFMpeg a čeká na jeho konec vlákny z poolu; HTTP volání (vMix, služba) pool potřebují také.
+            System.Threading.ThreadPool.SetMinThreads(16, 16);
             foreach (string folder in new[] { "Log", "Logs", "Logo" })
                 Directory.CreateDirectory(Path.Combine(Application.StartupPath, folder));
 
