@@ -12,6 +12,10 @@ namespace BRIRIVEL.Encoder.Produkce.Forms
             this.InitializeComponent();
             this.PanelBottomRow.Controls.Add(new BRIRIVEL.Encoder.Produkce.Controls.BottomRow.StatusBar { Dock = DockStyle.Fill });
             this.Text = "BRIRIVEL Encoder Produkce - " + Program.TransmisionSettings.HomeTeam.Name + " : " + Program.TransmisionSettings.AwayTeam.Name;
+            this.penaltyList1.Setup();
+            this.alternationList1.Setup();
+            this.penaltyShootOut1.Setup();
+            this.penaltyShootOut1.Visible = Program.ManualScore.GamePhase != null && Program.ManualScore.GamePhase.IsPenaltyShootOut;
         }
     }
 }
