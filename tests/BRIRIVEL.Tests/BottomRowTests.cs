@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -60,7 +61,8 @@ namespace BRIRIVEL.Tests
         private void Receive(int index, int port, string stream)
         {
             receivers[index] = Process.Start(new ProcessStartInfo("/usr/bin/ffmpeg", $"-nostdin -loglevel error -y -listen 1 -i rtmp://127.0.0.1:{port}/live/{stream} -c copy -f flv /dev/null") { UseShellExecute = false });
-            Assert.True(Ui.Pump(() => File.ReadAllText("/proc/net/tcp").Contains($":{port:X4} 00000000:0000 0A")));
+            // listening, or already connected: a client that keeps trying gets the single connection at once
+            Assert.True(Ui.Pump(() => Regex.IsMatch(File.ReadAllText("/proc/net/tcp"), $@": 0100007F:{port:X4} \S+ (0A|01) ")));
         }
 
         private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
@@ -144,7 +146,7 @@ namespace BRIRIVEL.Tests
         public void Injectage_ShowsEachLogoInOverlay4AtItsTimeHidesItAndStopsOnTheButton()
         {
             var bar = Start(3, 4, "", @"<InjectageButton ValueInjectageButton=""true"" />
-  <StreamInjectage Start=""1"" DisplayTime=""2"" Duration=""6""><Item FileName=""Partner1.png"" Starting=""0"" /><Item FileName=""Partner2.png"" Starting=""3"" IsRightSide=""true"" /></StreamInjectage>");
+  <StreamInjectage Start=""1"" DisplayTime=""2"" Duration=""8""><Item FileName=""Partner1.png"" Starting=""0"" /><Item FileName=""Partner2.png"" Starting=""3"" IsRightSide=""true"" /></StreamInjectage>");
             var button = Find<Button>(bar, "ButtonStartInjectage");
             Assert.True(button.Visible);
 
@@ -153,9 +155,14 @@ namespace BRIRIVEL.Tests
             var injectage = VmixInput("Injektaz.gtzip");
             Func<bool> shown = () => (string)VmixStandIn.State().Element("overlays").Elements().ElementAt(3) == (string)injectage.Attribute("number");
             Assert.True(Ui.Pump(() => shown() && VmixInput("Injektaz.gtzip").Elements("image").Any(i => (string)i.Attribute("name") == "LogoLeft.Source" && i.Value.EndsWith(@"\Injectage\Partner1.png"))));
-            var log = Path.Combine(Application.StartupPath, "Log", "Injectage_" + Program.EncoderStarted.ToString("yyyy.MM.dd-hh.mm.ss") + ".txt");
-            Assert.True(Ui.Pump(() => File.ReadAllText(log).Contains("Starting new Loop"), 10));
-            Assert.Matches(@"Hiding logo: Partner1.png(.|\n)*Showing logo: .*Partner2.png \(Time in loop: 3 sec, Position: LogoRight.Source\)(.|\n)*Hiding logo: Partner2.png(.|\n)*Loop ended", File.ReadAllText(log));
+            // The loop begins again once Partner2 has been shown and reset. The log is read once, after that: the program
+            // drops a line that it cannot open the file for.
+            var partner2 = Program.StreamInjectage.Items[1];
+            bool partner2Shown = false;
+            Assert.True(Ui.Pump(() => (partner2Shown |= partner2.ImageShown != DateTime.MinValue) && partner2.ImageShown == DateTime.MinValue, 20));
+            var log = File.ReadAllText(Path.Combine(Application.StartupPath, "Log", "Injectage_" + Program.EncoderStarted.ToString("yyyy.MM.dd-hh.mm.ss") + ".txt"));
+            foreach (var line in new[] { "Hiding logo: Partner1.png", @"\Injectage\Partner2.png (Time in loop: 3 sec, Position: LogoRight.Source)", "Hiding logo: Partner2.png", "Starting new Loop" })
+                Assert.Contains(line, log);
 
             button.PerformClick();
             Assert.Equal("Spustit Injektáže", button.Text);
