@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using BRIRIVEL.Encoder.Produkce.ActionController;
@@ -13,6 +14,7 @@ using BRIRIVEL.Encoder.Produkce.Classes.GameTime;
 using BRIRIVEL.Encoder.Produkce.Classes.Score;
 using BRIRIVEL.Encoder.Produkce.Classes.vMix;
 using BRIRIVEL.Encoder.Produkce.Classes.Xaml;
+using FFMpeg;
 using OverlayGraphic = BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic;
 
 namespace BRIRIVEL.Encoder.Produkce
@@ -39,6 +41,10 @@ namespace BRIRIVEL.Encoder.Produkce
         public static ImportController ImportController { get; private set; }
         public static OverlayGraphics OverlayGraphics { get; private set; }
         public static Controler UserInterfaceControler { get; private set; }
+        public static FfMpegProcess FFMpegProcess { get; private set; }
+        public static FfMpegProcess CtFFMpegProcess { get; private set; }
+        public static StreamInjectage StreamInjectage { get; private set; }
+        public static ActionToReport ActionToReport { get; private set; }
 
         public static List<RunTimeInfo> RunTimeInfo { get; } = new List<RunTimeInfo>();
         public static DateTime EncoderStarted { get; } = DateTime.Now;
@@ -57,7 +63,8 @@ namespace BRIRIVEL.Encoder.Produkce
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
+            // Mono vykreslí text popisku s AutoSize (časy vysílání) jen v kompatibilním (GDI+) vykreslování.
+            Application.SetCompatibleTextRenderingDefault(true);
             Start();
             Application.Run(new Forms.SingleForm());
         }
@@ -68,6 +75,8 @@ namespace BRIRIVEL.Encoder.Produkce
         /// </summary>
         public static void Start()
         {
+            // Mono čte výstup každého FFMpeg a čeká na jeho konec vlákny z poolu; HTTP volání (vMix, služba) pool potřebují také.
+            System.Threading.ThreadPool.SetMinThreads(16, 16);
             foreach (string folder in new[] { "Log", "Logs", "Logo" })
                 Directory.CreateDirectory(Path.Combine(Application.StartupPath, folder));
 
@@ -96,6 +105,12 @@ namespace BRIRIVEL.Encoder.Produkce
             ImportController.Load();
             OverlayGraphics = new OverlayGraphics();
             UserInterfaceControler = new Controler();
+            XElement streaming = settings.Element("Streaming");
+            FFMpegProcess = CreateFfMpegProcess(streaming, streaming.Element("Server"));
+            CtFFMpegProcess = CreateFfMpegProcess(streaming, streaming.Element("CtServer"));
+            XElement injectage = settings.Element("StreamInjectage");
+            StreamInjectage = injectage == null ? null : new StreamInjectage(injectage);
+            ActionToReport = new ActionToReport();
 
             XElement game = XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + @"\Config\Game\" + VideoId + ".xml").Root;
             XElement players = game.Element("Players");
@@ -125,6 +140,40 @@ namespace BRIRIVEL.Encoder.Produkce
                 return;
             }
             GraphicSettings.ScoreTemplateGuid = Display.LoadXaml(GraphicSettings.ScoreXamlFile);
+        }
+
+        /// <summary>
+        /// FFMpeg pro vysílání na server (element Server nebo CtServer s výstupy Stream) podle elementu Streaming:
+        /// program FFMpeg (cesta vůči složce programu), zařízení vMixu a kódování.
+        /// </summary>
+        private static FfMpegProcess CreateFfMpegProcess(XElement streaming, XElement server)
+        {
+            return new FfMpegProcess(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, (string)streaming.Attribute("FfMpeg"))), new FFMpeg.Output.Parameters
+            {
+                VideoDevice = (string)streaming.Attribute("VideoDevice"),
+                AudioDevice = (string)streaming.Attribute("AudioDevice"),
+                RtBufSize = (int)streaming.Attribute("RtBufSize"),
+                InputFps = (double)streaming.Attribute("InputFps"),
+                OutputFps = (double)streaming.Attribute("OutputFps"),
+                KeyFrameFrequency = (int)streaming.Attribute("KeyFrameFrequency"),
+                SoftwareEncoder = (string)streaming.Attribute("SoftwareEncoder"),
+                HardwareEncoder = (string)streaming.Attribute("HardwareEncoder"),
+                AudioCodec = (string)streaming.Attribute("AudioCodec"),
+                StreamingServer = new FFMpeg.Output.Server
+                {
+                    ServerUrl = (string)server.Attribute("ServerUrl"),
+                    Application = (string)server.Attribute("Application"),
+                    StreamName = (string)server.Attribute("StreamName")
+                },
+                Streams = server.Elements("Stream").Select(s => new FFMpeg.Output.Stream
+                {
+                    Width = (int)s.Attribute("Width"),
+                    Height = (int)s.Attribute("Height"),
+                    VideoBitrateKbps = (int)s.Attribute("VideoBitrateKbps"),
+                    Allowed = (bool)s.Attribute("Allowed"),
+                    UseHardwareEncoder = (bool?)s.Attribute("UseHardwareEncoder") ?? false
+                }).ToList()
+            });
         }
 
         private static void ConfigureGraphics()
