@@ -1,7 +1,4 @@
 using System;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 using BRIRIVEL.Encoder.Produkce.Classes.Action;
 using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
 using BRIRIVEL.Encoder.Produkce.Controls.Component.Action;
@@ -12,86 +9,40 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.EditAlternation
     /// <summary>
     /// Úprava jednoho střídání v místě přehledu: hráči, herní čas, fáze a zda je střídání zrušené
     /// </summary>
-    public partial class EditAlternation : UserControl
+    public partial class EditAlternation : EditActionBase<Alternation, SingleAlternation>
     {
         private Player outgoing;
         private Player incoming;
         private ActionPlayerType choosing;
-
-        public event EventHandler ClosingEditAction;
-
-        /// <summary>
-        /// Upravované střídání
-        /// </summary>
-        public Alternation DataItem { get; set; }
-
-        /// <summary>
-        /// Řádek upravovaného střídání nad úpravou
-        /// </summary>
-        public SingleAlternation SingeActionUc { get; set; }
-
-        public string Title
-        {
-            get { return LabelTitle.Text; }
-            set { LabelTitle.Text = value; }
-        }
 
         public EditAlternation()
         {
             InitializeComponent();
         }
 
-        public void Setup(Alternation alternation)
+        protected override void SetupDetails(Alternation alternation)
         {
-            DataItem = alternation;
             outgoing = alternation.Outgoing;
             incoming = alternation.Incoming;
             ButtonOutgoing.Text = outgoing == null ? "" : outgoing.GetDisplayName();
             ButtonIncoming.Text = incoming == null ? "" : incoming.GetDisplayName();
-            NumericMinutes.Value = (int)alternation.GameTime.TotalMinutes;
-            NumericSeconds.Value = alternation.GameTime.Seconds;
-            ComboBoxPhase.Items.Clear();
-            ComboBoxPhase.Items.AddRange(PhaseList.GetPhases().ToArray());
-            ComboBoxPhase.SelectedItem = alternation.Phase;
             CheckBoxDisabled.Checked = alternation.Deleted;
-
-            if (SingeActionUc == null)
-            {
-                SingeActionUc = new SingleAlternation { Location = new Point(0, 32), Width = Width, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
-                Controls.Add(SingeActionUc);
-            }
-            SingeActionUc.Setup(alternation);
-            FlpPlayers.Hide();
         }
 
         private void ButtonOutgoing_Click(object sender, EventArgs e)
         {
-            ShowPlayers(ActionPlayerType.Outgoing);
+            choosing = ActionPlayerType.Outgoing;
+            ShowPlayers();
         }
 
         private void ButtonIncoming_Click(object sender, EventArgs e)
         {
-            ShowPlayers(ActionPlayerType.Incoming);
+            choosing = ActionPlayerType.Incoming;
+            ShowPlayers();
         }
 
-        private void ShowPlayers(ActionPlayerType actionPlayerType)
+        protected override void PlayerChosen(Player player)
         {
-            choosing = actionPlayerType;
-            Team team = DataItem.IsHomeTeam ? Program.TransmisionSettings.HomeTeam : Program.TransmisionSettings.AwayTeam;
-            FlpPlayers.Show();
-            FlpPlayers.BringToFront();
-            FlpPlayers.Controls.Clear();
-            foreach (Player teamPlayer in team.GetPlayerListForAction())
-            {
-                ActionPerson person = new ActionPerson { Player = teamPlayer, ColorizeButton = true };
-                person.Click += Person_Click;
-                FlpPlayers.Controls.Add(person);
-            }
-        }
-
-        private void Person_Click(object sender, EventArgs e)
-        {
-            Player player = ((ActionPerson)sender).Player;
             if (choosing == ActionPlayerType.Outgoing)
             {
                 outgoing = player;
@@ -102,13 +53,10 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.EditAlternation
                 incoming = player;
                 ButtonIncoming.Text = player.GetDisplayName();
             }
-            FlpPlayers.Hide();
         }
 
-        private void ButtonSave_Click(object sender, EventArgs e)
+        protected override void Save()
         {
-            DataItem.GameTime = new TimeSpan(0, (int)NumericMinutes.Value, (int)NumericSeconds.Value);
-            DataItem.Phase = (Phase)ComboBoxPhase.SelectedItem;
             if (outgoing != DataItem.Outgoing || incoming != DataItem.Incoming)
             {
                 if (!DataItem.Deleted)
@@ -125,12 +73,6 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.EditAlternation
             }
             Program.AlternationList.Save();
             Player.DAL.SavePlayers();
-            ClosingEditAction?.Invoke(this, EventArgs.Empty);
-        }
-
-        private void ButtonCancel_Click(object sender, EventArgs e)
-        {
-            ClosingEditAction?.Invoke(this, EventArgs.Empty);
         }
     }
 }
