@@ -119,6 +119,7 @@ namespace BRIRIVEL.Encoder.Produkce
             TransmisionSettings.HomeTeam.SplitNameIntoTwoLines();
             TransmisionSettings.AwayTeam.SplitNameIntoTwoLines();
             GoalList.Load();
+            GoalList.RaiseListUpdate();
             PenaltyList.Load();
             AlternationList.Load();
             ShootoutList.Load();

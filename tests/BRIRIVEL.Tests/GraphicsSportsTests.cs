@@ -187,22 +187,22 @@ namespace BRIRIVEL.Tests
         [Fact]
         public void Floorball_GoalTitleAndBreakPagesNameTheScorerWithTheScoreAndTime()
         {
-            TestProgram.Start(4, 34, Shown.Game());
+            // the goals of the game file carry their running score from the start
+            TestProgram.Start(4, 34, Shown.Game(Shown.Goal(1, true, 12, "00:00:00") + Shown.Goal(2, false, 22, "00:05:00")));
             Phase(0);
-            Program.GoalList.AddRecord(new BRIRIVEL.Encoder.Produkce.Classes.Action.Goal { IsHomeTeam = true, Shooter = Program.TransmisionSettings.HomeTeam.Players[1] });
             Guid key = Guid.Empty;
             Program.OverlayGraphics.OverlayGraphicsChange += (s, e) => key = e.Key;
 
-            Program.OverlayGraphics.ShowGoalOverlay(Program.GoalList.GetData()[0]);
+            Program.OverlayGraphics.ShowGoalOverlay(Program.GoalList.GetData()[1]);
 
             var goal = Shown.Input(key);
-            Assert.Equal("JAN STŘELEC", goal.Field("GoalShooterName"));
-            Assert.Equal("1:0", goal.Field("GoalScore"));
-            Assert.Equal("0:00", goal.Field("GoalTime"));
+            Assert.Equal("JAN OBRÁNCE", goal.Field("GoalShooterName"));
+            Assert.Equal("1:1", goal.Field("GoalScore"));
+            Assert.Equal("5:00", goal.Field("GoalTime"));
             Assert.Equal(1, G.Florbal.GameBreak.GetGoalerListPageCount());
             G.Florbal.GameBreak.GetGoalerListPageTexts(1, out var home, out var away);
             Assert.Equal(new[] { "1-0  0:00 JAN STŘELEC" }, home);
-            Assert.Empty(away);
+            Assert.Equal(new[] { "1-1  5:00 JAN OBRÁNCE" }, away);
         }
 
         [Fact]
