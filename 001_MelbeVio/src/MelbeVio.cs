@@ -640,7 +640,7 @@ namespace MelbeVio
                 var packetData = Encoding.UTF8.GetString(buffer,
                     0, bytesRead);
                 OnReceivedPacket(new ReceivedPacketEventArgs() { Data = packetData, Received = DateTime.Now });
-                string[] packetParts = Regex.Split(packetData, @"}\s*?\r\n");
+                string[] packetParts = Regex.Split(packetData, @"(?<=})\s*?\r\n");
                 System.Diagnostics.Debug.WriteLine("MelbeVio.ReceiveCallback Message Count: " + packetParts.Length.ToString());
                 foreach (var packetPart in packetParts)
                 {

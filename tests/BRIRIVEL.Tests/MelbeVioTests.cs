@@ -24,6 +24,8 @@ namespace BRIRIVEL.Tests
             + "{'teamNumber':2,'total':{'players':[{'pno':3,'sPoints':20,'sSteals':4}],'team':{'sPoints':78}}}]}";
         const string StatusPeriod4 = "{'type':'status','clock':'00:00:00','clockRunning':0,'period':{'current':4,'periodType':'REGULAR'},'possession':1,'possessionArrow':2,"
             + "'scores':[{'teamNumber':1,'score':70,'timeoutsRemaining':1,'fouls':2,'teamFouls':2},{'teamNumber':2,'score':72,'timeoutsRemaining':3,'fouls':3,'teamFouls':3}]}";
+        // ends in an object inside it: "}}"
+        const string Setup = "{'type':'setup','timeouts':{'timeoutsStyle':'HALF','timeoutsHalf2':3}}";
         const string StatusOvertime1 = "{'type':'status','clock':'04:59:50','clockRunning':1,'period':{'current':1,'periodType':'OVERTIME'},'possession':2,'possessionArrow':1,"
             + "'scores':[{'teamNumber':1,'score':80,'timeoutsRemaining':1,'fouls':4,'teamFouls':4},{'teamNumber':2,'score':78,'timeoutsRemaining':-1,'fouls':5,'teamFouls':5}]}";
 
@@ -34,8 +36,8 @@ namespace BRIRIVEL.Tests
             {
                 Assert.Contains("\"type\": \"parameters\"", feed.Connect());
                 Assert.Single(feed.Of<EventArgs>("Connected"));
-                feed.Send(Teams, BoxScore, StatusPeriod4);
-                Assert.True(feed.Wait(() => feed.Of<ReceivedMessageEventArgs>("ReceivedMessage").Count == 3));
+                feed.Send(Teams, BoxScore, Setup, StatusPeriod4);
+                Assert.True(feed.Wait(() => feed.Of<ReceivedMessageEventArgs>("ReceivedMessage").Count == 4));
 
                 Assert.Equal("USK Praha", Reader.TeamData.GetTeam1().Name);
                 Assert.Equal("NYM", Reader.TeamData.GetTeam2().Shortcut);
@@ -46,6 +48,7 @@ namespace BRIRIVEL.Tests
                 Assert.Equal(0.25, player.sThreePointersPercentage);
                 Assert.Equal(80, Reader.BoxScoreData.GetTeam1().Players.Single(p => p.pno == 0).sPoints);
                 Assert.Equal(3, Reader.BoxScoreData.GetTeamData("sSteals", 1));
+                Assert.Equal(3, Reader.SetupData.DataRow.timeouts.timeoutsHalf2);
                 Assert.Equal(72, Reader.StatusData.Scores.Single(s => s.teamNumber == 2).score);
             }
         }
