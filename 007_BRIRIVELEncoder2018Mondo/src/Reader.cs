@@ -147,6 +147,8 @@ namespace BRIRIVEL.Encoder2018.Mondo
                         {
                             ParseErrors++;
                             OnReaderProgress(GetReaderProgress());
+                            FrameStart = -1;
+                            FrameEnd = -1;
                             break;
                         }
 

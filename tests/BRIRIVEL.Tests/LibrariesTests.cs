@@ -158,6 +158,22 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void MondoReader_AfterAFrameThatFailsToParseReadsTheNextFrame()
+        {
+            var reader = new Reader();
+            var packets = new List<ParsedPacked>();
+            ReaderProgress progress = null;
+            reader.PacketReceived += (s, e) => packets.Add(e.ParsedPacked);
+            reader.ReaderProgress += (s, e) => progress = e;
+
+            reader.ParseBytes(MondoFrame("\x30" + "1"));
+            reader.ParseBytes(new byte[] { 0x0D, 0x0A }.Concat(MondoFrame("\x17" + "012")).ToArray());
+
+            Assert.Equal(12, Assert.Single(packets).HomeScore);
+            Assert.Equal(1, progress.ParseErrors);
+        }
+
+        [Fact]
         public void MondoPacket_TruncatedTwoByteFieldIsNull()
         {
             var packet = new ParsedPacked { DataPacket = new DataPacket { Data = new byte[] { 0x0E, (byte)'5' } } };
