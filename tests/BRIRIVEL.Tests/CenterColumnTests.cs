@@ -136,7 +136,6 @@ namespace BRIRIVEL.Tests
 
                 Assert.Equal("0", Find<TextBox>(panel, "TextBoxShootoutHome").Text);
                 Assert.Equal("1", Find<TextBox>(panel, "TextBoxShootoutAway").Text);
-                Assert.True(Find<TextBox>(panel, "TextBoxShootoutHome").Visible);
             }
             Assert.Equal(new[] { "21", "11" }, GameFile().Element("Shootouts").Elements().Select(s => (string)s.Attribute("ExecutorId")));
         }

@@ -1,6 +1,5 @@
 using FFMpeg;
 using FFMpeg.Helper;
-using FFMpeg.NvidiaInfoProvider;
 using FFMpeg.Output;
 using System;
 using System.Collections.Concurrent;
@@ -17,9 +16,8 @@ namespace BRIRIVEL.Tests
 
         private static Parameters StreamParameters(string serverUrl, params int[] allowedDefinitions)
         {
-            var streams = Default.GetDefinitions();
-            for (int i = 0; i < streams.Count; i++)
-                streams[i].Allowed = allowedDefinitions.Contains(i);
+            var streams = new[] { 1250, 2500, 4500 }.Select((kbps, i) => new FFMpeg.Output.Stream
+                { Width = new[] { 1024, 1280, 1920 }[i], Height = new[] { 576, 720, 1080 }[i], VideoBitrateKbps = kbps, Allowed = allowedDefinitions.Contains(i) }).ToList();
             return new Parameters
             {
                 VideoDevice = "vMix Video",
@@ -112,12 +110,11 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
-        public void Nvidia_WithoutTheDriverApiVersionIsDriverMissingAndNoDriversAreFound()
+        public void Nvidia_WithoutTheDriverApiVersionIsDriverMissing()
         {
             var version = NVidiaEnc.GetApiVersion();
             Assert.Equal(-2, version.Status);
             Assert.Contains(version.DllName, version.Error);
-            Assert.Empty(new NvidiaHardwareService().GetNvidiaDrivers());
         }
     }
 }

@@ -5,7 +5,7 @@ namespace FFMpeg.Helper
 {
   public static  class Default
   {
-      public static List<FFMpeg.Output.Stream> GetDefinitions() {
+      private static List<FFMpeg.Output.Stream> GetDefinitions() {
 
             List<Stream> defs = new List<Stream>();
             Stream def;

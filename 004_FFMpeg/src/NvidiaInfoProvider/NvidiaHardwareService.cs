@@ -98,10 +98,6 @@ namespace FFMpeg.NvidiaInfoProvider
                     }
                 }
             }
-            catch (NotImplementedException)
-            {
-                // WMI na této platformě není (Mono): žádná karta NVIDIA se nenašla
-            }
             catch (Exception ex)
             {
                 throw new InvalidOperationException(

@@ -114,7 +114,6 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
         {
             var homeGoalscount = Program.ShootoutList.GetData().Where(p => p.IsHomeTeam == true && p.Success == true).Count();
             var awayGoalscount = Program.ShootoutList.GetData().Where(p => p.IsHomeTeam == false && p.Success == true).Count();
-            TextBoxShootoutHome.Visible = TextBoxShootoutAway.Visible = Program.ShootoutList.GetData().Count != 0;
             TextBoxShootoutHome.Text = homeGoalscount.ToString();
             TextBoxShootoutAway.Text = awayGoalscount.ToString();
         }
