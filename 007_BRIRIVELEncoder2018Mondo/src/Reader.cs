@@ -125,6 +125,8 @@ namespace BRIRIVEL.Encoder2018.Mondo
                 if (FrameStart > -1 && FrameEnd > -1 && FrameEnd > FrameStart)
                 {
                     var AData = DataByte.Skip((int)FrameStart).Take((int)FrameEnd - (int)FrameStart + 1).ToArray();
+                    FrameStart = -1;
+                    FrameEnd = -1;
                     var DataPacket = new DataPacket();
                     DataPacket.Parse(AData);
                     if(!DataPacket.IsValidCRC)
@@ -147,8 +149,6 @@ namespace BRIRIVEL.Encoder2018.Mondo
                         {
                             ParseErrors++;
                             OnReaderProgress(GetReaderProgress());
-                            FrameStart = -1;
-                            FrameEnd = -1;
                             break;
                         }
 
@@ -168,8 +168,6 @@ namespace BRIRIVEL.Encoder2018.Mondo
                         OnReaderProgress(GetReaderProgress());
                     }
 
-                    FrameStart = -1;
-                    FrameEnd = -1;
                 }
             }
         }

@@ -3,6 +3,7 @@ using FFMpeg.Helper;
 using FFMpeg.Output;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -16,8 +17,12 @@ namespace BRIRIVEL.Tests
 
         private static Parameters StreamParameters(string serverUrl, params int[] allowedDefinitions)
         {
-            var streams = new[] { 1250, 2500, 4500 }.Select((kbps, i) => new FFMpeg.Output.Stream
-                { Width = new[] { 1024, 1280, 1920 }[i], Height = new[] { 576, 720, 1080 }[i], VideoBitrateKbps = kbps, Allowed = allowedDefinitions.Contains(i) }).ToList();
+            var streams = new List<FFMpeg.Output.Stream> {
+                new FFMpeg.Output.Stream { Width = 1024, Height = 576, VideoBitrateKbps = 1250 },
+                new FFMpeg.Output.Stream { Width = 1280, Height = 720, VideoBitrateKbps = 2500 },
+                new FFMpeg.Output.Stream { Width = 1920, Height = 1080, VideoBitrateKbps = 4500 } };
+            for (int i = 0; i < streams.Count; i++)
+                streams[i].Allowed = allowedDefinitions.Contains(i);
             return new Parameters
             {
                 VideoDevice = "vMix Video",
