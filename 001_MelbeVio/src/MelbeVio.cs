@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -341,7 +342,7 @@ namespace MelbeVio
                         {
                             TimeAdjustmentEventArgs args = new TimeAdjustmentEventArgs();
                             args.GameTime = ActionData.DataRow.clock;
-                            args.Value = double.Parse(ActionData.DataRow.value.ToString().Replace(".", ","));
+                            args.Value = double.Parse(ActionData.DataRow.value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
                             OnTimeAdjustment(args);
                         }
 #endregion
@@ -413,7 +414,7 @@ namespace MelbeVio
 #region Turn over
                         if (ActionData.DataRow.actionType == "turnover" && ActionData.DataRow.success == 1 && ActionData.DataRow.pno != 0 &&
                             !string.IsNullOrEmpty(ActionData.DataRow.subType) 
-                            && ActionData.DataRow.deleted == DateTime.MinValue)
+                            && ActionData.DataRow.edited == DateTime.MinValue && ActionData.DataRow.deleted == DateTime.MinValue)
                         {
                             // ! nemusi byt spravny
                             // pretoze ak sa updatuje playerName tak mi go neposle pokial sa nezmeni stat hraca

@@ -2,6 +2,7 @@ using MelbeVio;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -25,7 +26,7 @@ namespace BRIRIVEL.Tests
         const string StatusPeriod4 = "{'type':'status','clock':'00:00:00','clockRunning':0,'period':{'current':4,'periodType':'REGULAR'},'possession':1,'possessionArrow':2,"
             + "'scores':[{'teamNumber':1,'score':70,'timeoutsRemaining':1,'fouls':2,'teamFouls':2},{'teamNumber':2,'score':72,'timeoutsRemaining':3,'fouls':3,'teamFouls':3}]}";
         // ends in an object inside it: "}}"
-        const string Setup = "{'type':'setup','timeouts':{'timeoutsStyle':'HALF','timeoutsHalf2':3}}";
+        const string Setup = "{'type':'setup','timeouts':{'timeoutsStyle':'HALF','timeoutsPeriod1':2,'timeoutsPeriod4':3,'timeoutsHalf2':3}}";
         const string StatusOvertime1 = "{'type':'status','clock':'04:59:50','clockRunning':1,'period':{'current':1,'periodType':'OVERTIME'},'possession':2,'possessionArrow':1,"
             + "'scores':[{'teamNumber':1,'score':80,'timeoutsRemaining':1,'fouls':4,'teamFouls':4},{'teamNumber':2,'score':78,'timeoutsRemaining':-1,'fouls':5,'teamFouls':5}]}";
 
@@ -49,6 +50,7 @@ namespace BRIRIVEL.Tests
                 Assert.Equal(80, Reader.BoxScoreData.GetTeam1().Players.Single(p => p.pno == 0).sPoints);
                 Assert.Equal(3, Reader.BoxScoreData.GetTeamData("sSteals", 1));
                 Assert.Equal(3, Reader.SetupData.DataRow.timeouts.timeoutsHalf2);
+                Assert.Equal("2 3", Reader.SetupData.DataRow.timeouts.timeoutsPeriod1 + " " + Reader.SetupData.DataRow.timeouts.timeoutsPeriod4);
                 Assert.Equal(72, Reader.StatusData.Scores.Single(s => s.teamNumber == 2).score);
             }
         }
@@ -101,9 +103,10 @@ namespace BRIRIVEL.Tests
                     action + "'actionNumber':8,'actionType':'rebound','subType':'defensive','success':1}",
                     "{'type':'action','teamNumber':2,'pno':3,'actionNumber':9,'actionType':'steal','success':1}",
                     action + "'actionNumber':10,'actionType':'turnover','subType':'badpass','success':1}",
+                    action + "'actionNumber':10,'actionType':'turnover','subType':'badpass','success':1," + edited + "}",
                     action + "'actionNumber':11,'actionType':'block','success':1}",
                     "{'type':'action','actionNumber':12,'actionType':'clock','subType':'adjustment','clock':'05:00:00','value':'2'}");
-                Assert.True(feed.Wait(() => feed.Of<ReceivedMessageEventArgs>("ReceivedMessage").Count == 14));
+                Assert.True(feed.Wait(() => feed.Of<ReceivedMessageEventArgs>("ReceivedMessage").Count == 15));
 
                 Assert.Equal(new DateTime(2024, 3, 1, 18, 0, 5), Assert.Single(feed.Of<JumpBallStartingGameEventArgs>("JumpBallStartingGame")).TimeAltavelStats);
                 // only the edited, not deleted, field goals score
@@ -122,6 +125,30 @@ namespace BRIRIVEL.Tests
                 var adjustment = Assert.Single(feed.Of<TimeAdjustmentEventArgs>("TimeAdjustment"));
                 Assert.Equal(TimeSpan.FromMinutes(5), adjustment.GameTime);
                 Assert.Equal(2, adjustment.Value);
+            }
+        }
+
+        [Theory]
+        [InlineData("en-US")]
+        [InlineData("cs-CZ")]
+        public void Action_ClockAdjustmentReadsTheFeedsDecimalDotInAnyCulture(string culture)
+        {
+            var before = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(culture);
+            try
+            {
+                using (var feed = new Feed())
+                {
+                    feed.Connect();
+                    const string adjustment = "{'type':'action','actionType':'clock','subType':'adjustment','clock':'05:00:00',";
+                    feed.Send(adjustment + "'actionNumber':1,'value':'2.5'}", adjustment + "'actionNumber':2,'value':-1.5}");
+                    Assert.True(feed.Wait(() => feed.Of<TimeAdjustmentEventArgs>("TimeAdjustment").Count == 2));
+                    Assert.Equal(new[] { 2.5, -1.5 }, feed.Of<TimeAdjustmentEventArgs>("TimeAdjustment").Select(e => e.Value));
+                }
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = before;
             }
         }
 

@@ -32,6 +32,14 @@ namespace MelbeVio.Setup
             dynamic timeouts = json["timeouts"];
             if (timeouts["timeoutsStyle"] != null)
                 this.timeouts.timeoutsStyle = timeouts["timeoutsStyle"].ToString();
+            if (timeouts["timeoutsPeriod1"] != null)
+                this.timeouts.timeoutsPeriod1 = int.Parse(timeouts["timeoutsPeriod1"].ToString());
+            if (timeouts["timeoutsPeriod2"] != null)
+                this.timeouts.timeoutsPeriod2 = int.Parse(timeouts["timeoutsPeriod2"].ToString());
+            if (timeouts["timeoutsPeriod3"] != null)
+                this.timeouts.timeoutsPeriod3 = int.Parse(timeouts["timeoutsPeriod3"].ToString());
+            if (timeouts["timeoutsPeriod4"] != null)
+                this.timeouts.timeoutsPeriod4 = int.Parse(timeouts["timeoutsPeriod4"].ToString());
             if (timeouts["timeoutsHalf1"] != null)
                 this.timeouts.timeoutsHalf1 = int.Parse(timeouts["timeoutsHalf1"].ToString());
             if (timeouts["timeoutsHalf2"] != null)
