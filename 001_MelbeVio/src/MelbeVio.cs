@@ -147,6 +147,7 @@ namespace MelbeVio
     {
         private static Socket socket;
         private static string unProcessedMessagePart;
+        private static Decoder decoder;
         public static event EventHandler<JumpBallStartingGameEventArgs> JumpBallStartingGame;
         private static void OnJumpBallStartingGame(JumpBallStartingGameEventArgs e)
         {
@@ -522,6 +523,7 @@ namespace MelbeVio
             }
 
             socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            decoder = Encoding.UTF8.GetDecoder();
             IAsyncResult ar = socket.BeginConnect(host, port, null, null);
             OnConnecting(new EventArgs());
             bool success = ar.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(3));
@@ -575,13 +577,13 @@ namespace MelbeVio
                 OnConnectionError(new ConnectionErrorEventArgs() { Exception = ex });
             }
 
-            if (socket.Connected)
+            if (socket != null && socket.Connected)
             {
                 System.Diagnostics.Debug.WriteLine("MelbeVio.Connected");
                 OnConnected(new EventArgs());
 
             }
-            if (socket.Connected)
+            if (socket != null && socket.Connected)
             {
                 Send("{\"type\": \"parameters\",\"types\": \"ac, st, se, mi, te, of, su, box, pbp\"}");
             }
@@ -638,8 +640,9 @@ namespace MelbeVio
                     return;
                 }
                 var buffer = (byte[])ar.AsyncState;
-                var packetData = Encoding.UTF8.GetString(buffer,
-                    0, bytesRead);
+                // the decoder keeps a character whose bytes the next read completes
+                var chars = new char[decoder.GetCharCount(buffer, 0, bytesRead)];
+                var packetData = new string(chars, 0, decoder.GetChars(buffer, 0, bytesRead, chars, 0));
                 OnReceivedPacket(new ReceivedPacketEventArgs() { Data = packetData, Received = DateTime.Now });
                 string[] packetParts = Regex.Split(packetData, @"(?<=})\s*?\r\n");
                 System.Diagnostics.Debug.WriteLine("MelbeVio.ReceiveCallback Message Count: " + packetParts.Length.ToString());
@@ -683,7 +686,7 @@ namespace MelbeVio
                 case 5:
                     return 1;
                 default:
-                    return 0;
+                    return Period > 5 ? 1 : 0;
             }
         }
         private static void UpdateMelbeVioScoreBoard(Status.DataRow dataRow)
