@@ -44,6 +44,7 @@ namespace BRIRIVEL.Encoder2018.HdtReader
         }
 
         private Timer Timer = new Timer { Interval = 1000, Enabled = false };
+        private bool IsReading = false;
 
         public Reader()
         {
@@ -59,6 +60,7 @@ namespace BRIRIVEL.Encoder2018.HdtReader
         public void StartReading(int ms)
         {
             Timer.Interval = ms;
+            IsReading = true;
             Timer.Start();
         }
 
@@ -72,21 +74,30 @@ namespace BRIRIVEL.Encoder2018.HdtReader
 
         private void WebClientTestReading_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (e.Error != null)
             {
                 OnReadError(new ReadErrorEventArgs { Message = e.Error.Message });
-                Timer.Start();
+                if (IsReading) Timer.Start();
             }
             else
             {
-                var result = e.Result;
-                var data = JsonConvert.DeserializeObject<Data>(result);
-                OnDataReceived(new DataReceivedEventArgs { Data = data });
+                try
+                {
+                    var result = e.Result;
+                    var data = JsonConvert.DeserializeObject<Data>(result);
+                    OnDataReceived(new DataReceivedEventArgs { Data = data });
+                }
+                catch (JsonException ex)
+                {
+                    OnReadError(new ReadErrorEventArgs { Message = ex.Message });
+                }
             }
         }
 
         public void StopReading()
         {
+            IsReading = false;
             Timer.Stop();
         }
 
@@ -102,18 +113,26 @@ namespace BRIRIVEL.Encoder2018.HdtReader
 
         private void WebClient_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (e.Error != null)
             {
                 OnReadError(new ReadErrorEventArgs { Message = e.Error.Message });
-                Timer.Start();
+                if (IsReading) Timer.Start();
             }
             else 
             {
-                var result = e.Result;
-                var data = JsonConvert.DeserializeObject<Data>(result);
-                
-                OnDataReceived(new DataReceivedEventArgs { Data = data });
-                Timer.Start();
+                try
+                {
+                    var result = e.Result;
+                    var data = JsonConvert.DeserializeObject<Data>(result);
+                    
+                    OnDataReceived(new DataReceivedEventArgs { Data = data });
+                }
+                catch (JsonException ex)
+                {
+                    OnReadError(new ReadErrorEventArgs { Message = ex.Message });
+                }
+                if (IsReading) Timer.Start();
             }
         }
     }

@@ -56,10 +56,12 @@ namespace BRIRIVEL.Tests
             var refused = "http://127.0.0.1:" + LocalHttp.FreePort() + "/";
             var failing = new HdtReader { DataUrl = refused };
             string error = null;
-            failing.ReadError += (s, e) => error = e.Message;
+            int errors = 0;
+            failing.ReadError += (s, e) => { error = e.Message; errors++; };
             failing.TestReading(refused);
             Assert.True(Ui.Pump(() => error != null));
-            failing.StopReading();
+            // a test read starts no polling (its timer would read DataUrl each second)
+            Assert.False(Ui.Pump(() => errors > 1, 2));
         }
 
         [Fact]
@@ -75,6 +77,43 @@ namespace BRIRIVEL.Tests
                 Assert.True(Ui.Pump(() => periods.Count >= 2));
                 reader.StopReading();
                 Assert.All(periods, p => Assert.Equal("2", p));
+            }
+        }
+
+        [Fact]
+        public void HdtReader_StopReadingDuringADownloadStopsThePolling()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var answer = new ManualResetEventSlim();
+            int requests = 0, received = 0;
+            using (var server = new LocalHttp(r => { Interlocked.Increment(ref requests); answer.Wait(); return Encoding.UTF8.GetBytes("{\"Period\":\"1\"}"); }))
+            {
+                var reader = new HdtReader { DataUrl = server.Url };
+                reader.DataReceived += (s, e) => received++;
+                reader.StartReading(50);
+                Assert.True(Ui.Pump(() => requests == 1));
+                reader.StopReading();
+                answer.Set();
+                Assert.True(Ui.Pump(() => received == 1));
+                Assert.False(Ui.Pump(() => requests > 1, 1));
+            }
+        }
+
+        [Fact]
+        public void HdtReader_AnswerThatIsNotJsonRaisesReadErrorAndThePollingGoesOn()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            int requests = 0;
+            using (var server = new LocalHttp(r => Encoding.UTF8.GetBytes(Interlocked.Increment(ref requests) == 1 ? "<html>502 Bad Gateway</html>" : "{\"Period\":\"3\"}")))
+            {
+                var reader = new HdtReader { DataUrl = server.Url };
+                string error = null, period = null;
+                reader.ReadError += (s, e) => error = e.Message;
+                reader.DataReceived += (s, e) => period = e.Data.Period;
+                reader.StartReading(50);
+                Assert.True(Ui.Pump(() => period != null));
+                reader.StopReading();
+                Assert.NotNull(error);
             }
         }
 
