@@ -149,7 +149,7 @@ namespace BRIRIVEL.Encoder2018.Mondo
                         {
                             ParseErrors++;
                             OnReaderProgress(GetReaderProgress());
-                            break;
+                            continue;
                         }
 
                         foreach(var e in ParsedPacked.UnprocessedEvent)

@@ -210,6 +210,11 @@ namespace BRIRIVEL.Tests
 
             Assert.Equal(12, Assert.Single(packets).HomeScore);
             Assert.Equal(1, progress.ParseErrors);
+
+            // the same in one read
+            reader.ParseBytes(MondoFrame("\x30" + "1").Concat(MondoFrame("\x17" + "013")).ToArray());
+            Assert.Equal(13, packets.Last().HomeScore);
+            Assert.Equal(2, progress.ParseErrors);
         }
 
         [Fact]
