@@ -274,9 +274,11 @@ namespace BRIRIVEL.Encoder2018.Mondo
                     bytes = serialPort.BytesToRead;
                     buffer = new byte[bytes];
                     var receivedBytes = serialPort.Read(buffer, 0, bytes);
+                    Array.Resize(ref buffer, receivedBytes);
                 }
                 catch (Exception ex)
                 {
+                    buffer = new byte[] { };
                     OnReadError(new ReadErrorEventArgs { Message = ex.Message });
                 }
                 FlushToRawLog(buffer);
@@ -292,6 +294,7 @@ namespace BRIRIVEL.Encoder2018.Mondo
             try
             {
                 serialPort.Open();
+                serialPort.DataReceived -= SerialPort_DataReceived;
                 serialPort.DataReceived += SerialPort_DataReceived;
                 Connected = DateTime.Now;
                 CrcErrors = 0;
