@@ -280,14 +280,14 @@ namespace MelbeVio
                     else
                     {
                         // next iteration
-                        unProcessedMessagePart = e.ReceivedMessage.Text.Substring(0, e.ReceivedMessage.Text.Length - 1);
+                        unProcessedMessagePart = e.ReceivedMessage.Text;
                         return;
                     }
                 }
                 else
                 {
                     // 0 level iteration, didnt find valid messageType
-                    unProcessedMessagePart = e.ReceivedMessage.Text.Substring(0, e.ReceivedMessage.Text.Length - 1);
+                    unProcessedMessagePart = e.ReceivedMessage.Text;
                     return;
                 }
             }
@@ -650,14 +650,9 @@ namespace MelbeVio
                 {
                     if (string.IsNullOrWhiteSpace(packetPart))
                         continue;
-                    string valid_packetPart = packetPart;
-                    if (!packetPart.EndsWith("}"))
-                    {
-                        valid_packetPart = packetPart + "}";
-                    }
                     receivedMessage = new ReceivedMessage()
                     {
-                        Text = valid_packetPart,
+                        Text = packetPart,
                         Received = DateTime.Now
                     };
                     OnReceivedMessage(new ReceivedMessageEventArgs() { ReceivedMessage = receivedMessage });  

@@ -166,6 +166,13 @@ namespace BRIRIVEL.Tests
                 Assert.True(feed.Wait(() => feed.Of<ReceivedMessageEventArgs>("ReceivedMessage").Count == 1));
                 Assert.Equal("teams", feed.Of<ReceivedMessageEventArgs>("ReceivedMessage")[0].ReceivedMessage.GetMessageType());
                 Assert.Equal("Nymburk", Reader.TeamData.GetTeam2().Name);
+
+                // a read that ends right after a brace inside the message
+                var afterBrace = text.IndexOf("},") + 1;
+                feed.SendRaw(text.Substring(0, afterBrace));
+                Assert.True(feed.Wait(() => feed.Of<ReceivedPacketEventArgs>("ReceivedPacket").Count == 3));
+                feed.SendRaw(text.Substring(afterBrace) + "\r\n");
+                Assert.True(feed.Wait(() => feed.Of<ReceivedMessageEventArgs>("ReceivedMessage").Count == 2));
             }
         }
 
