@@ -524,6 +524,7 @@ namespace MelbeVio
 
             socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             decoder = Encoding.UTF8.GetDecoder();
+            unProcessedMessagePart = null;
             IAsyncResult ar = socket.BeginConnect(host, port, null, null);
             OnConnecting(new EventArgs());
             bool success = ar.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(3));

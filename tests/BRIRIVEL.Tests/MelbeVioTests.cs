@@ -177,6 +177,26 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void ReceivedMessage_CutByALostConnectionIsNotJoinedToTheNextConnections()
+        {
+            var text = Teams.Replace('\'', '"');
+            using (var feed = new Feed())
+            {
+                feed.Connect();
+                feed.SendRaw(text.Substring(0, 40));
+                Assert.True(feed.Wait(() => feed.Of<ReceivedPacketEventArgs>("ReceivedPacket").Count == 1));
+            }
+            using (var feed = new Feed())
+            {
+                feed.Connect();
+                feed.SendRaw(text.Substring(0, 40));
+                Assert.True(feed.Wait(() => feed.Of<ReceivedPacketEventArgs>("ReceivedPacket").Count == 1));
+                feed.SendRaw(text.Substring(40) + "\r\n");
+                Assert.True(feed.Wait(() => feed.Of<ReceivedMessageEventArgs>("ReceivedMessage").Count == 1));
+            }
+        }
+
+        [Fact]
         public void Connect_RefusedRaisesConnectionError()
         {
             using (var feed = new Feed())
