@@ -7,6 +7,7 @@ using BRIRIVEL.Core.Entities.RestreamChecker;
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Web;
 using System.Web.Hosting;
 using System.Xml.Serialization;
@@ -166,6 +167,24 @@ namespace BRIRIVEL.Tests
             Assert.Equal("Finale", record.VideoName);
             ListedRecords.RemoveRecord(987001);
             Assert.False(ListedRecords.ContainsVideo(987001));
+        }
+
+        [Fact]
+        public void RestreamChecker_RecordsAddedByRequestsAtOnceAreAllKept()
+        {
+            var context = new HttpContext(new SimpleWorkerRequest("/", Path.GetTempPath(), "restream.aspx", "", new StringWriter()));
+            Parallel.For(0, 8, t =>
+            {
+                HttpContext.Current = context;
+                for (int i = 0; i < 2000; i++)
+                {
+                    ListedRecords.AddRecord(988000 + t, "Zapas", new DateTime(2021, 5, 8));
+                    if (i % 100 == 0) Assert.NotEmpty(ListedRecords.GetActiveRecords().Where(r => r.VideoId == 988000 + t));
+                }
+            });
+
+            Assert.Equal(16000, ListedRecords.GetActiveRecords().Count(r => r.VideoId >= 988000 && r.VideoId < 988008));
+            for (int t = 0; t < 8; t++) ListedRecords.RemoveRecord(988000 + t);
         }
 
         [Fact]

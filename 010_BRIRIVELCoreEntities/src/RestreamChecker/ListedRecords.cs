@@ -11,7 +11,8 @@ namespace BRIRIVEL.Core.Entities.RestreamChecker
 
 		public static List<Record> GetActiveRecords()
 		{
-			return ActiveRecords;
+			lock (ActiveRecords)
+				return new List<Record>(ActiveRecords);
 		}
 
 		public static void AddRecord(int videoId, string videoName, DateTime videoDate)
@@ -23,7 +24,8 @@ namespace BRIRIVEL.Core.Entities.RestreamChecker
 				VideoDate = videoDate, 
 				VideoName = videoName, 
 			};
-			ActiveRecords.Add(r);
+			lock (ActiveRecords)
+				ActiveRecords.Add(r);
 		}
 
 		private static string GetUserIp()
@@ -33,13 +35,17 @@ namespace BRIRIVEL.Core.Entities.RestreamChecker
 
 		public static void RemoveRecord(int videoId)
 		{
-			ActiveRecords.RemoveAll(p => p.VideoId == videoId);
+			lock (ActiveRecords)
+				ActiveRecords.RemoveAll(p => p.VideoId == videoId);
 		}
 
 		public static bool ContainsVideo(int videoId)
 		{
-			var item = ActiveRecords.Find(p => p.VideoId == videoId);
-			return item != null;
+			lock (ActiveRecords)
+			{
+				var item = ActiveRecords.Find(p => p.VideoId == videoId);
+				return item != null;
+			}
 		}
 	}
 }
