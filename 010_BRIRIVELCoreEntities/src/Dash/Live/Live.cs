@@ -23,9 +23,8 @@ namespace BRIRIVEL.Core.Entities.Dash.Live
             if (this.Period.AdaptationSets.Where(p => p.IsVideo()).Count() == 0)
                 return "No incoming video stream";
             string output = "";
-            if (this.Period.AdaptationSets.Where(p => p.IsVideo()).Count() == 1)
+            foreach (var video in this.Period.AdaptationSets.Where(p => p.IsVideo()))
             {
-                var video = this.Period.AdaptationSets.Where(p => p.IsVideo()).First();
                 if (video.Representations.Count() == 1)
                 {
                     output += "Video: " + video.GetDimension();
