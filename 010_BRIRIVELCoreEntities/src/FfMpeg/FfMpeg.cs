@@ -14,6 +14,7 @@ namespace BRIRIVEL.Core.Entities.FfMpeg
             foreach (var item in input)
             {
                 list.Add(new Process(item));
+                item.Dispose();
             }
             return list;
         }
@@ -83,13 +84,19 @@ namespace BRIRIVEL.Core.Entities.FfMpeg
 
         private void GetMosForProcess()
         {
-            using (var searcher = new ManagementObjectSearcher("SELECT CommandLine, ReadTransferCount, WriteTransferCount FROM Win32_Process WHERE ProcessId = " + this.Id.ToString()))
+            using (var searcher = new ManagementObjectSearcher("SELECT CommandLine, CreationDate, ReadTransferCount, WriteTransferCount FROM Win32_Process WHERE ProcessId = " + this.Id.ToString()))
             {
                 foreach (ManagementObject item in searcher.Get())
                 {
                     try
                     {
                         this.CommandLine = (string)item["CommandLine"];
+                    }
+                    catch { }
+                    try
+                    {
+                        if (this.StartTime == DateTime.MinValue)
+                            this.StartTime = ManagementDateTimeConverter.ToDateTime((string)item["CreationDate"]);
                     }
                     catch { }
                     try
@@ -121,7 +128,10 @@ namespace BRIRIVEL.Core.Entities.FfMpeg
             for (int i = 0; i < splitted.Length; i++)
             {
                 if (splitted[i] == "-i")
-                    return splitted[i + 1].Replace("/", "\\").Replace("\"", "");
+                {
+                    string rest = string.Join(" ", splitted, i + 1, splitted.Length - i - 1);
+                    return (rest.StartsWith("\"") ? rest.Split('"')[1] : splitted[i + 1]).Replace("/", "\\").Replace("\"", "");
+                }
             }
             return "";
         }
