@@ -119,9 +119,9 @@ namespace BRIRIVEL.Tests
 
             var post = data.GetCutMachinePostData();
 
-            Assert.StartsWith("cut=9&one_video=0&same_fps=0&target_fps=25&count=3&videos[1]=http://127.0.0.1/1.mp4&videos[2]=http://127.0.0.1/pre.mp4", post);
+            Assert.StartsWith("cut=9&one_video=0&same_fps=0&target_fps=25&count=3&videos[1]=http%3a%2f%2f127.0.0.1%2f1.mp4&videos[2]=http%3a%2f%2f127.0.0.1%2fpre.mp4", post);
             Assert.Contains("&intervals[1][video]=1&intervals[1][start]=00:00:00&intervals[1][end]=00:02:00&", post);
-            Assert.Contains("&intervals[1][is_target_fps]=1&intervals[2][image]=http://ws.media-portal.example/CutImages/LeagueRoundImage.ashx?CutLeagueRoundID=33&intervals[2][duration]=00:00:05&intervals[3][video]=2&", post);
+            Assert.Contains("&intervals[1][is_target_fps]=1&intervals[2][image]=http%3a%2f%2fws.media-portal.example%2fCutImages%2fLeagueRoundImage.ashx%3fCutLeagueRoundID%3d33&intervals[2][duration]=00:00:05&intervals[3][video]=2&", post);
             Assert.EndsWith("&intervals[3][end]=00:00:15&intervals[3][has_alpha_start]=0&intervals[3][has_alpha_end]=0&intervals[3][is_alpha]=0&intervals[3][is_target_fps]=0", post);
         }
 

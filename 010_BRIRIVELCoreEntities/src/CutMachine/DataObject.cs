@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using System.IO;
+using System.Web;
 
 
 namespace BRIRIVEL.Core.Entities.CutMachine
@@ -51,7 +52,7 @@ namespace BRIRIVEL.Core.Entities.CutMachine
         {
             get
             {
-                return this.LerisVideo.Where(p => p.IsAdvert == false && p.IsAlpha == 0).Max(p => p.Fps);
+                return this.LerisVideo.Where(p => p.IsAdvert == false && p.IsAlpha == 0).Select(p => p.Fps).DefaultIfEmpty().Max();
             }
             set
             {
@@ -141,7 +142,7 @@ namespace BRIRIVEL.Core.Entities.CutMachine
                     VideoID = counter,
                     IsAdvert = true,
                     Identify = preroll.Identify,
-                    FilePath = preroll.Url,
+                    FilePath = preroll.FilePath,
                     Duration = preroll.Duration,
                     Fps = preroll.Fps,
                     ID = newId
@@ -158,7 +159,7 @@ namespace BRIRIVEL.Core.Entities.CutMachine
                     VideoID = counter,
                     IsAdvert = true,
                     Identify = postroll.Identify,
-                    FilePath = postroll.Url,
+                    FilePath = postroll.FilePath,
                     Duration = postroll.Duration,
                     Fps = postroll.Fps,
                     ID = newId
@@ -195,13 +196,13 @@ namespace BRIRIVEL.Core.Entities.CutMachine
                 throw new NotImplementedException();
             foreach (var video in this.LerisVideo)
             {
-                output += "&videos[" + video.ID.ToString() + "]=" + video.Url;
+                output += "&videos[" + video.ID.ToString() + "]=" + HttpUtility.UrlEncode(video.Url);
             }
             foreach (var interval in this.LerisInterval)
             {
                 if (interval.IsImage == true)
                 {
-                    output += "&intervals[" + interval.ID.ToString() + "][image]=" + interval.ImageUrl;
+                    output += "&intervals[" + interval.ID.ToString() + "][image]=" + HttpUtility.UrlEncode(interval.ImageUrl);
                     output += "&intervals[" + interval.ID.ToString() + "][duration]=" + interval.Duration.ToString();
                 }
                 else
