@@ -15,9 +15,12 @@ namespace BRIRIVEL.Core.Entities.Florbal.MatchRelated
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             List<Match> matches = new List<Match>();
-            WebClient wc = new WebClient();
-            wc.Encoding = Encoding.UTF8;
-            string response = wc.DownloadString("https://fis.ceskyflorbal.cz/api/match-related/" + GameImportID.ToString());
+            string response;
+            using (WebClient wc = new WebClient())
+            {
+                wc.Encoding = Encoding.UTF8;
+                response = wc.DownloadString("https://fis.ceskyflorbal.cz/api/match-related/" + GameImportID.ToString());
+            }
 
             XDocument xml = XDocument.Parse(response);
 
