@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace BRIRIVEL.Encoder.Common
@@ -51,6 +52,7 @@ namespace BRIRIVEL.Encoder.Common
         [Obsolete]
         public static void AddInstalledComponents(ExternalComponent externalComponent)
         {
+            installedComponents = GetInstalledComponents();
             installedComponents.Add(externalComponent);
             SaveInstalledComponents(installedComponents);
         }
@@ -85,6 +87,8 @@ namespace BRIRIVEL.Encoder.Common
 
             foreach (var component in externalComponents)
             {
+                if (document.Root.Elements("Component").Any(p => (string)p.Attribute("FileName") == component.FileName))
+                    continue;
                 XElement element = new XElement("Component");
                 element.SetAttributeValue("FileName", component.FileName);
                 element.SetAttributeValue("ExtractToDir", component.ExtractToDir);
