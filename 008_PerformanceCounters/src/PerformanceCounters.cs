@@ -100,9 +100,11 @@ namespace PerformanceCounters
                        counterName,
                        instance, true))
                 {
-                    if (processId == (uint)cnt.RawValue)
+                    uint val;
+                    try { val = (uint)cnt.RawValue; } catch { continue; }
+                    if (processId == val)
                     {
-                        return cnt;
+                        return new PerformanceCounter(categoryName, counterName, instance, true);
                     }
                 }
             }
@@ -138,8 +140,10 @@ namespace PerformanceCounters
                 try { process.ExecutablePath = p["ExecutablePath"].ToString(); } catch { }
                 try { process.ProcessId = uint.Parse(p["ProcessId"].ToString()); } catch { }
                 result.Add(process);
-
+                p.Dispose();
             }
+            processes.Dispose();
+            mos.Dispose();
 
             return result;
         }
@@ -156,7 +160,8 @@ namespace PerformanceCounters
                     using (PerformanceCounter cnt = new PerformanceCounter("Process",
                            "ID Process", instance, true))
                     {
-                        uint val = (uint)cnt.RawValue;
+                        uint val;
+                        try { val = (uint)cnt.RawValue; } catch { continue; }
                         if (val == pid)
                         {
                             return instance;
