@@ -52,6 +52,7 @@ namespace FFMpeg
                 FfmpegExited?.Invoke(this, new FfMpegExitedEventArgs { StatusCode = process.ExitCode });
             };
             process.Start();
+            if (Process != null && Process.HasExited) Process.Dispose();
             Process = process;
             ProcessId = process.Id;
             process.BeginErrorReadLine();
