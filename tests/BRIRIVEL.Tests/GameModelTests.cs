@@ -107,6 +107,14 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void AddGameTime_WithoutAPhaseRunsOn()
+        {
+            TestProgram.Start(7, 1, TestProgram.Players("", ""));
+            Program.GameTime.AddGameTime(5);
+            Assert.Equal(TimeSpan.FromSeconds(5), Program.GameTime.GetTime());
+        }
+
+        [Fact]
         public void GoalList_NumbersGoalsKeepsTheRunningScoreInGameOrderAndSavesThem()
         {
             Start(6);

@@ -132,7 +132,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.GameTime
 
         private TimeSpan GetPeriodDuration()
         {
-            return Program.ManualScore.GamePhase.Duration;
+            return Program.ManualScore.GamePhase?.Duration ?? TimeSpan.MaxValue; // bez fáze čas nekončí
         }
 
         public bool PeriodTimeIsOver(TimeSpan gameTime)
