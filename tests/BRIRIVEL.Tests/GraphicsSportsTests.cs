@@ -396,6 +396,18 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void Basketball_LineUpAndStatisticsWithoutTheImportsDataSaySo()
+        {
+            TestProgram.Start(3, 1, Shown.Game());
+            var key = Display.LoadXaml(Graphics.OnBoardListXamlFile);
+
+            Program.ImportController.SetNewImportType(ImportSystemType.MelbeVioBasket, false); // the feed has sent no teams yet
+            Assert.Equal(1, Ui.CloseMessages(() => G.Basketbal.LineUp.FillOverlay(key, true)));
+            Program.ImportController.SetNewImportType(ImportSystemType.None, true); // no web statistics read yet
+            Assert.Equal(2, Ui.CloseMessages(() => { G.Basketbal.LineUp.FillOverlay(key, false); G.Basketbal.GameEnd.FillOverlay(key, true); }));
+        }
+
+        [Fact]
         public void Basketball_StartingLineUpNamesTheStarters()
         {
             TestProgram.Start(3, 1, Shown.Game(home: StartingGrid(TestProgram.Player(12, 9, "Střelec")) + TestProgram.Player(11, 1, "Brankář", 1)), animated: true);

@@ -67,6 +67,23 @@ namespace BRIRIVEL.Tests
             }
             return done();
         }
+
+        /// <summary>Runs the action and closes each message box that it shows (under Mono a form of the application); returns how many.</summary>
+        public static int CloseMessages(Action action)
+        {
+            var closed = new System.Collections.Generic.HashSet<Form>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form.GetType().Name == "MessageBoxForm" && closed.Add(form)) form.BeginInvoke((Action)form.Close);
+                };
+                timer.Start();
+                action();
+            }
+            return closed.Count;
+        }
     }
 
     /// <summary>

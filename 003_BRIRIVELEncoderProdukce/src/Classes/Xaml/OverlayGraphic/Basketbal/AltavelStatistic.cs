@@ -23,6 +23,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
         public static void FillDataFromAltavelWeb(Guid layer, string title)
         {
             BRIRIVEL.Core.Entities.AltavelLiveStat.DataRow altavelStat = Program.ImportController.GetLastAltavelWebStatsData();
+            if (altavelStat == null)
+            {
+                MessageBox.Show("Nepodarilo se nahrat data z webu");
+                return;
+            }
 
             bool isTypeOfHenrik = Program.IsAnimatedGraphicsAllowed && Program.IsGtZipTemplate;
 

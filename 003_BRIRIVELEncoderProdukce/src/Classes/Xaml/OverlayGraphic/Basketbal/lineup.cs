@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
 
 
@@ -11,6 +12,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
     {
         private static void FillPlayersWithMelbeVio(Guid layer, bool isHomeTeam)
         {
+            if (MelbeVio.Reader.TeamData == null)
+            {
+                MessageBox.Show("Problem - nemam nactena data tymu");
+                return;
+            }
             var team = isHomeTeam ? MelbeVio.Reader.TeamData.GetTeam1() : MelbeVio.Reader.TeamData.GetTeam2();
             int i = 0;
             foreach (var player in team.Players)
@@ -50,6 +56,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
         private static void FillPlayersWithAltavelWeb(Guid layer, bool isHomeTeam)
         {
             BRIRIVEL.Core.Entities.AltavelLiveStat.DataRow d = Program.ImportController.GetLastAltavelWebStatsData();
+            if (d == null)
+            {
+                MessageBox.Show("Nepodarilo se nahrat data z webu");
+                return;
+            }
             BRIRIVEL.Core.Entities.AltavelLiveStat.Team team = isHomeTeam ? d.Home : d.Away;
             var players = team.Players;
             int i = 0;
