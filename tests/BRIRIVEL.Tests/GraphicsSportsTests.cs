@@ -408,6 +408,14 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void Basketball_StartingLineUpNamesAPlayerWithoutFirstNameByTheLastName()
+        {
+            TestProgram.Start(3, 1, Shown.Game(home: StartingGrid(TestProgram.Player(12, 9, "Střelec")).Replace(@"FirstName=""Jan""", @"FirstName=""""")));
+
+            Assert.Equal("STŘELEC", Shown.Filled(Graphics.StartLineUpXamlFile, k => G.Basketbal.StartLineUp.FillOverlay(k, true)).Field("Player1"));
+        }
+
+        [Fact]
         public void Basketball_StartingLineUpNamesTheStarters()
         {
             TestProgram.Start(3, 1, Shown.Game(home: StartingGrid(TestProgram.Player(12, 9, "Střelec")) + TestProgram.Player(11, 1, "Brankář", 1)), animated: true);

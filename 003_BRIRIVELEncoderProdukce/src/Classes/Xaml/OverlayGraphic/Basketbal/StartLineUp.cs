@@ -73,7 +73,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                 else
                 {
 
-                    var name = p.LastName + " " + p.FirstName.Substring(0, 1) + ".";
+                    var name = p.LastName + (p.FirstName == "" ? "" : " " + p.FirstName.Substring(0, 1) + ".");
 
                     Display.SetXamlText(layer, name.ToUpper(), "player" + i + ".Text");
                 }
@@ -258,7 +258,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
             {
                 i++;
 
-                var name = p.LastName + " " + p.FirstName.Substring(0, 1) + ".";
+                var name = p.LastName + (p.FirstName == "" ? "" : " " + p.FirstName.Substring(0, 1) + ".");
 
                 Display.SetXamlText(layer, name.ToUpper(), "Player" + i);
 
