@@ -483,6 +483,19 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void Basketball_AnimatedStatisticsTableTakesEachKindOfRebound()
+        {
+            TestProgram.Start(3, 1, Shown.Game(), animated: true);
+            using (SampleFeed())
+            {
+                var table = Shown.Input(G.Basketbal.AltavelStatistic.ShowStatsMelbeVio(null, 6, true).Value);
+
+                Assert.Equal("0", table.Field("UdoskokyH.Text")); // offensive
+                Assert.Equal("1", table.Field("OdoskokyH.Text")); // defensive
+            }
+        }
+
+        [Fact]
         public void Basketball_AltavelWebStatisticsFillTheEndOfTheMatch()
         {
             TestProgram.Start(3, 1, Shown.Game());

@@ -98,11 +98,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
             FillStatisticField(layer, isTypeOfHenrik ? "faulyH.Text" : "FoulH", p1.sFoulsPersonal.ToString());
             FillStatisticField(layer, isTypeOfHenrik ? "faulyA.Text" : "FoulA", p2.sFoulsPersonal.ToString());
 
-            FillStatisticField(layer, isTypeOfHenrik ? "UdoskokyH.Text" : "OdoskokH", p1.sReboundsDefensive.ToString());
-            FillStatisticField(layer, isTypeOfHenrik ? "UdoskokyA.Text" : "OdoskokA", p2.sReboundsDefensive.ToString());
+            FillStatisticField(layer, isTypeOfHenrik ? "OdoskokyH.Text" : "OdoskokH", p1.sReboundsDefensive.ToString());
+            FillStatisticField(layer, isTypeOfHenrik ? "OdoskokyA.Text" : "OdoskokA", p2.sReboundsDefensive.ToString());
 
-            FillStatisticField(layer, isTypeOfHenrik ? "OdoskokyH.Text" : "UdoskokH", p1.sReboundsOffensive.ToString());
-            FillStatisticField(layer, isTypeOfHenrik ? "OdoskokyA.Text" : "UdoskokA", p2.sReboundsOffensive.ToString());
+            FillStatisticField(layer, isTypeOfHenrik ? "UdoskokyH.Text" : "UdoskokH", p1.sReboundsOffensive.ToString());
+            FillStatisticField(layer, isTypeOfHenrik ? "UdoskokyA.Text" : "UdoskokA", p2.sReboundsOffensive.ToString());
 
  
             //score
