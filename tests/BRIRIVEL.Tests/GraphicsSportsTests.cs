@@ -395,6 +395,22 @@ namespace BRIRIVEL.Tests
             Assert.Equal("Jan Trenér", lineUp.Field("Trainer"));
         }
 
+        static string Deleted(string player) => player.Replace(@"Deleted=""false""", @"Deleted=""true""");
+
+        [Fact]
+        public void Basketball_League5LineUpListsNeitherDeletedPlayersNorTrainers()
+        {
+            TestProgram.Start(3, 5, Shown.Game(home: Deleted(TestProgram.Player(15, 0, "Bývalý", 4)) + Shown.Home + Deleted(TestProgram.Player(14, 4, "Smazaný")),
+                away: Shown.Away + TestProgram.Player(23, 0, "Kouč", 4)));
+
+            var lineUp = Shown.Filled(Graphics.OnBoardListXamlFile, k => G.Basketbal.LineUp.FillOverlay(k, true));
+
+            Assert.Equal(new[] { "BRANKÁŘ", "STŘELEC", "" }, new[] { 1, 2, 3 }.Select(i => lineUp.Field("PHlastname" + i + ".Text")));
+            Assert.Equal("TRENÉR", lineUp.Field("CoachHomeName.Text"));
+            Assert.Equal(new[] { "HOSTUJÍCÍ", "OBRÁNCE", "" }, new[] { 1, 2, 3 }.Select(i => lineUp.Field("PAlastname" + i + ".Text")));
+            Assert.Equal("KOUČ", lineUp.Field("CoachHomeName1.Text"));
+        }
+
         [Fact]
         public void Basketball_LineUpAndStatisticsWithoutTheImportsDataSaySo()
         {

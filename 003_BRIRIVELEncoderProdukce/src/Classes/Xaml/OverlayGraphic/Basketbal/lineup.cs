@@ -162,7 +162,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
             
 
             int counter = 1;
-            foreach (Player player in Program.TransmisionSettings.HomeTeam.Players.OrderByDescending(p => p.StartingGrid).ThenBy(p => p.LastName).ThenBy(p => p.FirstName).ThenBy(p => p.Number))
+            foreach (Player player in Program.TransmisionSettings.HomeTeam.Players.Where(p => !p.Deleted && p.PlayerType != PlayerType.Trainer && p.PlayerType != PlayerType.Assistent && p.PlayerType != PlayerType.Unknown).OrderByDescending(p => p.StartingGrid).ThenBy(p => p.LastName).ThenBy(p => p.FirstName).ThenBy(p => p.Number))
             {
                 Display.SetXamlText(layer, player.Number.ToString(), "PHnumber" + counter + ".Text");
                 Display.SetXamlText(layer, player.FirstName.ToUpper(), "PHfirstname" + counter + ".Text");
@@ -170,21 +170,21 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                 counter++;
             }
 
-            foreach (Player player in Program.TransmisionSettings.HomeTeam.Players.Where(p => p.PlayerType == PlayerType.Trainer))
+            foreach (Player player in Program.TransmisionSettings.HomeTeam.Players.Where(p => !p.Deleted && p.PlayerType == PlayerType.Trainer))
             {
                 Display.SetXamlText(layer, player.LastName.ToUpper(), "CoachHomeName.Text");
                 break;
             }
 
             counter = 1;
-            foreach (Player player in Program.TransmisionSettings.AwayTeam.Players.OrderByDescending(p => p.StartingGrid).ThenBy(p => p.LastName).ThenBy(p => p.FirstName).ThenBy(p => p.Number))
+            foreach (Player player in Program.TransmisionSettings.AwayTeam.Players.Where(p => !p.Deleted && p.PlayerType != PlayerType.Trainer && p.PlayerType != PlayerType.Assistent && p.PlayerType != PlayerType.Unknown).OrderByDescending(p => p.StartingGrid).ThenBy(p => p.LastName).ThenBy(p => p.FirstName).ThenBy(p => p.Number))
             {
                 Display.SetXamlText(layer, player.Number.ToString(), "PAnumber" + counter + ".Text");
                 Display.SetXamlText(layer, player.FirstName.ToUpper(), "PAfirstname" + counter + ".Text");
                 Display.SetXamlText(layer, player.LastName.ToUpper(), "PAlastname" + counter + ".Text");
                 counter++;
             }
-            foreach (Player player in Program.TransmisionSettings.AwayTeam.Players.Where(p => p.PlayerType == PlayerType.Trainer))
+            foreach (Player player in Program.TransmisionSettings.AwayTeam.Players.Where(p => !p.Deleted && p.PlayerType == PlayerType.Trainer))
             {
                 Display.SetXamlText(layer, player.LastName.ToUpper(), "CoachHomeName1.Text");
                 break;
