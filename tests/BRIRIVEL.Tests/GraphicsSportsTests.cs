@@ -83,6 +83,16 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void Football_1364LineUpsBenchOnlyThePlayers()
+        {
+            TestProgram.Start(1, 1364, Shown.Game(home: TestProgram.Player(13, 0, "Trenér", 4, false) + TestProgram.Player(14, 17, "Náhradník", 3, false),
+                away: TestProgram.Player(23, 0, "Kouč", 5, false) + TestProgram.Player(24, 8, "Lavička", 3, false)));
+
+            Assert.Equal("Jan Náhradník", Shown.Filled(Graphics.OnBoardListXamlFile, G.Fotbal.LineUp.FillOverlayHome).Field("SName1.Text"));
+            Assert.Equal("Jan Lavička", Shown.Filled(Graphics.OnBoardListXamlFile, G.Fotbal.LineUp.FillOverlayAway).Field("SName1.Text"));
+        }
+
+        [Fact]
         public void Football_ScoreboardTakesTheTeamColoursAndTheAddedTimeBackground()
         {
             TestProgram.Start(1, 1312, Shown.Game());

@@ -142,7 +142,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
             var pocet = 0;
 
             // OFF BOARD OTHER PLAYERS
-            foreach (var pl in allPlayers.Where(p => p.PlayerType != PlayerType.Goaler && p.IsOnBoard == false))
+            foreach (var pl in allPlayers.Where(p => p.PlayerType != PlayerType.Goaler && p.PlayerType != PlayerType.Trainer && p.PlayerType != PlayerType.Assistent && p.PlayerType != PlayerType.Nezadano && p.IsOnBoard == false))
             {
                 pocet++;
                 if (pocet > 4) continue;
@@ -313,7 +313,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
             var pocet = 0;
 
             // OFF BOARD OTHER PLAYERS
-            foreach (var pl in allPlayers.Where(p => p.PlayerType != PlayerType.Goaler && p.IsOnBoard == false))
+            foreach (var pl in allPlayers.Where(p => p.PlayerType != PlayerType.Goaler && p.PlayerType != PlayerType.Trainer && p.PlayerType != PlayerType.Assistent && p.PlayerType != PlayerType.Nezadano && p.IsOnBoard == false))
             {
                 pocet++;
                 if (pocet > 4) continue;
