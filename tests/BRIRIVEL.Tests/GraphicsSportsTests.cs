@@ -170,7 +170,7 @@ namespace BRIRIVEL.Tests
             Assert.Equal("Domácí tým", lineUp.Field("TeamName"));
             Assert.Equal("Jan Brankář", lineUp.Field("Player1"));
             Assert.Equal("9", lineUp.Field("PlayerNumber2"));
-            Assert.Equal("Jan Trenér", lineUp.Field("CoachName"));
+            Assert.Equal("Jan Trenér", lineUp.Field("CoachName1"));
         }
 
         // ---------------------------------------------------------------- floorball

@@ -76,7 +76,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Hazena
                 }
 
                 if (trainers.Count > 0)
-                    Display.SetXamlText(layer, trainers[0].GetFullName(), "CoachName");
+                    Display.SetXamlText(layer, trainers[0].GetFullName(), "CoachName1");
                 if (trainers.Count > 1)
                     Display.SetXamlText(layer, trainers[1].GetFullName(), "CoachName2");
             }
