@@ -162,6 +162,17 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void GetPenaltyDisplayTime_ShowsTheTimeLeftOfATimedPenaltyAndNothingForACard()
+        {
+            Start(6);
+            var minor = Penalty(1, "01:00", true, PenaltyType.Penalty2);
+            var card = Penalty(1, "01:00", false, PenaltyType.PenaltyNone, CardType.YellowCard);
+            At(1, "00:30");
+            Assert.Equal("01:30", minor.GetPenaltyDisplayTime());
+            Assert.Equal("", card.GetPenaltyDisplayTime());
+        }
+
+        [Fact]
         public void Goal_CancelsTheOldestNonMajorPenaltyOfTheShortHandedTeam()
         {
             Start(6);

@@ -206,7 +206,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action
         {
             if (Deleted)
                 return "DEL";
-            if (PenaltyType != PenaltyType.PenaltyNone)
+            if (PenaltyType == PenaltyType.PenaltyNone)
                 return "";
             if (this.IsFuture())
                 return "BUDE";
