@@ -107,6 +107,28 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void TeamLogo_ANewLogoFromAnAddressWithAQueryReplacesTheOneLoaded()
+        {
+            Start(6);
+            var logo = Program.TransmisionSettings.HomeTeam.Logo;
+            var png = new MemoryStream();
+            using (var loaded = new Bitmap(3, 2))
+            {
+                loaded.Save(png, ImageFormat.Png);
+                logo.LocalLogoImage = loaded; // as GetLocalLogoImage keeps the logo it has read (Mono's GDI+ reads no Windows path)
+                try
+                {
+                    using (var http = new LocalHttp(r => png.ToArray()))
+                        logo.LoadLogoFromUrl(http.Url + "logo.gif?team=1", true);
+                    Assert.EndsWith(".gif", logo.GetLocalLogoPath());
+                    Assert.Equal(png.ToArray(), File.ReadAllBytes(logo.GetLocalLogoPath()));
+                    Assert.Null(logo.LocalLogoImage);
+                }
+                finally { File.Delete(logo.GetLocalLogoPath()); }
+            }
+        }
+
+        [Fact]
         public void GetLeagues_ReadsTheOfflineLeaguesWhenTheirFileIsThere()
         {
             var file = Path.Combine(Application.StartupPath, "Config", "Data", "SportLeague.xml");

@@ -191,14 +191,14 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Configuration
             string version = fvi.FileVersion;
             wc.Headers["User-Agent"] = "BRIRIVEL.Encoder.Produkce/" + version.ToString();
 
-            int pos = url.LastIndexOf('.');
-            string ext = url.Substring(pos).Trim();
+            string ext = Path.GetExtension(new Uri(url).AbsolutePath); // přípona z cesty adresy, bez dotazu
             if (!url.Contains("?"))
                 url = url + "?v=" + DateTime.Now.Ticks.ToString();
             TimeStamp = DateTime.Now;
             this.LocalFileName = System.Windows.Forms.Application.StartupPath + "\\Logo\\" + (isHomeTeam ? "Home" : "Away") + "-" + TimeStamp.ToString("yyyyMMdd-HHmmss") + ext;
-            wc.DownloadFile(url, this.LocalFileName);
-
+            using (wc)
+                wc.DownloadFile(url, this.LocalFileName);
+            LocalLogoImage = null;
         }
 
         public string GetLocalLogoPath()
