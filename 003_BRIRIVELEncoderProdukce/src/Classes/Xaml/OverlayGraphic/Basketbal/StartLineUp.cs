@@ -86,7 +86,14 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
             for (var j = i + 1; j < 6; j++)
             {
-                Display.SetXamlText(layer, "", "player" + j + ".Text");
+                if (Program.TransmisionSettings.SportLeagueId == 121)
+                {
+                    Display.SetXamlText(layer, "", "p" + j + "FirstName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "LastName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "Number.Text");
+                }
+                else
+                    Display.SetXamlText(layer, "", "player" + j + ".Text");
             }
         }
 
@@ -128,7 +135,14 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
             for (var j = i + 1; j < 6; j++)
             {
-                Display.SetXamlText(layer, "", "player" + j + ".Text");
+                if (Program.TransmisionSettings.SportLeagueId == 121)
+                {
+                    Display.SetXamlText(layer, "", "p" + j + "FirstName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "LastName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "Number.Text");
+                }
+                else
+                    Display.SetXamlText(layer, "", "player" + j + ".Text");
             }
         }
 
@@ -175,7 +189,14 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
             for (var j = i + 1; j < 6; j++)
             {
-                Display.SetXamlText(layer, "", "player" + j + ".Text");
+                if (Program.TransmisionSettings.SportLeagueId == 121)
+                {
+                    Display.SetXamlText(layer, "", "p" + j + "FirstName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "LastName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "Number.Text");
+                }
+                else
+                    Display.SetXamlText(layer, "", "player" + j + ".Text");
             }
         }
 
