@@ -158,7 +158,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                         break;
                 case 1:
                     p3 = player.Where(p => p.pno == teamPerson.pno).Single();
-                    Data = "  TH:    " + p3.sFreeThrowsMade.ToString() + "/" + p3.sFreeThrowsAttempted.ToString() + "    (" + p3.sFreeThrowsPercentage * 100 + "%)";
+                    Data = "  TH:    " + p3.sFreeThrowsMade.ToString() + "/" + p3.sFreeThrowsAttempted.ToString() + "    (" + Math.Round(p3.sFreeThrowsPercentage * 100) + "%)";
                     Program.GraphicSettings.SetBasketbalStatisticText(DataType, Name, Data);
                     break;
                 case 2:
@@ -177,8 +177,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                     Program.GraphicSettings.SetBasketbalStatisticText(DataType, Name, Data);
                     break;
                 case 5:
-                    Data = Program.TransmisionSettings.HomeTeam.ShortName + "    " + p1.sFreeThrowsMade.ToString() + "/" + p1.sFreeThrowsAttempted.ToString() + "    (" + (p1.sFreeThrowsPercentage * 100) + "%)";
-                    string Data2 = "(" + (p2.sFreeThrowsPercentage * 100) + "%)    " + p2.sFreeThrowsMade.ToString() + "/" + p2.sFreeThrowsAttempted.ToString() + "    " + Program.TransmisionSettings.AwayTeam.ShortName;
+                    Data = Program.TransmisionSettings.HomeTeam.ShortName + "    " + p1.sFreeThrowsMade.ToString() + "/" + p1.sFreeThrowsAttempted.ToString() + "    (" + Math.Round(p1.sFreeThrowsPercentage * 100) + "%)";
+                    string Data2 = "(" + Math.Round(p2.sFreeThrowsPercentage * 100) + "%)    " + p2.sFreeThrowsMade.ToString() + "/" + p2.sFreeThrowsAttempted.ToString() + "    " + Program.TransmisionSettings.AwayTeam.ShortName;
                     Program.GraphicSettings.SetBasketbalStatisticText(DataType, Data, Data2);
                     break;
                 case 6:
