@@ -31,7 +31,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Hazena
                     Display.SetXamlText(layer, breakType, $"BreakType.Text");
                     Display.SetXamlText(layer, Program.TransmisionSettings.HomeTeam.Name, $"TeamHome.Text");
                     Display.SetXamlText(layer, Program.TransmisionSettings.AwayTeam.Name, $"TeamAway.Text");
-                    Display.SetXamlText(layer, "", $"Countdown");
+                    Display.SetXamlText(layer, "", $"Countdown.Text");
                     Display.SetXamlText(layer, Program.ManualScore.Home.ToString(), $"ScoreHome.Text");
                     Display.SetXamlText(layer, Program.ManualScore.Away.ToString(), $"ScoreAway.Text");
 
