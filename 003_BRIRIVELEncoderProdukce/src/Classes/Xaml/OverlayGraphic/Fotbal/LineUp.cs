@@ -366,7 +366,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
 
         public static void FillOverlayAway(Guid layer)
         {
-            if (Program.TransmisionSettings.SportLeagueId == 1364) // BASKET
+            if (Program.IsGtZipTemplate && Program.TransmisionSettings.SportLeagueId == 1364) // BASKET
             {
                 FillOverlayAway1364(layer);
             }
