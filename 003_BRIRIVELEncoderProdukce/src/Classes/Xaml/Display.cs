@@ -135,7 +135,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml
                 picturePathFull = Application.StartupPath + @"\Graphics\Empty.png";
 
             //http://127.0.0.1:8088/API/?Function=SetImage&Input=aac9429b-06a2-4f87-8d3d-9bad6d401f5&SelectedName=Image.Source&Value=C:\Images\home-logo.png
-            string requestUrl = Program.VmixSettings.GetApiUrl() + "?Function=SetImage&Input=" + Overlay.ToString() + "&SelectedName=" + xamlPictureName + "&Value=" + picturePathFull;
+            string requestUrl = Program.VmixSettings.GetApiUrl() + "?Function=SetImage&Input=" + Overlay.ToString() + "&SelectedName=" + xamlPictureName + "&Value=" + Uri.EscapeDataString(picturePathFull);
             Dal.MakeCall(requestUrl);
         }
 
