@@ -85,6 +85,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Configuration
                     break;
                 case 4:
                 case 6:
+                case 49:
                     switch (playerType)
                     {
                         case PlayerType.Goaler:
