@@ -107,6 +107,14 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void AddGameTime_WithoutAPhaseRunsOn()
+        {
+            TestProgram.Start(7, 1, TestProgram.Players("", ""));
+            Program.GameTime.AddGameTime(5);
+            Assert.Equal(TimeSpan.FromSeconds(5), Program.GameTime.GetTime());
+        }
+
+        [Fact]
         public void GoalList_NumbersGoalsKeepsTheRunningScoreInGameOrderAndSavesThem()
         {
             Start(6);
@@ -151,6 +159,17 @@ namespace BRIRIVEL.Tests
             Assert.Equal("Trvani: 03:00", doubleMinor.GetPenaltyState());
             At(2, "18:00");
             Assert.Equal("Ukoncen", minor.GetPenaltyState());
+        }
+
+        [Fact]
+        public void GetPenaltyDisplayTime_ShowsTheTimeLeftOfATimedPenaltyAndNothingForACard()
+        {
+            Start(6);
+            var minor = Penalty(1, "01:00", true, PenaltyType.Penalty2);
+            var card = Penalty(1, "01:00", false, PenaltyType.PenaltyNone, CardType.YellowCard);
+            At(1, "00:30");
+            Assert.Equal("01:30", minor.GetPenaltyDisplayTime());
+            Assert.Equal("", card.GetPenaltyDisplayTime());
         }
 
         [Fact]

@@ -83,6 +83,16 @@ namespace BRIRIVEL.Tests
         }
 
         [Fact]
+        public void Football_1364LineUpsBenchOnlyThePlayers()
+        {
+            TestProgram.Start(1, 1364, Shown.Game(home: TestProgram.Player(13, 0, "Trenér", 4, false) + TestProgram.Player(14, 17, "Náhradník", 3, false),
+                away: TestProgram.Player(23, 0, "Kouč", 5, false) + TestProgram.Player(24, 8, "Lavička", 3, false)));
+
+            Assert.Equal("Jan Náhradník", Shown.Filled(Graphics.OnBoardListXamlFile, G.Fotbal.LineUp.FillOverlayHome).Field("SName1.Text"));
+            Assert.Equal("Jan Lavička", Shown.Filled(Graphics.OnBoardListXamlFile, G.Fotbal.LineUp.FillOverlayAway).Field("SName1.Text"));
+        }
+
+        [Fact]
         public void Football_ScoreboardTakesTheTeamColoursAndTheAddedTimeBackground()
         {
             TestProgram.Start(1, 1312, Shown.Game());
@@ -160,7 +170,7 @@ namespace BRIRIVEL.Tests
             Assert.Equal("Domácí tým", lineUp.Field("TeamName"));
             Assert.Equal("Jan Brankář", lineUp.Field("Player1"));
             Assert.Equal("9", lineUp.Field("PlayerNumber2"));
-            Assert.Equal("Jan Trenér", lineUp.Field("CoachName"));
+            Assert.Equal("Jan Trenér", lineUp.Field("CoachName1"));
         }
 
         // ---------------------------------------------------------------- floorball
@@ -395,6 +405,42 @@ namespace BRIRIVEL.Tests
             Assert.Equal("Jan Trenér", lineUp.Field("Trainer"));
         }
 
+        static string Deleted(string player) => player.Replace(@"Deleted=""false""", @"Deleted=""true""");
+
+        [Fact]
+        public void Basketball_League5LineUpListsNeitherDeletedPlayersNorTrainers()
+        {
+            TestProgram.Start(3, 5, Shown.Game(home: Deleted(TestProgram.Player(15, 0, "Bývalý", 4)) + Shown.Home + Deleted(TestProgram.Player(14, 4, "Smazaný")),
+                away: Shown.Away + TestProgram.Player(23, 0, "Kouč", 4)));
+
+            var lineUp = Shown.Filled(Graphics.OnBoardListXamlFile, k => G.Basketbal.LineUp.FillOverlay(k, true));
+
+            Assert.Equal(new[] { "BRANKÁŘ", "STŘELEC", "" }, new[] { 1, 2, 3 }.Select(i => lineUp.Field("PHlastname" + i + ".Text")));
+            Assert.Equal("TRENÉR", lineUp.Field("CoachHomeName.Text"));
+            Assert.Equal(new[] { "HOSTUJÍCÍ", "OBRÁNCE", "" }, new[] { 1, 2, 3 }.Select(i => lineUp.Field("PAlastname" + i + ".Text")));
+            Assert.Equal("KOUČ", lineUp.Field("CoachHomeName1.Text"));
+        }
+
+        [Fact]
+        public void Basketball_LineUpAndStatisticsWithoutTheImportsDataSaySo()
+        {
+            TestProgram.Start(3, 1, Shown.Game());
+            var key = Display.LoadXaml(Graphics.OnBoardListXamlFile);
+
+            Program.ImportController.SetNewImportType(ImportSystemType.MelbeVioBasket, false); // the feed has sent no teams yet
+            Assert.Equal(1, Ui.CloseMessages(() => G.Basketbal.LineUp.FillOverlay(key, true)));
+            Program.ImportController.SetNewImportType(ImportSystemType.None, true); // no web statistics read yet
+            Assert.Equal(2, Ui.CloseMessages(() => { G.Basketbal.LineUp.FillOverlay(key, false); G.Basketbal.GameEnd.FillOverlay(key, true); }));
+        }
+
+        [Fact]
+        public void Basketball_StartingLineUpNamesAPlayerWithoutFirstNameByTheLastName()
+        {
+            TestProgram.Start(3, 1, Shown.Game(home: StartingGrid(TestProgram.Player(12, 9, "Střelec")).Replace(@"FirstName=""Jan""", @"FirstName=""""")));
+
+            Assert.Equal("STŘELEC", Shown.Filled(Graphics.StartLineUpXamlFile, k => G.Basketbal.StartLineUp.FillOverlay(k, true)).Field("Player1"));
+        }
+
         [Fact]
         public void Basketball_StartingLineUpNamesTheStarters()
         {
@@ -459,6 +505,19 @@ namespace BRIRIVEL.Tests
                 Assert.Equal("title.gtzip", (string)line.Attribute("title"));
                 Assert.Equal("Novák J.", line.Field("StatisticName.Text"));
                 Assert.Equal("2. osobní chyba", line.Field("StatisticData.Text"));
+            }
+        }
+
+        [Fact]
+        public void Basketball_AnimatedStatisticsTableTakesEachKindOfRebound()
+        {
+            TestProgram.Start(3, 1, Shown.Game(), animated: true);
+            using (SampleFeed())
+            {
+                var table = Shown.Input(G.Basketbal.AltavelStatistic.ShowStatsMelbeVio(null, 6, true).Value);
+
+                Assert.Equal("0", table.Field("UdoskokyH.Text")); // offensive
+                Assert.Equal("1", table.Field("OdoskokyH.Text")); // defensive
             }
         }
 

@@ -73,7 +73,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                 else
                 {
 
-                    var name = p.LastName + " " + p.FirstName.Substring(0, 1) + ".";
+                    var name = p.LastName + (p.FirstName == "" ? "" : " " + p.FirstName.Substring(0, 1) + ".");
 
                     Display.SetXamlText(layer, name.ToUpper(), "player" + i + ".Text");
                 }
@@ -86,7 +86,14 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
             for (var j = i + 1; j < 6; j++)
             {
-                Display.SetXamlText(layer, "", "player" + j + ".Text");
+                if (Program.TransmisionSettings.SportLeagueId == 121)
+                {
+                    Display.SetXamlText(layer, "", "p" + j + "FirstName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "LastName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "Number.Text");
+                }
+                else
+                    Display.SetXamlText(layer, "", "player" + j + ".Text");
             }
         }
 
@@ -128,7 +135,14 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
             for (var j = i + 1; j < 6; j++)
             {
-                Display.SetXamlText(layer, "", "player" + j + ".Text");
+                if (Program.TransmisionSettings.SportLeagueId == 121)
+                {
+                    Display.SetXamlText(layer, "", "p" + j + "FirstName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "LastName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "Number.Text");
+                }
+                else
+                    Display.SetXamlText(layer, "", "player" + j + ".Text");
             }
         }
 
@@ -175,7 +189,14 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
             for (var j = i + 1; j < 6; j++)
             {
-                Display.SetXamlText(layer, "", "player" + j + ".Text");
+                if (Program.TransmisionSettings.SportLeagueId == 121)
+                {
+                    Display.SetXamlText(layer, "", "p" + j + "FirstName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "LastName.Text");
+                    Display.SetXamlText(layer, "", "p" + j + "Number.Text");
+                }
+                else
+                    Display.SetXamlText(layer, "", "player" + j + ".Text");
             }
         }
 
@@ -258,7 +279,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
             {
                 i++;
 
-                var name = p.LastName + " " + p.FirstName.Substring(0, 1) + ".";
+                var name = p.LastName + (p.FirstName == "" ? "" : " " + p.FirstName.Substring(0, 1) + ".");
 
                 Display.SetXamlText(layer, name.ToUpper(), "Player" + i);
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using BRIRIVEL.Encoder.Produkce.Classes.Configuration;
 
 
@@ -11,6 +12,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
     {
         private static void FillPlayersWithMelbeVio(Guid layer, bool isHomeTeam)
         {
+            if (MelbeVio.Reader.TeamData == null)
+            {
+                MessageBox.Show("Problem - nemam nactena data tymu");
+                return;
+            }
             var team = isHomeTeam ? MelbeVio.Reader.TeamData.GetTeam1() : MelbeVio.Reader.TeamData.GetTeam2();
             int i = 0;
             foreach (var player in team.Players)
@@ -50,6 +56,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
         private static void FillPlayersWithAltavelWeb(Guid layer, bool isHomeTeam)
         {
             BRIRIVEL.Core.Entities.AltavelLiveStat.DataRow d = Program.ImportController.GetLastAltavelWebStatsData();
+            if (d == null)
+            {
+                MessageBox.Show("Nepodarilo se nahrat data z webu");
+                return;
+            }
             BRIRIVEL.Core.Entities.AltavelLiveStat.Team team = isHomeTeam ? d.Home : d.Away;
             var players = team.Players;
             int i = 0;
@@ -151,7 +162,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
             
 
             int counter = 1;
-            foreach (Player player in Program.TransmisionSettings.HomeTeam.Players.OrderByDescending(p => p.StartingGrid).ThenBy(p => p.LastName).ThenBy(p => p.FirstName).ThenBy(p => p.Number))
+            foreach (Player player in Program.TransmisionSettings.HomeTeam.Players.Where(p => !p.Deleted && p.PlayerType != PlayerType.Trainer && p.PlayerType != PlayerType.Assistent && p.PlayerType != PlayerType.Unknown).OrderByDescending(p => p.StartingGrid).ThenBy(p => p.LastName).ThenBy(p => p.FirstName).ThenBy(p => p.Number))
             {
                 Display.SetXamlText(layer, player.Number.ToString(), "PHnumber" + counter + ".Text");
                 Display.SetXamlText(layer, player.FirstName.ToUpper(), "PHfirstname" + counter + ".Text");
@@ -159,21 +170,21 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                 counter++;
             }
 
-            foreach (Player player in Program.TransmisionSettings.HomeTeam.Players.Where(p => p.PlayerType == PlayerType.Trainer))
+            foreach (Player player in Program.TransmisionSettings.HomeTeam.Players.Where(p => !p.Deleted && p.PlayerType == PlayerType.Trainer))
             {
                 Display.SetXamlText(layer, player.LastName.ToUpper(), "CoachHomeName.Text");
                 break;
             }
 
             counter = 1;
-            foreach (Player player in Program.TransmisionSettings.AwayTeam.Players.OrderByDescending(p => p.StartingGrid).ThenBy(p => p.LastName).ThenBy(p => p.FirstName).ThenBy(p => p.Number))
+            foreach (Player player in Program.TransmisionSettings.AwayTeam.Players.Where(p => !p.Deleted && p.PlayerType != PlayerType.Trainer && p.PlayerType != PlayerType.Assistent && p.PlayerType != PlayerType.Unknown).OrderByDescending(p => p.StartingGrid).ThenBy(p => p.LastName).ThenBy(p => p.FirstName).ThenBy(p => p.Number))
             {
                 Display.SetXamlText(layer, player.Number.ToString(), "PAnumber" + counter + ".Text");
                 Display.SetXamlText(layer, player.FirstName.ToUpper(), "PAfirstname" + counter + ".Text");
                 Display.SetXamlText(layer, player.LastName.ToUpper(), "PAlastname" + counter + ".Text");
                 counter++;
             }
-            foreach (Player player in Program.TransmisionSettings.AwayTeam.Players.Where(p => p.PlayerType == PlayerType.Trainer))
+            foreach (Player player in Program.TransmisionSettings.AwayTeam.Players.Where(p => !p.Deleted && p.PlayerType == PlayerType.Trainer))
             {
                 Display.SetXamlText(layer, player.LastName.ToUpper(), "CoachHomeName1.Text");
                 break;
