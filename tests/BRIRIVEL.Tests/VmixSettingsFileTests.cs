@@ -51,7 +51,7 @@ namespace BRIRIVEL.Tests
         [Fact]
         public void GlobalConfig_SetsTheOutputsFrameRateWebServerAndExternalOfVmix()
         {
-            WithVmix(new[] { Setting("OutputsExternal", "<VirtualSize>1280x720</VirtualSize>"), Setting("OutputSize", "1280x720"), Setting("AspectRatio", 0),
+            WithVmix(new[] { Setting("OutputsExternal", "<VirtualSize>1280x720</VirtualSize><OutputName>Vystup pro CT 2</OutputName>"), Setting("OutputSize", "1280x720"), Setting("AspectRatio", 0),
                 Setting("FrameRate", 200000), Setting("FrameRateInterlaced", "False") }, config =>
             {
                 Assert.True(GlobalConfig.VMixExeExist());
@@ -68,7 +68,7 @@ namespace BRIRIVEL.Tests
                 Assert.Equal(new[] { "1920x1080", "1", "400000", "True", "True", "True" },
                     new[] { "OutputSize", "AspectRatio", "FrameRate", "FrameRateInterlaced", "WebServerEnabled", "External" }.Select(n => Value(config, n)));
                 var external = XElement.Parse("<value>" + Value(config, "OutputsExternal") + "</value>");
-                Assert.Equal(new[] { "1920x1080", "200000", "0" }, new[] { "VirtualSize", "VirtualFrameRate", "VirtualFrameRateInterlaced" }.Select(n => external.Element(n).Value));
+                Assert.Equal(new[] { "1920x1080", "200000", "0", "Vystup pro CT 2" }, new[] { "VirtualSize", "VirtualFrameRate", "VirtualFrameRateInterlaced", "OutputName" }.Select(n => external.Element(n).Value));
             });
         }
 
@@ -78,7 +78,7 @@ namespace BRIRIVEL.Tests
             TestProgram.Start(1, 1, TestProgram.Players("", ""));
             var recording = string.Concat(new XElement("FrameRate", 400000), new XElement("FrameRateInterlaced", 1), new XElement("SelectedTab", 4),
                 new XElement("Size", "1920x1080"), new XElement("MPEGBitRate", 12), new XElement("Filename", @"C:\Zaznam\zapas.mp4"),
-                new XElement("FFMPEGFormatXML", "<Format><VideoCodec>libx264</VideoCodec></Format>"), new XElement("Neznamy", 1));
+                new XElement("FFMPEGFormatXML", "<Format><VideoCodec>libx264</VideoCodec><video selectedIndex=\"1\"><bitRate>8M</bitRate><bitRate>10M</bitRate></video></Format>"), new XElement("Neznamy", 1));
             WithVmix(new[] { Setting("RecordingSettings", recording) }, config =>
             {
                 Assert.False(GlobalConfig.NeedConfigureRecording());
@@ -89,6 +89,7 @@ namespace BRIRIVEL.Tests
                 Assert.Equal(@"C:\Zaznam\zapas.mp4", setting.Filename);
                 Assert.Equal("50i", setting.GetFrameRateString());
                 Assert.Equal("libx264", setting.GetFfmpegField("VideoCodec"));
+                Assert.Equal(10, setting.GetFfmpegVideoBitrate());
                 Assert.Contains("Unknown tag 'Neznamy'", File.ReadAllText(Logging.EncoderRuntimeLogFileName));
             });
             WithVmix(new[] { Setting("RecordingSettings", "<FrameRate>200000</FrameRate>") }, config =>

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Xml.Linq;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
@@ -53,10 +54,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
             var doc = GetFfmpegXDocument();
             if (doc == null)
                 return null;
-            var element = doc.Root.Element("");
+            var element = doc.Root.Element("video");
             if (element == null)
                 return null;
-            return null;
+            return element.Elements("bitRate").ElementAt(((string)element.Attribute("selectedIndex")).ToInteger()).Value.TrimEnd('M').ToInteger();
         }
 
         /// <summary>

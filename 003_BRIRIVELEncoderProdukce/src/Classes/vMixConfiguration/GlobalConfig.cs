@@ -177,7 +177,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
             if (saveit)
             {
                 string xmlResult =
-                    diff.ToString().Replace("<value>", "").Replace("</value>", "").Replace("\r\n", "").Replace(" ", "").Replace(" ","").Trim();
+                    diff.ToString(SaveOptions.DisableFormatting).Replace("<value>", "").Replace("</value>", "").Trim();
                 externalOutput.Element("value").Value = xmlResult;
                 doc.Save(vMixPath);
             }
