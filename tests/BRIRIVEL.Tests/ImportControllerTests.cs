@@ -96,10 +96,12 @@ namespace BRIRIVEL.Tests
             }
         }
 
-        [Fact]
-        public void AltavelWeb_AnErrorAnswerRaisesTheErrorEvent()
+        [Theory]
+        [InlineData("Error")]
+        [InlineData("<html><body>Not Found</body></html>")]
+        public void AltavelWeb_AnErrorAnswerRaisesTheErrorEvent(string answer)
         {
-            using (var service = AltavelService("Error"))
+            using (var service = AltavelService(answer))
             {
                 TestProgram.Start(3, 4, Players, more: Import(0, true));
                 BRIRIVEL.Encoder.Produkce.Classes.Settings.WcfDataService.AltavelLiveStatsWebClient = service.Url + "stats?VideoId={VideoId}";

@@ -159,9 +159,10 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
             {
                 result = (DataRow)x.Deserialize(stringReader);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw new Exception(ex.Message);
+                if(IsImportBasketbalAltavelWeb()) OnAltavelWebStatisticsError(new EventArgs());
+                return;
             }
 
             if (LastAltavelWebStatsData == null)

@@ -37,9 +37,9 @@ namespace BRIRIVEL.Encoder.Produkce.Classes
             {
                 result = (DataRow)x.Deserialize(sr);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw new Exception(ex.Message);
+                return null;
             }
 
 
