@@ -47,7 +47,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.EncoderInit
 
             foreach (var dev in devices)
             {
-                if (dev.Name == "vMix Video YV12")
+                if (dev.Name == video)
                     VypisVlastnostiKamery(dev, out width, out height, out fps, out pixel);
             }
 
@@ -117,6 +117,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.EncoderInit
             catch (Exception ex)
             {
                 Console.WriteLine("Chyba při čtení vlastností: " + ex.Message);
+                throw;
             }
             finally
             {
