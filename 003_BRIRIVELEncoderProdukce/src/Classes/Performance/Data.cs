@@ -29,11 +29,13 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Performance
 
             foreach (var instance in instances)
             {
-                using (var cnt = new PerformanceCounter(category, counter, instance, true))
+                var cnt = new PerformanceCounter(category, counter, instance, true);
+                if (processId != (uint)cnt.RawValue)
                 {
-                    if (processId != (uint)cnt.RawValue) continue;
-                    return cnt;
+                    cnt.Dispose();
+                    continue;
                 }
+                return cnt;
             }
             return null;
         }
@@ -50,6 +52,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Performance
                 {
                     mem = item["TotalVisibleMemorySize"].ToInteger();
                 }
+                results.Dispose();
+                searcher.Dispose();
 
                 return mem;
             }
@@ -103,6 +107,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Performance
 
                 processes.Add(proc);
             }
+            processList.Dispose();
+            searcher.Dispose();
             return processes;
         }
 
