@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -70,7 +71,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
         {
             if (FrameRate == 0)
                 return "Not configured yet";
-            double framerate = 10000000 / FrameRate;
+            double framerate = Math.Round(10000000.0 / FrameRate, 2);
             if (FrameRateInterlaced == 1)
                 return (framerate * 2) + "i";
             return framerate + "p";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
@@ -96,7 +97,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
                     case "WMVQuality":
                         settings.WMVQuality = mi.Value.ToInteger(); break;
                     case "WMVFPS":
-                        settings.WMVFPS = double.Parse(mi.Value.Replace(".", ",")); break;
+                        settings.WMVFPS = double.Parse(mi.Value.Replace(",", "."), CultureInfo.InvariantCulture); break;
                     case "SelectedTab":
                         settings.SelectedTab = mi.Value.ToInteger(); break;
                     case "AudioBitRate":
