@@ -312,7 +312,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
                     string wx = "Nelze zjistit";
                     try
                     {
-                        wx = new System.IO.StreamReader(we.Response.GetResponseStream()).ReadToEnd();
+                        using (var reader = new System.IO.StreamReader(we.Response.GetResponseStream()))
+                            wx = reader.ReadToEnd();
                     }
                     catch { }
                     logDebugInfo += "Internal vMix error: " + wx + "\r\n";
@@ -373,6 +374,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
                 }
                 // Jina chyba, predame dal (at ji muze zobrazit nekdo dalsi)
                 throw new Exception(logDebugInfo);
+            }
+            finally
+            {
+                httpClient.Dispose();
             }
 
         }
