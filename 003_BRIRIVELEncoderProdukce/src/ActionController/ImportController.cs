@@ -142,6 +142,7 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
 
         private void Wc_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (e.Error != null)
             {
                 if(IsImportBasketbalAltavelWeb()) OnAltavelWebStatisticsError(new EventArgs());

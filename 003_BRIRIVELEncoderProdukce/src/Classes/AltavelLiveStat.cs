@@ -29,6 +29,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes
             {
                 return null;
             }
+            finally
+            {
+                wc.Dispose();
+            }
 
             DataRow result = null;
             XmlSerializer x = new XmlSerializer(typeof(DataRow));
