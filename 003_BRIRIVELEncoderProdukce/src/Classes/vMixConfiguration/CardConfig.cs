@@ -18,11 +18,19 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
         public static string GetVideoDevicePath(string deviceName)
         {
             DsDevice[] videoDevices = DsDevice.GetDevicesOfCat(FilterCategory.VideoInputDevice);
-            // Loop through the devices
-            foreach (DsDevice v in videoDevices)
+            try
             {
-                if (v.Name == deviceName)
-                    return v.DevicePath;
+                // Loop through the devices
+                foreach (DsDevice v in videoDevices)
+                {
+                    if (v.Name == deviceName)
+                        return v.DevicePath;
+                }
+            }
+            finally
+            {
+                foreach (DsDevice v in videoDevices)
+                    v.Dispose();
             }
 
             return null;
@@ -35,11 +43,19 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
                 return "@builtinaudio";
 
             DsDevice[] audioDevices = DsDevice.GetDevicesOfCat(FilterCategory.AudioInputDevice);
-            // Loop through the devices
-            foreach (DsDevice a in audioDevices)
+            try
             {
-                if (a.Name == deviceName)
-                    return a.DevicePath;
+                // Loop through the devices
+                foreach (DsDevice a in audioDevices)
+                {
+                    if (a.Name == deviceName)
+                        return a.DevicePath;
+                }
+            }
+            finally
+            {
+                foreach (DsDevice a in audioDevices)
+                    a.Dispose();
             }
             return null;
         }
@@ -116,7 +132,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
                     if (
                         grabDevice.Attribute("VideoPath") != null
                         && grabDevice.Attribute("VideoPath").Value == videoDevicePath
-                        && (audio == null || (grabDevice.Attribute("AudioPath") != null && grabDevice.Attribute("AudioPath").Value == audioDevicePath))
+                        && ((grabDevice.Attribute("AudioPath") == null && audioDevicePath == null) || (grabDevice.Attribute("AudioPath") != null && grabDevice.Attribute("AudioPath").Value == audioDevicePath))
                         && grabDevice.Attribute("Dimension").Value == dimension.Width + "x" + dimension.Height
                         && grabDevice.Attribute("Fps").Value == fps)
                     {
@@ -181,9 +197,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
                 {
                     if (
                         grabDevice.Attribute("VideoPath") != null
-                        && grabDevice.Attribute("AudioPath") != null
                         && grabDevice.Attribute("VideoPath").Value == videoPath
-                        && grabDevice.Attribute("AudioPath").Value == audioPath
+                        && ((grabDevice.Attribute("AudioPath") == null && audioPath == null) || (grabDevice.Attribute("AudioPath") != null && grabDevice.Attribute("AudioPath").Value == audioPath))
                         && grabDevice.Attribute("Dimension").Value == dimension.Width + "x" + dimension.Height
                         && grabDevice.Attribute("Fps").Value == fps)
                     {
