@@ -58,10 +58,12 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
 
             if (string.IsNullOrEmpty(PlayerNumber))
                 return;
-            pevent.Graphics.DrawString(PlayerNumber,
-                new Font("Arial", 25, FontStyle.Bold),
-                Brushes.Black,
-                new Rectangle(0, 20, 50, Height - 20), new StringFormat(StringFormatFlags.DirectionRightToLeft));
+            using (Font font = new Font("Arial", 25, FontStyle.Bold))
+            using (StringFormat format = new StringFormat(StringFormatFlags.DirectionRightToLeft))
+                pevent.Graphics.DrawString(PlayerNumber,
+                    font,
+                    Brushes.Black,
+                    new Rectangle(0, 20, 50, Height - 20), format);
         }
     }
 }

@@ -38,7 +38,8 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
 
 			List<Alternation> data = Program.AlternationList.GetData().OrderByDescending(p => p.Phase.Id).ThenByDescending(p => p.GameTime).ToList();
 
-			FlpActions.Controls.Clear();
+			while (FlpActions.Controls.Count > 0)
+				FlpActions.Controls[0].Dispose();
 
 			foreach (Alternation action in data)
 			{

@@ -47,7 +47,8 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
 
 			List<Penalty> data = Program.PenaltyList.GetData().OrderByDescending(p => p.Phase.Id).ThenByDescending(p => p.GameTime).ThenByDescending(p => p.Id).ToList();
 			
-			FlpActions.Controls.Clear();
+			while (FlpActions.Controls.Count > 0)
+				FlpActions.Controls[0].Dispose();
 
 			foreach (Penalty action in data)
 			{

@@ -17,7 +17,8 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
         {
             Team team = isHomeTeam ? Program.TransmisionSettings.HomeTeam : Program.TransmisionSettings.AwayTeam;
             LabelTitle.Text = "Vyberte hráče - " + team.GetShortName(isHomeTeam);
-            FlpPlayers.Controls.Clear();
+            while (FlpPlayers.Controls.Count > 0)
+                FlpPlayers.Controls[0].Dispose();
             foreach (Player player in team.GetPlayerListForAction())
             {
                 ActionPerson person = new ActionPerson { Player = player, ColorizeButton = true };

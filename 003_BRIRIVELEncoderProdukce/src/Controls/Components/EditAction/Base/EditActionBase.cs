@@ -71,7 +71,8 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.Components.EditAction.Base
             Team team = DataItem.IsHomeTeam ? Program.TransmisionSettings.HomeTeam : Program.TransmisionSettings.AwayTeam;
             FlpPlayers.Show();
             FlpPlayers.BringToFront();
-            FlpPlayers.Controls.Clear();
+            while (FlpPlayers.Controls.Count > 0)
+                FlpPlayers.Controls[0].Dispose();
             foreach (Player teamPlayer in team.GetPlayerListForAction())
             {
                 ActionPerson person = new ActionPerson { Player = teamPlayer, ColorizeButton = true };
