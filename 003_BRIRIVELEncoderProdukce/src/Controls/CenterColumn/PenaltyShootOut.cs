@@ -49,9 +49,9 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             ShootOutsHome.Visible = true;
             ShootOutsAway.Visible = true;
             chooseExecutor1.Visible = false;
-            GroupBoxInfo.Text = Program.ShootoutList.GetData().Count == 0 ? "Na exekuci jde" : "Průběžný stav";
 
             Program.ShootoutList.AddRecord(e.Shootout);
+            GroupBoxInfo.Text = Program.ShootoutList.GetData().Count == 0 ? "Na exekuci jde" : "Průběžný stav";
             Program.ShootoutList.Save();
             RenderShootouts(true);
             RenderShootoutScore();
@@ -97,7 +97,8 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             }
             data.Reverse();
 
-            flowLayoutPanel1.Controls.Clear();
+            while (flowLayoutPanel1.Controls.Count > 0)
+                flowLayoutPanel1.Controls[0].Dispose();
             foreach (Classes.Action.Shootout p in data)
             {
                 var exe = new Executor()
