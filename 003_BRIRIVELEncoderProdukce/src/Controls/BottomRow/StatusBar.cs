@@ -312,6 +312,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow {
                 wc.DownloadStringAsync(new Uri(url));
         }
         private void WcEndGameReporting_DownloadStringCompleted(object sender, System.Net.DownloadStringCompletedEventArgs e) {
+            ((WebClientWithTimeout)sender).Dispose();
             if (e.Error != null) {
                 MessageBox.Show("Nepodařilo se odeslat hlášení. Chyba: " + e.Error.Message, "Chyba komunikace");
                 this.ButtonEndGame.Enabled = true;

@@ -96,7 +96,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             if (!IsFfmpegRunning)
             {
                 BackColor = System.Drawing.Color.LightYellow;
-                ForeColor = System.Drawing.Color.LightYellow;
+                ForeColor = System.Drawing.Color.Black;
             }
             else
             {
@@ -135,7 +135,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
                 }
 
                 var p = FfMpegProcess;
-                if (FfMpegCounter == null)
+                if (FfMpegCounter == null || (p.ProcessId.HasValue && FfMpegCounter.ProcessId != (uint)p.ProcessId.Value))
                 {
                     if (p.ProcessId.HasValue)
                     {
