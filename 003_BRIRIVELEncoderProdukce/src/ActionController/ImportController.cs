@@ -142,6 +142,7 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
 
         private void Wc_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (e.Error != null)
             {
                 if(IsImportBasketbalAltavelWeb()) OnAltavelWebStatisticsError(new EventArgs());
@@ -159,9 +160,10 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
             {
                 result = (DataRow)x.Deserialize(stringReader);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw new Exception(ex.Message);
+                if(IsImportBasketbalAltavelWeb()) OnAltavelWebStatisticsError(new EventArgs());
+                return;
             }
 
             if (LastAltavelWebStatsData == null)

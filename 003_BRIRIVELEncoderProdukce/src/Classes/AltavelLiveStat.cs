@@ -29,6 +29,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes
             {
                 return null;
             }
+            finally
+            {
+                wc.Dispose();
+            }
 
             DataRow result = null;
             XmlSerializer x = new XmlSerializer(typeof(DataRow));
@@ -37,9 +41,9 @@ namespace BRIRIVEL.Encoder.Produkce.Classes
             {
                 result = (DataRow)x.Deserialize(sr);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw new Exception(ex.Message);
+                return null;
             }
 
 

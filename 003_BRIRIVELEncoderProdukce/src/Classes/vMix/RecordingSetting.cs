@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
@@ -53,10 +55,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
             var doc = GetFfmpegXDocument();
             if (doc == null)
                 return null;
-            var element = doc.Root.Element("");
+            var element = doc.Root.Element("video");
             if (element == null)
                 return null;
-            return null;
+            return element.Elements("bitRate").ElementAt(((string)element.Attribute("selectedIndex")).ToInteger()).Value.TrimEnd('M').ToInteger();
         }
 
         /// <summary>
@@ -69,7 +71,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix
         {
             if (FrameRate == 0)
                 return "Not configured yet";
-            double framerate = 10000000 / FrameRate;
+            double framerate = Math.Round(10000000.0 / FrameRate, 2);
             if (FrameRateInterlaced == 1)
                 return (framerate * 2) + "i";
             return framerate + "p";
