@@ -27,14 +27,14 @@ namespace MelbeVio.Team
             dynamic playerElements = jsonTeam["players"];
             foreach (dynamic p in playerElements)
             {
-                Players.Add((Person)new Person(p));
+                Players.Add(new Person(p));
             }
 
             // coach might be null
             dynamic coachElement = jsonTeam["coach"];
             if (coachElement != null)
             {
-                Coach = (Person)new Person(coachElement);
+                Coach = new Person(coachElement);
             }
 
         }

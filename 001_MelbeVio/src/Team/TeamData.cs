@@ -30,7 +30,7 @@ namespace MelbeVio.Team
             dynamic jsonTeams = jsonReceivedTeamMsg["teams"];
             foreach (dynamic jsonTeam in jsonTeams)
             {
-                teamList.Add((Team)new Team(jsonTeam));
+                teamList.Add(new Team(jsonTeam));
             }
         }
         public Person GetPersonRow(int teamId, int pno)
