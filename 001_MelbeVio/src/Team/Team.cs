@@ -1,4 +1,3 @@
-using Microsoft.CSharp.RuntimeBinder;
 using System.Collections.Generic;
 
 namespace MelbeVio.Team
