@@ -16,8 +16,8 @@ namespace MelbeVio.BoxScore
             Players = new List<Player>();
             TeamNumber = int.Parse(jsonTeam["teamNumber"].ToString());
             dynamic total = jsonTeam["total"];
-            dynamic team = total["players"];
-            foreach (dynamic player in team)
+            dynamic players = total["players"];
+            foreach (dynamic player in players)
             {
                 Players.Add(new Player(player));
             }
