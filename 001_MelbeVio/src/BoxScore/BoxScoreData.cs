@@ -59,9 +59,9 @@ namespace MelbeVio.BoxScore
         {
             var text = ReceivedMessage.Text;
 
-            dynamic deserializedString = JsonConvert.DeserializeObject(text);
+            dynamic json = JsonConvert.DeserializeObject(text);
 
-            var teams = deserializedString["teams"];
+            var teams = json["teams"];
 
 
 
