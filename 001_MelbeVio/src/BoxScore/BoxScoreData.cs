@@ -24,25 +24,25 @@ namespace MelbeVio.BoxScore
 
 
             var team = teamList.Where(p => p.TeamNumber == teamId).Single();
-            int x = 0;
+            int sum = 0;
             switch (value)
             {
                 case "sReboundsDefensive":
-                    x = team.Players.Sum(p => p.sReboundsDefensive);
+                    sum = team.Players.Sum(p => p.sReboundsDefensive);
                     break;
                 case "sReboundsOffensive":
-                    x = team.Players.Sum(p => p.sReboundsOffensive);
+                    sum = team.Players.Sum(p => p.sReboundsOffensive);
                     break;
                 case "sSteals":
-                    x = team.Players.Sum(p => p.sSteals);
+                    sum = team.Players.Sum(p => p.sSteals);
                     break;
                 case "sTurnovers":
-                    x = team.Players.Sum(p => p.sTurnovers);
+                    sum = team.Players.Sum(p => p.sTurnovers);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("value");
             }
-            return x;
+            return sum;
         }
         public Player GetPlayerRow(int teamId, int pno)
         {
