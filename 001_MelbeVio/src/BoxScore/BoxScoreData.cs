@@ -50,9 +50,7 @@ namespace MelbeVio.BoxScore
             var team = teamList.Where(p => p.TeamNumber == teamId).Single();
 
 
-            var player = team.Players.Where(p => p.pno == pno).Single();
-
-            return player;
+            return team.Players.Where(p => p.pno == pno).Single();
 
         }
         private void Parse()
