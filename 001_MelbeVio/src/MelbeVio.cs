@@ -689,9 +689,9 @@ namespace MelbeVio
         {
             // kalkulacia scorboad value a event vyvolanie
 
-            List<Status.Score> s = dataRow.Scores;
-            Status.Score scoreHome = s.Where(p => p.teamNumber == 1).Single();
-            Status.Score scoreAway = s.Where(p => p.teamNumber == 2).Single();
+            List<Status.Score> scores = dataRow.Scores;
+            Status.Score scoreHome = scores.Where(p => p.teamNumber == 1).Single();
+            Status.Score scoreAway = scores.Where(p => p.teamNumber == 2).Single();
 
             if (ScoreBoardMelbeVio.ScoreHome != scoreHome.score)
             {
