@@ -720,10 +720,10 @@ namespace MelbeVio
             }
             int timeoutAway = scoreAway.timeoutsRemaining;
             if (timeoutAway < 0) { timeoutAway = 0; }
-            int awayTime = GetTimeoutCountForPeriod(iPeriodNumber) - timeoutAway;
-            if (ScoreBoardMelbeVio.TimeoutAway != awayTime)
+            int timeoutsTakenAway = GetTimeoutCountForPeriod(iPeriodNumber) - timeoutAway;
+            if (ScoreBoardMelbeVio.TimeoutAway != timeoutsTakenAway)
             {
-                ScoreBoardMelbeVio.TimeoutAway = awayTime;
+                ScoreBoardMelbeVio.TimeoutAway = timeoutsTakenAway;
                 OnTimeoutChange(new TimeoutChangeEventArgs() { HomeTeam = false, Timeout = ScoreBoardMelbeVio.TimeoutAway });
             }
 
