@@ -1,4 +1,3 @@
-using Microsoft.CSharp.RuntimeBinder;
 using System.Collections.Generic;
 
 namespace MelbeVio.Team
@@ -27,14 +26,14 @@ namespace MelbeVio.Team
             dynamic playerElements = jsonTeam["players"];
             foreach (dynamic p in playerElements)
             {
-                Players.Add((Person)new Person(p));
+                Players.Add(new Person(p));
             }
 
             // coach might be null
             dynamic coachElement = jsonTeam["coach"];
             if (coachElement != null)
             {
-                Coach = (Person)new Person(coachElement);
+                Coach = new Person(coachElement);
             }
 
         }

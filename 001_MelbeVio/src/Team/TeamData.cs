@@ -1,9 +1,7 @@
-using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace MelbeVio.Team
 {
@@ -30,7 +28,7 @@ namespace MelbeVio.Team
             dynamic jsonTeams = jsonReceivedTeamMsg["teams"];
             foreach (dynamic jsonTeam in jsonTeams)
             {
-                teamList.Add((Team)new Team(jsonTeam));
+                teamList.Add(new Team(jsonTeam));
             }
         }
         public Person GetPersonRow(int teamId, int pno)
