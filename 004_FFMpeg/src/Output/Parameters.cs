@@ -163,8 +163,7 @@ namespace FFMpeg.Output
 
         private int GetGop()
         {
-            int g = (int)Math.Round(OutputFps * (Interlaced ? 1 : KeyFrameFrequency));
-            return g;
+            return (int)Math.Round(OutputFps * (Interlaced ? 1 : KeyFrameFrequency));
         }
 
         private static string EscapeQuotes(string value)
