@@ -84,8 +84,7 @@ namespace BRIRIVEL.Encoder2018.HdtReader
             {
                 try
                 {
-                    var result = e.Result;
-                    var data = JsonConvert.DeserializeObject<Data>(result);
+                    var data = JsonConvert.DeserializeObject<Data>(e.Result);
                     OnDataReceived(new DataReceivedEventArgs { Data = data });
                 }
                 catch (JsonException ex)
@@ -123,8 +122,7 @@ namespace BRIRIVEL.Encoder2018.HdtReader
             {
                 try
                 {
-                    var result = e.Result;
-                    var data = JsonConvert.DeserializeObject<Data>(result);
+                    var data = JsonConvert.DeserializeObject<Data>(e.Result);
                     
                     OnDataReceived(new DataReceivedEventArgs { Data = data });
                 }
