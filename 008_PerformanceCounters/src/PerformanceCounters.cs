@@ -20,8 +20,7 @@ namespace PerformanceCounters
 
         void OnCounterData(PerformanceCountersEventArgs e)
         {
-            var eh = CounterData;
-            eh?.Invoke(null, e);
+            CounterData?.Invoke(null, e);
         }
 
         public event EventHandler<PerformanceCountersEventArgs> CounterData;
