@@ -99,9 +99,9 @@ namespace PerformanceCounters
                        counterName,
                        instance, true))
                 {
-                    uint val;
-                    try { val = (uint)cnt.RawValue; } catch { continue; }
-                    if (processId == val)
+                    uint instanceProcessId;
+                    try { instanceProcessId = (uint)cnt.RawValue; } catch { continue; }
+                    if (processId == instanceProcessId)
                     {
                         return new PerformanceCounter(categoryName, counterName, instance, true);
                     }
@@ -159,9 +159,9 @@ namespace PerformanceCounters
                     using (PerformanceCounter cnt = new PerformanceCounter("Process",
                            "ID Process", instance, true))
                     {
-                        uint val;
-                        try { val = (uint)cnt.RawValue; } catch { continue; }
-                        if (val == pid)
+                        uint instanceProcessId;
+                        try { instanceProcessId = (uint)cnt.RawValue; } catch { continue; }
+                        if (instanceProcessId == pid)
                         {
                             return instance;
                         }
