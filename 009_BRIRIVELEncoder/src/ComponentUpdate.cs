@@ -109,11 +109,9 @@ namespace BRIRIVEL.Encoder
         public void Decompress(string extractFrom, string extractToFolder)
         {
             FlushToLog("Decompress started.");
-            string fileToDecompress = extractFrom;
-            string extrToFolder = extractToFolder;
 
             OnDecompresProcessing(new DecompresProcessingEventArgs() { Files = -1, ActualFile = -1 });
-            using (ZipFile zip = ZipFile.Read(fileToDecompress))
+            using (ZipFile zip = ZipFile.Read(extractFrom))
             {
                 int totalFiles = zip.Entries.Count;
                 OnDecompresProcessing(new DecompresProcessingEventArgs() { Files = totalFiles, ActualFile = 0 });
@@ -121,12 +119,12 @@ namespace BRIRIVEL.Encoder
                 OnDecompresProcessing(new DecompresProcessingEventArgs() { Files = totalFiles, ActualFile = i });
                 foreach (ZipEntry e in zip)
                 {
-                    if (!IsInsideFolder(extrToFolder, e.FileName))
+                    if (!IsInsideFolder(extractToFolder, e.FileName))
                     {
                         FlushToLog("Archive entry outside of target folder: " + e.FileName);
                         throw new IOException("Archive entry '" + e.FileName + "' points outside of the target folder.");
                     }
-                    e.Extract(extrToFolder, ExtractExistingFileAction.OverwriteSilently);
+                    e.Extract(extractToFolder, ExtractExistingFileAction.OverwriteSilently);
                     i++;
                     OnDecompresProcessing(new DecompresProcessingEventArgs() { Files = totalFiles, ActualFile = i });
                 }
