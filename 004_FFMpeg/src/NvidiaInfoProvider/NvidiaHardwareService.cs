@@ -78,13 +78,13 @@ namespace FFMpeg.NvidiaInfoProvider
                 using (var searcher = new ManagementObjectSearcher(query))
                 using (var results = searcher.Get())
                 {
-                    foreach (ManagementObject obj in results)
+                    foreach (ManagementObject videoController in results)
                     {
-                        string name = obj["Name"] != null ? obj["Name"].ToString() : "Neznámá karta";
-                        string version = obj["DriverVersion"] != null ? obj["DriverVersion"].ToString() : "Neznámá verze";
+                        string name = videoController["Name"] != null ? videoController["Name"].ToString() : "Neznámá karta";
+                        string version = videoController["DriverVersion"] != null ? videoController["DriverVersion"].ToString() : "Neznámá verze";
 
                         DateTime? driverDate = null;
-                        var rawDate = obj["DriverDate"];
+                        var rawDate = videoController["DriverDate"];
                         if (rawDate != null && rawDate.ToString().Length >= 8)
                         {
                             string raw = rawDate.ToString();
