@@ -38,11 +38,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[20];
-                int num = 4;
-                int num2 = 23;
-                for (int i = num; i <= num2; i++)
+                int first = 4;
+                int last = 23;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -60,11 +60,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[4];
-                int num = 25;
-                int num2 = 28;
-                for (int i = num; i <= num2; i++)
+                int first = 25;
+                int last = 28;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -91,11 +91,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[3];
-                int num = 31;
-                int num2 = 33;
-                for (int i = num; i <= num2; i++)
+                int first = 31;
+                int last = 33;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -137,11 +137,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[3];
-                int num = 38;
-                int num2 = 40;
-                for (int i = num; i <= num2; i++)
+                int first = 38;
+                int last = 40;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -152,11 +152,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[15];
-                int num = 41;
-                int num2 = 55;
-                for (int i = num; i <= num2; i++)
+                int first = 41;
+                int last = 55;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -167,11 +167,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[4];
-                int num = 56;
-                int num2 = 59;
-                for (int i = num; i <= num2; i++)
+                int first = 56;
+                int last = 59;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -182,11 +182,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[3];
-                int num = 60;
-                int num2 = 62;
-                for (int i = num; i <= num2; i++)
+                int first = 60;
+                int last = 62;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -197,11 +197,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[30];
-                int num = 63;
-                int num2 = 92;
-                for (int i = num; i <= num2; i++)
+                int first = 63;
+                int last = 92;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -243,11 +243,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[2];
-                int num = 97;
-                int num2 = 98;
-                for (int i = num; i <= num2; i++)
+                int first = 97;
+                int last = 98;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -266,11 +266,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[3];
-                int num = 100;
-                int num2 = 102;
-                for (int i = num; i <= num2; i++)
+                int first = 100;
+                int last = 102;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -281,11 +281,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[15];
-                int num = 103;
-                int num2 = 117;
-                for (int i = num; i <= num2; i++)
+                int first = 103;
+                int last = 117;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -296,11 +296,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[4];
-                int num = 118;
-                int num2 = 121;
-                for (int i = num; i <= num2; i++)
+                int first = 118;
+                int last = 121;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -311,11 +311,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[3];
-                int num = 122;
-                int num2 = 124;
-                for (int i = num; i <= num2; i++)
+                int first = 122;
+                int last = 124;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -326,11 +326,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[30];
-                int num = 125;
-                int num2 = 154;
-                for (int i = num; i <= num2; i++)
+                int first = 125;
+                int last = 154;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -373,11 +373,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[2];
-                int num = 159;
-                int num2 = 160;
-                for (int i = num; i <= num2; i++)
+                int first = 159;
+                int last = 160;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -412,11 +412,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[15];
-                int num = 164;
-                int num2 = 178;
-                for (int i = num; i <= num2; i++)
+                int first = 164;
+                int last = 178;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -427,11 +427,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[15];
-                int num = 179;
-                int num2 = 193;
-                for (int i = num; i <= num2; i++)
+                int first = 179;
+                int last = 193;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
@@ -442,11 +442,11 @@ namespace BRIRIVEL.Encoder2015.Judo
             get
             {
                 byte[] array = new byte[15];
-                int num = 194;
-                int num2 = 208;
-                for (int i = num; i <= num2; i++)
+                int first = 194;
+                int last = 208;
+                for (int i = first; i <= last; i++)
                 {
-                    array[i - num] = this.DataReceived[i];
+                    array[i - first] = this.DataReceived[i];
                 }
                 return array;
             }
