@@ -508,7 +508,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.GenderB);
+                return char.ConvertFromUtf32(this.GenderB);
             }
         }
         public string Category
@@ -541,7 +541,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.RoundB);
+                return char.ConvertFromUtf32(this.RoundB);
             }
         }
         public string ContestID
@@ -563,14 +563,14 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.TimerMinuteB);
+                return char.ConvertFromUtf32(this.TimerMinuteB);
             }
         }
         private string TimerSecond
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.TimerSecond1B) + char.ConvertFromUtf32((int)this.TimerSecond2B);
+                return char.ConvertFromUtf32(this.TimerSecond1B) + char.ConvertFromUtf32(this.TimerSecond2B);
             }
         }
         public string Time
@@ -667,14 +667,14 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.TimerOsaeKomiBlueB[0]) + char.ConvertFromUtf32((int)this.TimerOsaeKomiBlueB[1]);
+                return char.ConvertFromUtf32(this.TimerOsaeKomiBlueB[0]) + char.ConvertFromUtf32(this.TimerOsaeKomiBlueB[1]);
             }
         }
         public string TimerOsaeKomiWhite
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.TimerOsaeKomiWhiteB[0]) + char.ConvertFromUtf32((int)this.TimerOsaeKomiWhiteB[1]);
+                return char.ConvertFromUtf32(this.TimerOsaeKomiWhiteB[0]) + char.ConvertFromUtf32(this.TimerOsaeKomiWhiteB[1]);
             }
         }
 
@@ -682,7 +682,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.TeamScoreWhiteB);
+                return char.ConvertFromUtf32(this.TeamScoreWhiteB);
             }
         }
 
@@ -690,7 +690,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.TeamScoreBlueB);
+                return char.ConvertFromUtf32(this.TeamScoreBlueB);
             }
         }
         
@@ -698,7 +698,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.MatSendingB);
+                return char.ConvertFromUtf32(this.MatSendingB);
             }
         }
         
@@ -706,7 +706,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.DisplayModeB);
+                return char.ConvertFromUtf32(this.DisplayModeB);
             }
         }
         
@@ -714,7 +714,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.OsaeKomiTimerFlagB);
+                return char.ConvertFromUtf32(this.OsaeKomiTimerFlagB);
             }
         }
 
@@ -722,7 +722,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.GoldenScoreB);
+                return char.ConvertFromUtf32(this.GoldenScoreB);
             }
         }
 
@@ -730,7 +730,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.WinnerB);
+                return char.ConvertFromUtf32(this.WinnerB);
             }
         }
 
@@ -738,7 +738,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.IpponWhiteB);
+                return char.ConvertFromUtf32(this.IpponWhiteB);
             }
         }
 
@@ -746,7 +746,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.WazaWhiteB);
+                return char.ConvertFromUtf32(this.WazaWhiteB);
             }
         }
         
@@ -754,7 +754,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.YukoWhiteB);
+                return char.ConvertFromUtf32(this.YukoWhiteB);
             }
         }
 
@@ -762,7 +762,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.PenaltyWhiteB);
+                return char.ConvertFromUtf32(this.PenaltyWhiteB);
             }
         }
 
@@ -770,7 +770,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.IpponBlueB);
+                return char.ConvertFromUtf32(this.IpponBlueB);
             }
         }
 
@@ -778,7 +778,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.WazaBlueB);
+                return char.ConvertFromUtf32(this.WazaBlueB);
             }
         }
 
@@ -786,7 +786,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.YukoBlueB);
+                return char.ConvertFromUtf32(this.YukoBlueB);
             }
         }
 
@@ -794,7 +794,7 @@ namespace BRIRIVEL.Encoder2015.Judo
         {
             get
             {
-                return char.ConvertFromUtf32((int)this.PenaltyBlueB);
+                return char.ConvertFromUtf32(this.PenaltyBlueB);
             }
         }
 
