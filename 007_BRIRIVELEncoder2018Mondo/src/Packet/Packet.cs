@@ -300,15 +300,15 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
                     }
                 case 0x1C:
                     {
-                        var AData1 = ParseScore(counter + 4);
-                        x.State = ((AData1 == 1) && AData1.HasValue);
+                        var AStateData = ParseScore(counter + 4);
+                        x.State = ((AStateData == 1) && AStateData.HasValue);
                         dataLen = 8;
                         break;
                     }
                 case 0x1D:
                     {
-                        var AStateData = ParseScore(counter + 4);
-                        x.Fauls = AStateData;
+                        var AFaulsData = ParseScore(counter + 4);
+                        x.Fauls = AFaulsData;
                         dataLen = 8;
                         break;
                     }
