@@ -280,16 +280,16 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
 
             dataLen = 0;
 
-            var x = new Player();
+            var APlayer = new Player();
 
-            x.IsHomeTeam = !IsHome;
-            x.Number = ParseTwoBytes(counter + 2);
+            APlayer.IsHomeTeam = !IsHome;
+            APlayer.Number = ParseTwoBytes(counter + 2);
 
-            x.EventId = AEventType;
-            x.Byte2 = AEventByte2;
-            x.Byte3 = AEventByte3;
+            APlayer.EventId = AEventType;
+            APlayer.Byte2 = AEventByte2;
+            APlayer.Byte3 = AEventByte3;
 
-            x.Parsed = DateTime.Now;
+            APlayer.Parsed = DateTime.Now;
 
             switch(AEventType)
             {
@@ -301,28 +301,28 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
                 case 0x1C:
                     {
                         var AStateData = ParseScore(counter + 4);
-                        x.State = ((AStateData == 1) && AStateData.HasValue);
+                        APlayer.State = ((AStateData == 1) && AStateData.HasValue);
                         dataLen = 8;
                         break;
                     }
                 case 0x1D:
                     {
                         var AFaulsData = ParseScore(counter + 4);
-                        x.Fauls = AFaulsData;
+                        APlayer.Fauls = AFaulsData;
                         dataLen = 8;
                         break;
                     }
                 case 0x1E:
                     {
                         var AScoreData = ParseScore(counter + 4);
-                        x.Score = AScoreData;
+                        APlayer.Score = AScoreData;
                         dataLen = 8;
                         break;
                     }
                 default:
                     throw new NotImplementedException("ParseParsedPlayer: EventType: " + AEventType);
             }
-            return x;
+            return APlayer;
         }
 
         private int? ParseScore(int counter)
