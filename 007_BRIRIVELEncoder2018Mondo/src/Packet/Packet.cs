@@ -381,11 +381,11 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
             if (b3 == '?') b3 = '.';
             if (b4 == '?') b4 = '0';
             string ammount =  b1.ToString() + b2.ToString() + b3.ToString() + b4.ToString();
-            double ammountAsInt;
-            if (!double.TryParse(ammount, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out ammountAsInt))
+            double seconds;
+            if (!double.TryParse(ammount, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out seconds))
                 return null;
 
-            var ARes = new TimeSpan().Add(TimeSpan.FromSeconds(ammountAsInt));
+            var ARes = new TimeSpan().Add(TimeSpan.FromSeconds(seconds));
 
             return ARes;
         }
