@@ -422,7 +422,7 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
             if (!int.TryParse(s3, out ARes3))
                 return null;
 
-            var ARes = new TimeSpan().Add(TimeSpan.FromMinutes(ARes1)).Add(TimeSpan.FromSeconds((ARes2) + (double)0.01 * ARes3));
+            var ARes = new TimeSpan().Add(TimeSpan.FromMinutes(ARes1)).Add(TimeSpan.FromSeconds((ARes2) + 0.01 * ARes3));
 
             return ARes;
         }
