@@ -385,9 +385,7 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
             if (!double.TryParse(ammount, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out seconds))
                 return null;
 
-            var ARes = new TimeSpan().Add(TimeSpan.FromSeconds(seconds));
-
-            return ARes;
+            return new TimeSpan().Add(TimeSpan.FromSeconds(seconds));
         }
 
         private TimeSpan? ParseTime(int counter)
@@ -422,9 +420,7 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
             if (!int.TryParse(s3, out ARes3))
                 return null;
 
-            var ARes = new TimeSpan().Add(TimeSpan.FromMinutes(ARes1)).Add(TimeSpan.FromSeconds((ARes2) + 0.01 * ARes3));
-
-            return ARes;
+            return new TimeSpan().Add(TimeSpan.FromMinutes(ARes1)).Add(TimeSpan.FromSeconds((ARes2) + 0.01 * ARes3));
         }
     }
 }
