@@ -280,16 +280,16 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
 
             dataLen = 0;
 
-            var x = new Player();
+            var APlayer = new Player();
 
-            x.IsHomeTeam = !IsHome;
-            x.Number = ParseTwoBytes(counter + 2);
+            APlayer.IsHomeTeam = !IsHome;
+            APlayer.Number = ParseTwoBytes(counter + 2);
 
-            x.EventId = AEventType;
-            x.Byte2 = AEventByte2;
-            x.Byte3 = AEventByte3;
+            APlayer.EventId = AEventType;
+            APlayer.Byte2 = AEventByte2;
+            APlayer.Byte3 = AEventByte3;
 
-            x.Parsed = DateTime.Now;
+            APlayer.Parsed = DateTime.Now;
 
             switch(AEventType)
             {
@@ -300,29 +300,29 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
                     }
                 case 0x1C:
                     {
-                        var AData1 = ParseScore(counter + 4);
-                        x.State = ((AData1 == 1) && AData1.HasValue);
+                        var AStateData = ParseScore(counter + 4);
+                        APlayer.State = ((AStateData == 1) && AStateData.HasValue);
                         dataLen = 8;
                         break;
                     }
                 case 0x1D:
                     {
-                        var AStateData = ParseScore(counter + 4);
-                        x.Fauls = AStateData;
+                        var AFaulsData = ParseScore(counter + 4);
+                        APlayer.Fauls = AFaulsData;
                         dataLen = 8;
                         break;
                     }
                 case 0x1E:
                     {
                         var AScoreData = ParseScore(counter + 4);
-                        x.Score = AScoreData;
+                        APlayer.Score = AScoreData;
                         dataLen = 8;
                         break;
                     }
                 default:
                     throw new NotImplementedException("ParseParsedPlayer: EventType: " + AEventType);
             }
-            return x;
+            return APlayer;
         }
 
         private int? ParseScore(int counter)
@@ -381,13 +381,11 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
             if (b3 == '?') b3 = '.';
             if (b4 == '?') b4 = '0';
             string ammount =  b1.ToString() + b2.ToString() + b3.ToString() + b4.ToString();
-            double ammountAsInt;
-            if (!double.TryParse(ammount, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out ammountAsInt))
+            double seconds;
+            if (!double.TryParse(ammount, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out seconds))
                 return null;
 
-            var ARes = new TimeSpan().Add(TimeSpan.FromSeconds(ammountAsInt));
-
-            return ARes;
+            return new TimeSpan().Add(TimeSpan.FromSeconds(seconds));
         }
 
         private TimeSpan? ParseTime(int counter)
@@ -422,9 +420,7 @@ namespace BRIRIVEL.Encoder2018.Mondo.Packet
             if (!int.TryParse(s3, out ARes3))
                 return null;
 
-            var ARes = new TimeSpan().Add(TimeSpan.FromMinutes(ARes1)).Add(TimeSpan.FromSeconds((ARes2) + (double)0.01 * ARes3));
-
-            return ARes;
+            return new TimeSpan().Add(TimeSpan.FromMinutes(ARes1)).Add(TimeSpan.FromSeconds((ARes2) + 0.01 * ARes3));
         }
     }
 }
