@@ -46,23 +46,23 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
 
             if (!System.ComponentModel.LicenseManager.UsageMode.Equals(System.ComponentModel.LicenseUsageMode.Designtime))
             {
-                FfMpegProcess.ReceivedData += CtFFMpegProcess_ReceivedData;
-                FfMpegProcess.RealTimeBufferFull += CtFFMpegProcess_RealTimeBufferFull;
-                FfMpegProcess.FfmpegExited += CtFFMpegProcess_FfmpegExited;
+                FfMpegProcess.ReceivedData += FfMpegProcess_ReceivedData;
+                FfMpegProcess.RealTimeBufferFull += FfMpegProcess_RealTimeBufferFull;
+                FfMpegProcess.FfmpegExited += FfMpegProcess_FfmpegExited;
                 timer1.Enabled = true;
             }
         }
 
-        private void CtFFMpegProcess_FfmpegExited(object sender, EventArgs e)
+        private void FfMpegProcess_FfmpegExited(object sender, EventArgs e)
         {
             IsFfmpegRunning = false;
         }
 
-        private void CtFFMpegProcess_RealTimeBufferFull(object sender, FfMpegRealTimeBufferFullEventArgs e)
+        private void FfMpegProcess_RealTimeBufferFull(object sender, FfMpegRealTimeBufferFullEventArgs e)
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action<object, FfMpegRealTimeBufferFullEventArgs>(CtFFMpegProcess_RealTimeBufferFull), new object[] { sender, e });
+                BeginInvoke(new Action<object, FfMpegRealTimeBufferFullEventArgs>(FfMpegProcess_RealTimeBufferFull), new object[] { sender, e });
                 return;
             }
             LabelBufferError.Text = e.PercentFull.ToString() + "%";
@@ -72,11 +72,11 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             LabelBufferFullTimeInfo.Text = "(nyní)";
         }
 
-        private void CtFFMpegProcess_ReceivedData(object sender, FfMpegReceivedDataEventArgs e)
+        private void FfMpegProcess_ReceivedData(object sender, FfMpegReceivedDataEventArgs e)
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action<object, FfMpegReceivedDataEventArgs>(CtFFMpegProcess_ReceivedData), new object[] { sender, e });
+                BeginInvoke(new Action<object, FfMpegReceivedDataEventArgs>(FfMpegProcess_ReceivedData), new object[] { sender, e });
                 return;
             }
             IsFfmpegRunning = true;
