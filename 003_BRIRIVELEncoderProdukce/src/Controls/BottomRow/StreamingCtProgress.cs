@@ -15,7 +15,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
         private Label LabelBufferFullTimeInfo;
         private Label LabelQuality3;
         private Label LabelQuality2;
-        private Timer timer1;
+        private Timer TimerRefresh;
         private Label LabelMemory;
         private Label LabelBufferError;
         private Label LabelFps;
@@ -49,7 +49,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
                 FfMpegProcess.ReceivedData += FfMpegProcess_ReceivedData;
                 FfMpegProcess.RealTimeBufferFull += FfMpegProcess_RealTimeBufferFull;
                 FfMpegProcess.FfmpegExited += FfMpegProcess_FfmpegExited;
-                timer1.Enabled = true;
+                TimerRefresh.Enabled = true;
             }
         }
 
@@ -91,7 +91,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             LabelFps.Text = e.ReceivedData.Fps.ToString();
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void TimerRefresh_Tick(object sender, EventArgs e)
         {
             if (!IsFfmpegRunning)
             {
@@ -179,7 +179,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             this.LabelBufferFullTimeInfo = new System.Windows.Forms.Label();
             this.LabelQuality3 = new System.Windows.Forms.Label();
             this.LabelQuality2 = new System.Windows.Forms.Label();
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.TimerRefresh = new System.Windows.Forms.Timer(this.components);
             this.LabelMemory = new System.Windows.Forms.Label();
             this.LabelBufferError = new System.Windows.Forms.Label();
             this.LabelFps = new System.Windows.Forms.Label();
@@ -255,10 +255,10 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             this.LabelQuality2.TextAlign = System.Drawing.ContentAlignment.TopRight;
             this.toolTip1.SetToolTip(this.LabelQuality2, "Kvalita 2");
             // 
-            // timer1
+            // TimerRefresh
             // 
-            this.timer1.Interval = 1000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            this.TimerRefresh.Interval = 1000;
+            this.TimerRefresh.Tick += new System.EventHandler(this.TimerRefresh_Tick);
             // 
             // LabelMemory
             // 
