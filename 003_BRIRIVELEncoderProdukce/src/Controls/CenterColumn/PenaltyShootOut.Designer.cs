@@ -32,7 +32,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             this.GroupBoxExecution = new System.Windows.Forms.GroupBox();
             this.actualExecutor = new BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.Shootout.Executor();
             this.LabelListTitle = new System.Windows.Forms.Label();
-            this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
+            this.FlpShootouts = new System.Windows.Forms.FlowLayoutPanel();
             this.ButtonEditActions = new System.Windows.Forms.Button();
             this.chooseExecutor1 = new BRIRIVEL.Encoder.Produkce.Controls.CenterColumn.Shootout.ChooseExecutor();
             this.GroupBoxInfo.SuspendLayout();
@@ -210,14 +210,14 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             this.LabelListTitle.TabIndex = 91;
             this.LabelListTitle.Text = "Probehle penalty";
             // 
-            // flowLayoutPanel1
+            // FlpShootouts
             // 
-            this.flowLayoutPanel1.AutoScroll = true;
-            this.flowLayoutPanel1.Location = new System.Drawing.Point(0, 222);
-            this.flowLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
-            this.flowLayoutPanel1.Name = "flowLayoutPanel1";
-            this.flowLayoutPanel1.Size = new System.Drawing.Size(450, 275);
-            this.flowLayoutPanel1.TabIndex = 92;
+            this.FlpShootouts.AutoScroll = true;
+            this.FlpShootouts.Location = new System.Drawing.Point(0, 222);
+            this.FlpShootouts.Margin = new System.Windows.Forms.Padding(0);
+            this.FlpShootouts.Name = "FlpShootouts";
+            this.FlpShootouts.Size = new System.Drawing.Size(450, 275);
+            this.FlpShootouts.TabIndex = 92;
             // 
             // ButtonEditActions
             // 
@@ -242,7 +242,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.ButtonEditActions);
-            this.Controls.Add(this.flowLayoutPanel1);
+            this.Controls.Add(this.FlpShootouts);
             this.Controls.Add(this.LabelListTitle);
             this.Controls.Add(this.GroupBoxInfo);
             this.Controls.Add(this.LabelTitle);
@@ -273,7 +273,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
         private System.Windows.Forms.PictureBox PictureBoxHome;
         private System.Windows.Forms.PictureBox PictureBoxAway;
         private System.Windows.Forms.Label LabelListTitle;
-        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
+        private System.Windows.Forms.FlowLayoutPanel FlpShootouts;
         private BRIRIVEL.Encoder.Produkce.Controls.Components.ShootOuts ShootOutsHome;
         private BRIRIVEL.Encoder.Produkce.Controls.Components.ShootOuts ShootOutsAway;
         private System.Windows.Forms.Label LabelAwayName;

@@ -97,8 +97,8 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
             }
             data.Reverse();
 
-            while (flowLayoutPanel1.Controls.Count > 0)
-                flowLayoutPanel1.Controls[0].Dispose();
+            while (FlpShootouts.Controls.Count > 0)
+                FlpShootouts.Controls[0].Dispose();
             foreach (Classes.Action.Shootout p in data)
             {
                 var exe = new Executor()
@@ -107,7 +107,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.CenterColumn
                 };
                 exe.Setup(p, disableChanges);
                 exe.ShootoutChange += OneExecutor_ShootoutChange;
-                flowLayoutPanel1.Controls.Add(exe);
+                FlpShootouts.Controls.Add(exe);
             }
         }
 
