@@ -69,8 +69,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
 
                 if (api.IsRecording)
                 {
-                    var ts = TimeSpan.FromSeconds(api.RecordingDuration);
-                    LabelRecordingTime.Text = ts.ToString();
+                    LabelRecordingTime.Text = TimeSpan.FromSeconds(api.RecordingDuration).ToString();
                 }
             }
             LabelRecordingTime.Visible = (api != null && api.IsRecording);
