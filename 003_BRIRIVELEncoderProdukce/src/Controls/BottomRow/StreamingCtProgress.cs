@@ -15,7 +15,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
         private Label LabelBufferFullTimeInfo;
         private Label LabelQuality3;
         private Label LabelQuality2;
-        private Timer timer1;
+        private Timer TimerRefresh;
         private Label LabelMemory;
         private Label LabelBufferError;
         private Label LabelFps;
@@ -46,23 +46,23 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
 
             if (!System.ComponentModel.LicenseManager.UsageMode.Equals(System.ComponentModel.LicenseUsageMode.Designtime))
             {
-                FfMpegProcess.ReceivedData += CtFFMpegProcess_ReceivedData;
-                FfMpegProcess.RealTimeBufferFull += CtFFMpegProcess_RealTimeBufferFull;
-                FfMpegProcess.FfmpegExited += CtFFMpegProcess_FfmpegExited;
-                timer1.Enabled = true;
+                FfMpegProcess.ReceivedData += FfMpegProcess_ReceivedData;
+                FfMpegProcess.RealTimeBufferFull += FfMpegProcess_RealTimeBufferFull;
+                FfMpegProcess.FfmpegExited += FfMpegProcess_FfmpegExited;
+                TimerRefresh.Enabled = true;
             }
         }
 
-        private void CtFFMpegProcess_FfmpegExited(object sender, EventArgs e)
+        private void FfMpegProcess_FfmpegExited(object sender, EventArgs e)
         {
             IsFfmpegRunning = false;
         }
 
-        private void CtFFMpegProcess_RealTimeBufferFull(object sender, FfMpegRealTimeBufferFullEventArgs e)
+        private void FfMpegProcess_RealTimeBufferFull(object sender, FfMpegRealTimeBufferFullEventArgs e)
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action<object, FfMpegRealTimeBufferFullEventArgs>(CtFFMpegProcess_RealTimeBufferFull), new object[] { sender, e });
+                BeginInvoke(new Action<object, FfMpegRealTimeBufferFullEventArgs>(FfMpegProcess_RealTimeBufferFull), new object[] { sender, e });
                 return;
             }
             LabelBufferError.Text = e.PercentFull.ToString() + "%";
@@ -72,11 +72,11 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             LabelBufferFullTimeInfo.Text = "(nyní)";
         }
 
-        private void CtFFMpegProcess_ReceivedData(object sender, FfMpegReceivedDataEventArgs e)
+        private void FfMpegProcess_ReceivedData(object sender, FfMpegReceivedDataEventArgs e)
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action<object, FfMpegReceivedDataEventArgs>(CtFFMpegProcess_ReceivedData), new object[] { sender, e });
+                BeginInvoke(new Action<object, FfMpegReceivedDataEventArgs>(FfMpegProcess_ReceivedData), new object[] { sender, e });
                 return;
             }
             IsFfmpegRunning = true;
@@ -91,7 +91,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             LabelFps.Text = e.ReceivedData.Fps.ToString();
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void TimerRefresh_Tick(object sender, EventArgs e)
         {
             if (!IsFfmpegRunning)
             {
@@ -179,7 +179,7 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             this.LabelBufferFullTimeInfo = new System.Windows.Forms.Label();
             this.LabelQuality3 = new System.Windows.Forms.Label();
             this.LabelQuality2 = new System.Windows.Forms.Label();
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.TimerRefresh = new System.Windows.Forms.Timer(this.components);
             this.LabelMemory = new System.Windows.Forms.Label();
             this.LabelBufferError = new System.Windows.Forms.Label();
             this.LabelFps = new System.Windows.Forms.Label();
@@ -255,10 +255,10 @@ namespace BRIRIVEL.Encoder.Produkce.Controls.BottomRow
             this.LabelQuality2.TextAlign = System.Drawing.ContentAlignment.TopRight;
             this.toolTip1.SetToolTip(this.LabelQuality2, "Kvalita 2");
             // 
-            // timer1
+            // TimerRefresh
             // 
-            this.timer1.Interval = 1000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            this.TimerRefresh.Interval = 1000;
+            this.TimerRefresh.Tick += new System.EventHandler(this.TimerRefresh_Tick);
             // 
             // LabelMemory
             // 
