@@ -7,10 +7,10 @@ using BRIRIVEL.Encoder.Produkce.Classes.Action;
 namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Hokej {
     public static class GameStart {
         public static void FillOverlay(Guid layer) {
-            string goodLuckToTheBothTeams = "START\u00A0OF\u00A0THE\u00A0MATCH";
+            string startOfTheMatch = "START\u00A0OF\u00A0THE\u00A0MATCH";
 
             Display.PauseRender(layer);
-            Display.SetXamlText(layer, goodLuckToTheBothTeams, "Title");
+            Display.SetXamlText(layer, startOfTheMatch, "Title");
             Display.SetXamlText(layer, "", "CountDown");
             Display.SetXamlText(layer, Program.TransmisionSettings.HomeTeam.Name, "TeamHome");
             Display.SetXamlText(layer, Program.TransmisionSettings.AwayTeam.Name, "TeamAway");
