@@ -55,8 +55,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Hokej {
         /// </summary>
         /// <param name="layer"></param>
         public static void FillOverlay(Guid layer) {
-            string intermissionTextObsolete = "INTERMISSION";
-            Display.SetXamlText(layer, intermissionTextObsolete, "Title");
+            string intermission = "INTERMISSION";
+            Display.SetXamlText(layer, intermission, "Title");
             Display.SetXamlText(layer, "", "CountDown");
             Display.SetXamlText(layer, Program.TransmisionSettings.HomeTeam.Name, "TeamHome");
             Display.SetXamlText(layer, Program.TransmisionSettings.AwayTeam.Name, "TeamAway");
