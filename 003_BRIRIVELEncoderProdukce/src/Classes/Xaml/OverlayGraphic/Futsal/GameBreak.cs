@@ -26,12 +26,12 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Futsal
             away = "";
             time = "";
 
-            var goalessToDisplay = GetGoals().Skip((page - 1) * (int)pageSize).Take((int)pageSize);
-            foreach (var gta in goalessToDisplay)
+            var goalsToDisplay = GetGoals().Skip((page - 1) * (int)pageSize).Take((int)pageSize);
+            foreach (var goal in goalsToDisplay)
             {
-                time += FormatGoalGameTime(gta.GetTimeTotal()) + "\r\n";
-                home += (gta.IsHomeTeam ? gta.Shooter == null ? "" : gta.Shooter.GetFullName() : "") + "\r\n";
-                away += (!gta.IsHomeTeam ? gta.Shooter == null ? "" : gta.Shooter.GetFullName() : "") + "\r\n";
+                time += FormatGoalGameTime(goal.GetTimeTotal()) + "\r\n";
+                home += (goal.IsHomeTeam ? goal.Shooter == null ? "" : goal.Shooter.GetFullName() : "") + "\r\n";
+                away += (!goal.IsHomeTeam ? goal.Shooter == null ? "" : goal.Shooter.GetFullName() : "") + "\r\n";
             }
         }
 
