@@ -34,7 +34,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Florbal
         public static int GetGoalerListPageCount()
         {
             var maxShooters = GetHomeGoals().Count > GetAwayGoals().Count ? GetHomeGoals().Count : GetAwayGoals().Count;
-            return (int)Math.Ceiling(maxShooters / MaxRows).ToInteger();
+            return Math.Ceiling(maxShooters / MaxRows).ToInteger();
         }
 
         public static void GetGoalerListPageTexts(int page, out List<string> homeShooters, out List<string> awayShooters)
