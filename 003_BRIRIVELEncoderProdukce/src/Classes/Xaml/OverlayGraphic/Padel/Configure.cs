@@ -9,12 +9,12 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Padel
         {
             Program.GraphicSettings.ShowTeamButtonInCenterColumn = true;
             Program.GraphicSettings.ShowGraphicsButtonInCenterColumn = true;
-            string f = "\\Graphics\\Padel";
+            string graphicsFolder = "\\Graphics\\Padel";
             Program.IsGtZipTemplate = true;
-            Program.GraphicSettings.ScoreXamlFile = $"{f}\\A-Other\\Scoreboard.gtzip";
-            Program.GraphicSettings.ScoreSetsBackgroundImage = Application.StartupPath + $"{f}\\A-Other\\Graphics\\scoreboard{{0}}.png";
-            Program.GraphicSettings.FillingHomeImage = Application.StartupPath + $"{f}\\A-Other\\Graphics\\serve_home.png";
-            Program.GraphicSettings.FillingAwayImage = Application.StartupPath + $"{f}\\A-Other\\Graphics\\serve_away.png";
+            Program.GraphicSettings.ScoreXamlFile = $"{graphicsFolder}\\A-Other\\Scoreboard.gtzip";
+            Program.GraphicSettings.ScoreSetsBackgroundImage = Application.StartupPath + $"{graphicsFolder}\\A-Other\\Graphics\\scoreboard{{0}}.png";
+            Program.GraphicSettings.FillingHomeImage = Application.StartupPath + $"{graphicsFolder}\\A-Other\\Graphics\\serve_home.png";
+            Program.GraphicSettings.FillingAwayImage = Application.StartupPath + $"{graphicsFolder}\\A-Other\\Graphics\\serve_away.png";
         }
     }
 }
