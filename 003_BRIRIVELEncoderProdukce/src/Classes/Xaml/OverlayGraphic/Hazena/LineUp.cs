@@ -9,9 +9,9 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Hazena
 
         public static void FillOverlayHome(Guid layer)
         {
-            var team = Program.TransmisionSettings.HomeTeam.Players.Where(p => p.Deleted == false);
-            var players = team.Where(p => (p.PlayerType != PlayerType.Trainer) && (p.PlayerType != PlayerType.Assistent) && (p.PlayerType != PlayerType.None)).OrderBy(p => p.Number);
-            var trainers = team.Where(p => p.PlayerType == PlayerType.Trainer).ToList();
+            var teamMembers = Program.TransmisionSettings.HomeTeam.Players.Where(p => p.Deleted == false);
+            var players = teamMembers.Where(p => (p.PlayerType != PlayerType.Trainer) && (p.PlayerType != PlayerType.Assistent) && (p.PlayerType != PlayerType.None)).OrderBy(p => p.Number);
+            var trainers = teamMembers.Where(p => p.PlayerType == PlayerType.Trainer).ToList();
 
             if (Program.IsGtZipTemplate == true)
             {
@@ -84,9 +84,9 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Hazena
 
         public static void FillOverlayAway(Guid layer)
         {
-            var team = Program.TransmisionSettings.AwayTeam.Players.Where(p => p.Deleted == false);
-            var players = team.Where(p => (p.PlayerType != PlayerType.Trainer) && (p.PlayerType != PlayerType.Assistent) && (p.PlayerType != PlayerType.None)).OrderBy(p => p.Number);
-            var trainers = team.Where(p => p.PlayerType == PlayerType.Trainer).ToList();
+            var teamMembers = Program.TransmisionSettings.AwayTeam.Players.Where(p => p.Deleted == false);
+            var players = teamMembers.Where(p => (p.PlayerType != PlayerType.Trainer) && (p.PlayerType != PlayerType.Assistent) && (p.PlayerType != PlayerType.None)).OrderBy(p => p.Number);
+            var trainers = teamMembers.Where(p => p.PlayerType == PlayerType.Trainer).ToList();
 
             if (Program.IsGtZipTemplate == true)
             {
