@@ -48,13 +48,13 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Hokej {
             }
 
             var trainers = from p in players where p.PlayerType == PlayerType.Trainer select p;
-            string text = "";
+            string trainerLine = "";
             foreach (Player p in trainers) {
-                if (text != "") text += ", ";
-                text += p.GetFullName();
+                if (trainerLine != "") trainerLine += ", ";
+                trainerLine += p.GetFullName();
             }
 
-            if (trainers.Count() > 0) Display.SetXamlText(layer, text, "CoachName");
+            if (trainers.Count() > 0) Display.SetXamlText(layer, trainerLine, "CoachName");
 
             Display.ResumeRender(layer);
         }
