@@ -51,11 +51,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml
                     throw new NotImplementedException();
             }
 
-            int brdc = 3;
+            int overlayNumber = 3;
             if (Program.VmixApi.HasOnlyOneOverlayChannel())
-                brdc = 1;
+                overlayNumber = 1;
 
-            Display.ShowXaml(layer, brdc);
+            Display.ShowXaml(layer, overlayNumber);
 
             OnOverlayGraphicsChange(new OverlayGraphicsEventArgs() { Name = "Alternation", Key = layer });
         }
@@ -73,11 +73,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml
                     throw new NotImplementedException();
             }
 
-            int brdc = 3;
+            int overlayNumber = 3;
             if (Program.VmixApi.HasOnlyOneOverlayChannel())
-                brdc = 1;
+                overlayNumber = 1;
 
-            Display.ShowXaml(layer, brdc);
+            Display.ShowXaml(layer, overlayNumber);
 
             OnOverlayGraphicsChange(new OverlayGraphicsEventArgs() { Name = "ShootOutGoal", Key = layer });
         }
@@ -129,11 +129,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml
             }
 
             //zobrazím overlay
-            int brdc = 3;
+            int overlayNumber = 3;
             if (Program.VmixApi.HasOnlyOneOverlayChannel())
-                brdc = 1;
+                overlayNumber = 1;
 
-            Display.ShowXaml(layer, brdc);
+            Display.ShowXaml(layer, overlayNumber);
 
 
 
@@ -226,11 +226,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml
             }
 
             //zobrazím overlay
-            int brdc = 3;
+            int overlayNumber = 3;
             if (Program.VmixApi.HasOnlyOneOverlayChannel())
-                brdc = 1;
+                overlayNumber = 1;
 
-            Display.ShowXaml(layer, brdc);
+            Display.ShowXaml(layer, overlayNumber);
 
             OnOverlayGraphicsChange(new OverlayGraphicsEventArgs() { Name = "Penalty", Key = layer });
         }
