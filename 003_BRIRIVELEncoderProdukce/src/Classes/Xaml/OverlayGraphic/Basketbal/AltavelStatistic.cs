@@ -183,9 +183,9 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                     break;
                 case 6:
                     FillDataFromMelbeVio(lGraphicGuid.Value, "");
-                    int chl = 3;
-                    if (Program.VmixApi.HasOnlyOneOverlayChannel()) chl = 1;
-                    Display.ShowXaml(lGraphicGuid.Value, chl);
+                    int overlayNumber = 3;
+                    if (Program.VmixApi.HasOnlyOneOverlayChannel()) overlayNumber = 1;
+                    Display.ShowXaml(lGraphicGuid.Value, overlayNumber);
                     break;
                 case 7:
                     p3 = player.Where(p => p.pno == teamPerson.pno).Single();
