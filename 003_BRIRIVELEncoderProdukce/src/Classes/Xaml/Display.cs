@@ -59,12 +59,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml
                     RemoveXaml(input.Key);
             }
 
-            string xamlFile = videoFile;
-
             if (Program.VmixApi.MustUnloadScore())
                 Program.GraphicSettings.RemoveScore();
 
-            Dal.MakeCall(Program.VmixSettings.GetApiUrl() + "?Function=AddInput&Value=Video|" + xamlFile);
+            Dal.MakeCall(Program.VmixSettings.GetApiUrl() + "?Function=AddInput&Value=Video|" + videoFile);
 
             Program.VmixApi = Dal.ReadApi();
 
@@ -90,9 +88,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml
             if (Program.VmixApi.MustUnloadScore())
                 Program.GraphicSettings.RemoveScore();
 
-            string xamlFile = imageFile;
-
-            Dal.MakeCall(Program.VmixSettings.GetApiUrl() + "?Function=AddInput&Value=Image|" + xamlFile);
+            Dal.MakeCall(Program.VmixSettings.GetApiUrl() + "?Function=AddInput&Value=Image|" + imageFile);
 
             Program.VmixApi = Dal.ReadApi();
 
