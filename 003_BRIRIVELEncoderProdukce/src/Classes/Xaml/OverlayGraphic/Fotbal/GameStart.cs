@@ -42,7 +42,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                 Display.SetXamlText(layer, Program.TransmisionSettings.AwayTeam.Name.ToUpper(), "AwayName");
                 Display.SetXamlImage(layer, Program.TransmisionSettings.HomeTeam.Logo.GetLocalLogoPath(), "HomeLogo");
                 Display.SetXamlImage(layer, Program.TransmisionSettings.AwayTeam.Logo.GetLocalLogoPath(), "AwayLogo");
-                if ((object)Program.GraphicSettings.BreakBackgroundImage != null)
+                if (Program.GraphicSettings.BreakBackgroundImage != null)
                     Display.SetXamlImage(layer, Program.GraphicSettings.BreakBackgroundImage, "Background");
             }
         }
