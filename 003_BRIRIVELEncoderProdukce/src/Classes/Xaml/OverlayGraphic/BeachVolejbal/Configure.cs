@@ -11,7 +11,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.BeachVolejbal
             Program.IsGtZipTemplate = true;
             string folder = "\\Graphics\\BeachVolejbal\\";
             Program.GraphicSettings.ScoreXamlFile = folder + "scoreboard.gtzip";
-            Program.GraphicSettings.FillingImage = Application.StartupPath + folder + "serve_CUBE_2Star.png"; ;
+            Program.GraphicSettings.FillingImage = Application.StartupPath + folder + "serve_CUBE_2Star.png";
         }
     }
 }

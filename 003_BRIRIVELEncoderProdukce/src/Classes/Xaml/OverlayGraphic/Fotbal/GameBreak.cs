@@ -65,7 +65,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
         }
         private static List<BRIRIVEL.Encoder.Produkce.Classes.Action.Goal> GetGoals()
         {
-            return Program.GoalList.GetData().Where(item => !item.Deleted).ToList(); ;
+            return Program.GoalList.GetData().Where(item => !item.Deleted).ToList();
         }
 
         private static int GetGoalPagesCount()
