@@ -60,11 +60,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                         Display.SetXamlText(layer, "", "PHnumber" + pocet + ".Text");
                 }
                 pocet = 11;
-                var setaheResCount = 0;
+                var benchCount = 0;
                 foreach (var pl in playersBanch)
                 {
                     pocet++;
-                    setaheResCount++;
+                    benchCount++;
                     if (pocet > 19) continue;
                     string name = "PHname" + pocet + ".Text";
                     string number = "PHnumber" + pocet + ".Text";
@@ -72,8 +72,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                     // posazeni na lavku s template hokej
                     if (Program.TransmisionSettings.SportLeagueId == 1353) // HOKEJ
                     {
-                        name = "PSname" + setaheResCount + ".Text";
-                        number = "SHnumber" + setaheResCount + ".Text";
+                        name = "PSname" + benchCount + ".Text";
+                        number = "SHnumber" + benchCount + ".Text";
                     }
                     Display.SetXamlText(layer, pl.GetFullName(), name);
                     if (pl.Number != 0)
@@ -94,7 +94,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                 }
 
                 pocet = 0;
-                setaheResCount = 0;
+                benchCount = 0;
                 foreach (var pl in players)
                 {
                     pocet++;
@@ -109,7 +109,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                 foreach (var pl in playersBanch)
                 {
                     pocet++;
-                    setaheResCount++;
+                    benchCount++;
                     if (pocet > 19) continue;
                     string name = "PAname" + pocet + ".Text";
                     string number = "PAnumber" + pocet + ".Text";
@@ -117,8 +117,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                     // posazeni na lavku s template hokej
                     if (Program.TransmisionSettings.SportLeagueId == 1353) // HOKEJ
                     {
-                        name = "SAname" + setaheResCount + ".Text";
-                        number = "SAnumber" + setaheResCount + ".Text";
+                        name = "SAname" + benchCount + ".Text";
+                        number = "SAnumber" + benchCount + ".Text";
                     }
                     Display.SetXamlText(layer, pl.GetFullName(), name);
                     if (pl.Number != 0)
@@ -249,12 +249,12 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                     Display.SetXamlText(layer, playerName, "PlayerNameLeft" + count);
                 }
 
-                var count2 = 0;
+                var benchCount = 0;
                 foreach (var pl in playersBanch)
                 {
-                    count2++;
-                    if (count2 > 8) break;
-                    Display.SetXamlText(layer, pl.Number == 0 ? "" : pl.Number.ToString(), "PlayerNumberRight" + count2);
+                    benchCount++;
+                    if (benchCount > 8) break;
+                    Display.SetXamlText(layer, pl.Number == 0 ? "" : pl.Number.ToString(), "PlayerNumberRight" + benchCount);
 
                     var playerName = pl.GetFullName().ToUpper();
                     if (pl.Captain)
@@ -262,10 +262,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                     else
                         if (pl.PlayerType == PlayerType.Goaler)
                         playerName = playerName + " (B)";
-                    Display.SetXamlText(layer, playerName, "PlayerNameRight" + count2);
+                    Display.SetXamlText(layer, playerName, "PlayerNameRight" + benchCount);
                 }
-                if (count2 > 8) count2 = 8;
-                LoadBenchBackground(layer, count2);
+                if (benchCount > 8) benchCount = 8;
+                LoadBenchBackground(layer, benchCount);
 
                 if (trainers.Count > 0)
                 {
@@ -418,12 +418,12 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                             playerName = playerName + " (B)";
                         Display.SetXamlText(layer, playerName, "PlayerNameLeft" + count);
                     }
-                    var count2 = 0;
+                    var benchCount = 0;
                     foreach (var pl in playersBanch)
                     {
-                        count2++;
-                        if (count2 > 8) break;
-                        Display.SetXamlText(layer, pl.Number == 0 ? "" : pl.Number.ToString(), "PlayerNumberRight" + count2);
+                        benchCount++;
+                        if (benchCount > 8) break;
+                        Display.SetXamlText(layer, pl.Number == 0 ? "" : pl.Number.ToString(), "PlayerNumberRight" + benchCount);
 
                         var playerName = pl.GetFullName().ToUpper();
                         if (pl.Captain)
@@ -431,10 +431,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                         else
                             if (pl.PlayerType == PlayerType.Goaler)
                             playerName = playerName + " (B)";
-                        Display.SetXamlText(layer, playerName, "PlayerNameRight" + count2);
+                        Display.SetXamlText(layer, playerName, "PlayerNameRight" + benchCount);
                     }
-                    if (count2 > 8) count2 = 8;
-                    LoadBenchBackground(layer, count2);
+                    if (benchCount > 8) benchCount = 8;
+                    LoadBenchBackground(layer, benchCount);
                     if (trainers.Count > 0)
                     {
                         Display.SetXamlText(layer, "trenér", "LabelTrainer");
