@@ -199,8 +199,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                 return;
             }
 
-            string scoreHT = isHomeTeam ? "Sestava domácí" : "Sestava hosté";
-            Display.SetXamlText(layer, scoreHT.ToUpper(), Program.IsGtZipTemplate ? "TemplateTitle.Text" : "LineupLabel.Text");
+            string lineupTitle = isHomeTeam ? "Sestava domácí" : "Sestava hosté";
+            Display.SetXamlText(layer, lineupTitle.ToUpper(), Program.IsGtZipTemplate ? "TemplateTitle.Text" : "LineupLabel.Text");
 
             var team = isHomeTeam ? Program.TransmisionSettings.HomeTeam : Program.TransmisionSettings.AwayTeam;
             if (Program.TransmisionSettings.SportLeagueId == 4)
