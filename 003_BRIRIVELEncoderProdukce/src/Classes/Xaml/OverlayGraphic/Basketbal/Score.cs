@@ -25,8 +25,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
         {
             if (!layer.HasValue)
                 return;
-            String exePath = System.Windows.Forms.Application.StartupPath + "\\Graphics\\Basketbal\\46A-3x3\\";
-            Display.SetXamlImage(layer.Value, exePath + colorName + ".png", field);
+            String teamColorPath = System.Windows.Forms.Application.StartupPath + "\\Graphics\\Basketbal\\46A-3x3\\";
+            Display.SetXamlImage(layer.Value, teamColorPath + colorName + ".png", field);
         }
     }
 }
