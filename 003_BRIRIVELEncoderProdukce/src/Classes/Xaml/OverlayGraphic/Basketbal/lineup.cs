@@ -55,13 +55,13 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
         private static void FillPlayersWithAltavelWeb(Guid layer, bool isHomeTeam)
         {
-            BRIRIVEL.Core.Entities.AltavelLiveStat.DataRow d = Program.ImportController.GetLastAltavelWebStatsData();
-            if (d == null)
+            BRIRIVEL.Core.Entities.AltavelLiveStat.DataRow data = Program.ImportController.GetLastAltavelWebStatsData();
+            if (data == null)
             {
                 MessageBox.Show("Nepodarilo se nahrat data z webu");
                 return;
             }
-            BRIRIVEL.Core.Entities.AltavelLiveStat.Team team = isHomeTeam ? d.Home : d.Away;
+            BRIRIVEL.Core.Entities.AltavelLiveStat.Team team = isHomeTeam ? data.Home : data.Away;
             var players = team.Players;
             int i = 0;
             foreach (var player in players)
