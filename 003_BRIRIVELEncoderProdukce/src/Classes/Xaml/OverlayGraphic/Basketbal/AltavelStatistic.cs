@@ -121,7 +121,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
             if (teamPerson != null) Name = teamPerson.familyName + " " + teamPerson.firstName.Substring(0, 1) + ".";
             Guid? lGraphicGuid = null;
             string Data;
-            List<MelbeVio.BoxScore.Player> player;
+            List<MelbeVio.BoxScore.Player> players;
             MelbeVio.BoxScore.Player p1, p2, p3;
             if (Program.IsGtZipTemplate && Program.IsAnimatedGraphicsAllowed)
                 lGraphicGuid = Program.GraphicSettings.LoadAltavelStatInfoLine(DataType);
@@ -143,21 +143,21 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                     Program.GraphicSettings.BasketbalStatisticTemplateGuid = Program.GraphicSettings.ScoreTemplateGuid.Value;
                 }
             }
-            if (IsHomeTeam) player = Reader.BoxScoreData.GetTeam1().Players;
-            else player = Reader.BoxScoreData.GetTeam2().Players;
+            if (IsHomeTeam) players = Reader.BoxScoreData.GetTeam1().Players;
+            else players = Reader.BoxScoreData.GetTeam2().Players;
             p1 = Reader.BoxScoreData.GetTeam1().Players.Where(p => p.pno == 0).Single();
             p2 = Reader.BoxScoreData.GetTeam2().Players.Where(p => p.pno == 0).Single();
 
             switch (DataType)
             {
                 case 0:
-                    p3 = player.Where(p => p.pno == teamPerson.pno).Single();
+                    p3 = players.Where(p => p.pno == teamPerson.pno).Single();
                     Data = "2B " + p3.sTwoPointersMade.ToString() + "/" + p3.sTwoPointersAttempted.ToString() + " (" + Math.Round(p3.sTwoPointersPercentage * 100) + "%)";
                     Data += "     3B " + p3.sThreePointersMade.ToString() + "/" + p3.sThreePointersAttempted.ToString() + " (" + Math.Round(p3.sThreePointersPercentage * 100) + "%)";
                     Program.GraphicSettings.SetBasketbalStatisticText(DataType, Name, Data);
                         break;
                 case 1:
-                    p3 = player.Where(p => p.pno == teamPerson.pno).Single();
+                    p3 = players.Where(p => p.pno == teamPerson.pno).Single();
                     Data = "  TH:    " + p3.sFreeThrowsMade.ToString() + "/" + p3.sFreeThrowsAttempted.ToString() + "    (" + Math.Round(p3.sFreeThrowsPercentage * 100) + "%)";
                     Program.GraphicSettings.SetBasketbalStatisticText(DataType, Name, Data);
                     break;
@@ -188,7 +188,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                     Display.ShowXaml(lGraphicGuid.Value, overlayNumber);
                     break;
                 case 7:
-                    p3 = player.Where(p => p.pno == teamPerson.pno).Single();
+                    p3 = players.Where(p => p.pno == teamPerson.pno).Single();
                     Data = p3.sFoulsPersonal + p3.sFoulsTechnical + ". osobní chyba";
                     Program.GraphicSettings.SetBasketbalStatisticText(DataType, Name, Data);
                     break;
