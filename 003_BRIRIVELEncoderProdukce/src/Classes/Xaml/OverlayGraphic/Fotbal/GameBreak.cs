@@ -51,7 +51,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
                     Display.SetXamlText(layer, Program.ManualScore.Home.ToString() + ":" + Program.ManualScore.Away.ToString(), "Score");
                     Display.SetXamlImage(layer, Program.TransmisionSettings.HomeTeam.Logo.GetLocalLogoPath(), "HomeLogo");
                     Display.SetXamlImage(layer, Program.TransmisionSettings.AwayTeam.Logo.GetLocalLogoPath(), "AwayLogo");
-                    if ((object)Program.GraphicSettings.BreakBackgroundImage != null)
+                    if (Program.GraphicSettings.BreakBackgroundImage != null)
                         Display.SetXamlImage(layer, Program.GraphicSettings.BreakBackgroundImage, "Background");
                 }
             }
@@ -65,7 +65,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Fotbal
         }
         private static List<BRIRIVEL.Encoder.Produkce.Classes.Action.Goal> GetGoals()
         {
-            return Program.GoalList.GetData().Where(item => !item.Deleted).ToList(); ;
+            return Program.GoalList.GetData().Where(item => !item.Deleted).ToList();
         }
 
         private static int GetGoalPagesCount()

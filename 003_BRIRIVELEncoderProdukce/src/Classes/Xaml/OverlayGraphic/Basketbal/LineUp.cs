@@ -55,13 +55,13 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
 
         private static void FillPlayersWithAltavelWeb(Guid layer, bool isHomeTeam)
         {
-            BRIRIVEL.Core.Entities.AltavelLiveStat.DataRow d = Program.ImportController.GetLastAltavelWebStatsData();
-            if (d == null)
+            BRIRIVEL.Core.Entities.AltavelLiveStat.DataRow data = Program.ImportController.GetLastAltavelWebStatsData();
+            if (data == null)
             {
                 MessageBox.Show("Nepodarilo se nahrat data z webu");
                 return;
             }
-            BRIRIVEL.Core.Entities.AltavelLiveStat.Team team = isHomeTeam ? d.Home : d.Away;
+            BRIRIVEL.Core.Entities.AltavelLiveStat.Team team = isHomeTeam ? data.Home : data.Away;
             var players = team.Players;
             int i = 0;
             foreach (var player in players)
@@ -199,8 +199,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Xaml.OverlayGraphic.Basketbal
                 return;
             }
 
-            string scoreHT = isHomeTeam ? "Sestava domácí" : "Sestava hosté";
-            Display.SetXamlText(layer, scoreHT.ToUpper(), Program.IsGtZipTemplate ? "TemplateTitle.Text" : "LineupLabel.Text");
+            string lineupTitle = isHomeTeam ? "Sestava domácí" : "Sestava hosté";
+            Display.SetXamlText(layer, lineupTitle.ToUpper(), Program.IsGtZipTemplate ? "TemplateTitle.Text" : "LineupLabel.Text");
 
             var team = isHomeTeam ? Program.TransmisionSettings.HomeTeam : Program.TransmisionSettings.AwayTeam;
             if (Program.TransmisionSettings.SportLeagueId == 4)
