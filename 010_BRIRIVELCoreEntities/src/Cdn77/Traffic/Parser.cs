@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
 
-// přidané namespacy
 using System.Web;
 using System.Dynamic;
 
