@@ -3,7 +3,7 @@ using System;
 namespace BRIRIVEL
 {
     /// <summary>
-    /// Prevod hodnot na cele cislo (ToInteger) pro 010 i 003
+    /// Prevod hodnot na cele cislo (ToInteger)
     /// </summary>
     public static class IntegerExtensions
     {
