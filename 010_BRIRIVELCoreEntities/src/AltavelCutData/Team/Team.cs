@@ -68,14 +68,14 @@ namespace BRIRIVEL.Core.Entities.AltavelCutData.Team
         {
             this.TeamNumber = oJson["teamNumber"];
             this.Detail = new Detail(oJson["detail"]);
-            List<Player> onePlayer = new List<Player>();
+            List<Player> players = new List<Player>();
             dynamic oPlayers = oJson["players"];
             foreach (dynamic player in oPlayers)
             {
-                onePlayer.Add(new Player(player));
+                players.Add(new Player(player));
             }
 
-            this.Players = onePlayer;
+            this.Players = players;
         }
     }
 }
