@@ -17,14 +17,14 @@ namespace BRIRIVEL.Core.Entities.AltavelCutData.Team
         /// <returns>Returns List of Teams with their details and players.</returns>
         public static List<Team> GetTeams(String TeamData)
         {
-            List<Team> oTeam = new List<Team>();
+            List<Team> teams = new List<Team>();
             dynamic oJson = JsonConvert.DeserializeObject<object>(TeamData);
             foreach (dynamic team in oJson["teams"])
             {
-                oTeam.Add(new Team(team));
+                teams.Add(new Team(team));
             }
 
-            return oTeam;
+            return teams;
         }
     }
 }
