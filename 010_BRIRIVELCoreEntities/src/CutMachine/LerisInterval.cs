@@ -22,8 +22,8 @@ namespace BRIRIVEL.Core.Entities.CutMachine
         public int IsTargetFps(DataObject cutMachine)
         {
             if (LerisVideoID == null) return 0;
-            var interval = cutMachine.LerisVideo.Where(p => p.ID == LerisVideoID).Single();
-            return interval.Fps == cutMachine.TargetFps ? 1 : 0;
+            var video = cutMachine.LerisVideo.Where(p => p.ID == LerisVideoID).Single();
+            return video.Fps == cutMachine.TargetFps ? 1 : 0;
         }
 
     }
