@@ -44,9 +44,7 @@ namespace BRIRIVEL.Core.Entities.AltavelLiveStat
             String src = dataUrl;
             if (!src.EndsWith("/")) src = src.Substring(0, src.LastIndexOf('/') + 1);
             var uri = new Uri(src);
-            String json = "https://www.fibalivestats.com/data/" + uri.Segments.Last() + "data.json";
-            src = json;
-            return src;
+            return "https://www.fibalivestats.com/data/" + uri.Segments.Last() + "data.json";
         }
     }
 }
