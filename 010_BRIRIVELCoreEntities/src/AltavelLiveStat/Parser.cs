@@ -19,16 +19,15 @@ namespace BRIRIVEL.Core.Entities.AltavelLiveStat
         public static DataRow TryParse(String dataUrl)
         {
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-            var url = dataUrl;
             var wc = new WebClient { Encoding = Encoding.UTF8 };
             String content;
             try
             {
-                content = wc.DownloadString(url);
+                content = wc.DownloadString(dataUrl);
             }
             catch (Exception ex)
             {
-                throw new Exception("Chyba cteni url: " + url + ":" + ex.Message);
+                throw new Exception("Chyba cteni url: " + dataUrl + ":" + ex.Message);
             }
 
             dynamic oJson = JsonConvert.DeserializeObject<dynamic>(content);
