@@ -11,24 +11,21 @@ namespace BRIRIVEL.Core.Entities.SportovniServis
         {
             WebClient webClient = new WebClient();
             webClient.Encoding = Encoding.UTF8;
-            String sJson = webClient.DownloadString(url);
-            return sJson;
+            return webClient.DownloadString(url);
         }
         public static StartingList GetRacerStartList(string url)
         {
             var sJson = LoadStringData(url);
 
             dynamic Json = JsonConvert.DeserializeObject(sJson);
-            StartingList startingListData = new StartingList(Json);
-            return startingListData;
+            return new StartingList(Json);
         }
         public static FinalList GetRacerFinalList(string url)
         {
             var sJson = LoadStringData(url);
 
             dynamic Json = JsonConvert.DeserializeObject(sJson);
-            FinalList finalListData= new FinalList(Json["trackResults"]);
-            return finalListData;
+            return new FinalList(Json["trackResults"]);
         }
 
        
