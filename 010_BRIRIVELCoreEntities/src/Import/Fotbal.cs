@@ -26,8 +26,7 @@ namespace BRIRIVEL.Core.Entities.Import
                 var strJson = client.DownloadString("https://is.fotbal.cz/api/bririvel/souteze.aspx?Rocnik=2021&VelikostStranky=2000&StrankaOd=0");
                 var json_serializer = new JavaScriptSerializer();
                 object routes_list = json_serializer.DeserializeObject(strJson);
-                LeagueList obRoot = json_serializer.Deserialize<LeagueList>(strJson);
-                return obRoot;
+                return json_serializer.Deserialize<LeagueList>(strJson);
             }
             public LeagueList ReadImport(int startingYear)
             {
@@ -37,8 +36,7 @@ namespace BRIRIVEL.Core.Entities.Import
                 var strJson = client.DownloadString("https://is.fotbal.cz/api/bririvel/souteze.aspx?Rocnik="+ startingYear.ToString() + "&VelikostStranky=2000&StrankaOd=0");
                 var json_serializer = new JavaScriptSerializer();
                 object routes_list = json_serializer.DeserializeObject(strJson);
-                LeagueList obRoot = json_serializer.Deserialize<LeagueList>(strJson);
-                return obRoot;
+                return json_serializer.Deserialize<LeagueList>(strJson);
             }
         }
 
@@ -64,8 +62,7 @@ namespace BRIRIVEL.Core.Entities.Import
                 client.Encoding = Encoding.UTF8;                
                 var strJson = client.DownloadString("https://is.fotbal.cz/api/bririvel/tymy.aspx?soutezID=" + soutezID);
                 var json_serializer = new JavaScriptSerializer();
-                TeamList obRoot = json_serializer.Deserialize<TeamList>(strJson);
-                return obRoot;
+                return json_serializer.Deserialize<TeamList>(strJson);
             }
         }
 
@@ -93,8 +90,7 @@ namespace BRIRIVEL.Core.Entities.Import
                 client.Encoding = Encoding.UTF8;
                 var strJson = client.DownloadString("https://is.fotbal.cz/api/bririvel/zapasy.aspx?soutezID="+ soutezID + "&VelikostStranky=1000&StrankaOd=0");
                 var json_serializer = new JavaScriptSerializer();                
-                GameList obRoot = json_serializer.Deserialize<GameList>(strJson);
-                return obRoot;
+                return json_serializer.Deserialize<GameList>(strJson);
 
             }
         }
