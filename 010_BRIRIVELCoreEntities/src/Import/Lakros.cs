@@ -14,7 +14,7 @@ namespace BRIRIVEL.Core.Entities.Import
             public List<Game> ReadGames(int yearParam)
             {
 
-                List<Game> titles = new List<Game>();
+                List<Game> games = new List<Game>();
 
                 string urlGames = "http://api.pointbench.com/nbll/" + yearParam.ToString() + "/game-list";
 
@@ -56,10 +56,10 @@ namespace BRIRIVEL.Core.Entities.Import
                     }
 
            
-                 titles.Add(g);
+                 games.Add(g);
 
                 }
-                return titles;
+                return games;
             }
 
             public class Game
