@@ -13,7 +13,7 @@ namespace BRIRIVEL.Core.Entities.Import.Hazena
         [Obsolete("", true)]
         public List<Game> ParseFile(string filePath)
         {
-            List<Game> titles = new List<Game>();
+            List<Game> games = new List<Game>();
             string[] csvContent = System.IO.File.ReadAllLines(ImportedFile);
 
             // [0] je definice sloupecku
@@ -28,9 +28,9 @@ namespace BRIRIVEL.Core.Entities.Import.Hazena
                 System.Web.HttpContext.Current.Response.Write("1 radek je spravna definice hlavicky<br>");
                 for (int i = 1; i < csvContent.Count(); i++)
                 {
-                    titles.Add(new Game(csvContent[i]));
+                    games.Add(new Game(csvContent[i]));
                 }
-                return titles;
+                return games;
             }
         }
 
