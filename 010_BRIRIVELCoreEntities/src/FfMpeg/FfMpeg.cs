@@ -10,8 +10,8 @@ namespace BRIRIVEL.Core.Entities.FfMpeg
         public static List<Process> GetRunning()
         {
             List<Process> list = new List<Process>();
-            System.Diagnostics.Process[] input = System.Diagnostics.Process.GetProcessesByName("ffmpeg");
-            foreach (var item in input)
+            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName("ffmpeg");
+            foreach (var item in processes)
             {
                 list.Add(new Process(item));
                 item.Dispose();
