@@ -17,7 +17,7 @@ namespace BRIRIVEL.Core.Entities.Import
 
 		public class GameList
 		{
-			private List<Game> PlayerList = new List<Game>();
+			private List<Game> Games = new List<Game>();
             
 
 
