@@ -79,12 +79,12 @@ namespace BRIRIVEL.Core.Entities.Import
             public string nazev { get; set; }
             public string zkratka { get; set; }
             public string url_logo { get; set; }
-            public Team(XElement game)
+            public Team(XElement team)
             {
-                id = game.Element("id").Value.ToInteger();
-                nazev = game.Element("nazev").Value.ToString();
-                zkratka = game.Element("zkratka").Value.ToString();
-                url_logo = game.Element("url_logo").Value.ToString();
+                id = team.Element("id").Value.ToInteger();
+                nazev = team.Element("nazev").Value.ToString();
+                zkratka = team.Element("zkratka").Value.ToString();
+                url_logo = team.Element("url_logo").Value.ToString();
             }
 		}
     }
