@@ -25,29 +25,29 @@ namespace BRIRIVEL.Core.Entities.Import
 
 
 
-                foreach (dynamic obj in dObject["game-list"])
+                foreach (dynamic gameJson in dObject["game-list"])
                 {
              
                     Game g = new Game() 
                     {
 
-                        HomeID = obj["home-id"],
-                        AwayID = obj["visiting-id"],
-                        HomeName = obj["home-name"],
-                        AwayName = obj["visiting-name"],
-                        ImportId = obj["id"]
+                        HomeID = gameJson["home-id"],
+                        AwayID = gameJson["visiting-id"],
+                        HomeName = gameJson["home-name"],
+                        AwayName = gameJson["visiting-name"],
+                        ImportId = gameJson["id"]
 
                     };
 
-                    string year = obj["year"];
-                    string month = obj["month"];
-                    string day = obj["day"];
+                    string year = gameJson["year"];
+                    string month = gameJson["month"];
+                    string day = gameJson["day"];
 
                     try
                     {
                         g.Start = new DateTime(year.ToInteger(), month.ToInteger(), day.ToInteger());
 
-                        TimeSpan ts = obj["time-simple"];
+                        TimeSpan ts = gameJson["time-simple"];
                         g.Start = g.Start.Add(ts);
                     }
                     catch (Exception)
