@@ -14,7 +14,7 @@ namespace BRIRIVEL.Core.Entities.Cdn77.Bandwidth
         /// <param name="jsonStr">Json string</param>
         public List<BandwidthResource> Parse(string jsonStr)
         {
-            var objs = new List<BandwidthResource>();
+            var resources = new List<BandwidthResource>();
             dynamic dynJsonResources = JsonConvert.DeserializeObject(jsonStr);
 
             foreach (var dynJsonResource in dynJsonResources)
@@ -24,9 +24,9 @@ namespace BRIRIVEL.Core.Entities.Cdn77.Bandwidth
                     CdnResourceId = long.Parse(dynJsonResource.Name),
                     Data = ParseRows(dynJsonResource.Value)
                 };
-                objs.Add(resource);
+                resources.Add(resource);
             }
-            return objs;
+            return resources;
         }
 
         /// <summary>
