@@ -19,16 +19,15 @@ namespace BRIRIVEL.Core.Entities.AltavelLiveStat
         public static DataRow TryParse(String dataUrl)
         {
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-            var url = dataUrl;
             var wc = new WebClient { Encoding = Encoding.UTF8 };
             String content;
             try
             {
-                content = wc.DownloadString(url);
+                content = wc.DownloadString(dataUrl);
             }
             catch (Exception ex)
             {
-                throw new Exception("Chyba cteni url: " + url + ":" + ex.Message);
+                throw new Exception("Chyba cteni url: " + dataUrl + ":" + ex.Message);
             }
 
             dynamic oJson = JsonConvert.DeserializeObject<dynamic>(content);
@@ -44,9 +43,7 @@ namespace BRIRIVEL.Core.Entities.AltavelLiveStat
             String src = dataUrl;
             if (!src.EndsWith("/")) src = src.Substring(0, src.LastIndexOf('/') + 1);
             var uri = new Uri(src);
-            String json = "https://www.fibalivestats.com/data/" + uri.Segments.Last() + "data.json";
-            src = json;
-            return src;
+            return "https://www.fibalivestats.com/data/" + uri.Segments.Last() + "data.json";
         }
     }
 }
