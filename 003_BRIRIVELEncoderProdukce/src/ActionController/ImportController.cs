@@ -30,10 +30,10 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
         }
         private void OnAltavelWebStatisticsReceived(EventArgs e)
         {
-            EventHandler<EventArgs> connecting = AltavelWebStatisticsReceived;
-            if (connecting != null)
+            EventHandler<EventArgs> received = AltavelWebStatisticsReceived;
+            if (received != null)
             {
-                connecting(null, e);
+                received(null, e);
             }
         }
         private void OnAltavelWebStatisticsError(EventArgs e)
@@ -46,34 +46,34 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
         }
         private void OnMelbeVioStatisticsReceived(EventArgs e)
         {
-            EventHandler<EventArgs> error = MelbeVioStatisticsReceived;
-            if (error != null)
+            EventHandler<EventArgs> received = MelbeVioStatisticsReceived;
+            if (received != null)
             {
-                error(null, e);
+                received(null, e);
             }
         }
         private void OnTeamsShortcutChange(TeamsShortcutChangeEventsArgs e)
         {
-            EventHandler<TeamsShortcutChangeEventsArgs> error = TeamsShortcutChange;
-            if (error != null)
+            EventHandler<TeamsShortcutChangeEventsArgs> shortcutChange = TeamsShortcutChange;
+            if (shortcutChange != null)
             {
-                error(null, e);
+                shortcutChange(null, e);
             }
         }
         private void OnTeamsNameChange(TeamsNameChangeEventsArgs e)
         {
-            EventHandler<TeamsNameChangeEventsArgs> error = TeamsNameChange;
-            if (error != null)
+            EventHandler<TeamsNameChangeEventsArgs> nameChange = TeamsNameChange;
+            if (nameChange != null)
             {
-                error(null, e);
+                nameChange(null, e);
             }
         }
         private void OnSettingsChange(ImportSystemTypeEventsArgs e)
         {
-            EventHandler<ImportSystemTypeEventsArgs> error = SettingsChange;
-            if (error != null)
+            EventHandler<ImportSystemTypeEventsArgs> settingsChange = SettingsChange;
+            if (settingsChange != null)
             {
-                error(null, e);
+                settingsChange(null, e);
             }
         }
 
