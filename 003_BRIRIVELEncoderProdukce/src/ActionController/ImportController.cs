@@ -107,13 +107,13 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
                     if (MelbeVioTeamData == null)
                     {
                         TeamsShortcutChangeEventsArgs e1 = new TeamsShortcutChangeEventsArgs();
-                        e1.HomeShortcut = (MelbeVio.Reader.TeamData == null) ? (string)null : MelbeVio.Reader.TeamData.GetTeam1().Shortcut;
-                        e1.AwayShortcut = (MelbeVio.Reader.TeamData == null) ? (string)null : MelbeVio.Reader.TeamData.GetTeam2().Shortcut;
+                        e1.HomeShortcut = (MelbeVio.Reader.TeamData == null) ? null : MelbeVio.Reader.TeamData.GetTeam1().Shortcut;
+                        e1.AwayShortcut = (MelbeVio.Reader.TeamData == null) ? null : MelbeVio.Reader.TeamData.GetTeam2().Shortcut;
                         OnTeamsShortcutChange(e1);
 
                         TeamsNameChangeEventsArgs e2 = new TeamsNameChangeEventsArgs();
-                        e2.HomeName = (MelbeVio.Reader.TeamData == null) ? (string)null : MelbeVio.Reader.TeamData.GetTeam1().Name;
-                        e2.AwayName = (MelbeVio.Reader.TeamData == null) ? (string)null : MelbeVio.Reader.TeamData.GetTeam2().Name;
+                        e2.HomeName = (MelbeVio.Reader.TeamData == null) ? null : MelbeVio.Reader.TeamData.GetTeam1().Name;
+                        e2.AwayName = (MelbeVio.Reader.TeamData == null) ? null : MelbeVio.Reader.TeamData.GetTeam2().Name;
                         OnTeamsNameChange(e2);
                     }
                     this.MelbeVioTeamData = MelbeVio.Reader.TeamData;
@@ -169,13 +169,13 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
             if (LastAltavelWebStatsData == null)
             {
                 TeamsShortcutChangeEventsArgs e1 = new TeamsShortcutChangeEventsArgs();
-                e1.HomeShortcut = (result == null) ? (string)null : result.Home.ShortCut;
-                e1.AwayShortcut = (result == null) ? (string)null : result.Away.ShortCut;
+                e1.HomeShortcut = (result == null) ? null : result.Home.ShortCut;
+                e1.AwayShortcut = (result == null) ? null : result.Away.ShortCut;
                 OnTeamsShortcutChange(e1);
 
                 TeamsNameChangeEventsArgs e2 = new TeamsNameChangeEventsArgs();
-                e2.HomeName = (result == null) ? (string)null : result.Home.Name;
-                e2.AwayName = (result == null) ? (string)null : result.Away.Name;
+                e2.HomeName = (result == null) ? null : result.Home.Name;
+                e2.AwayName = (result == null) ? null : result.Away.Name;
                 OnTeamsNameChange(e2);
             }
             LastAltavelWebStatsData = result;
