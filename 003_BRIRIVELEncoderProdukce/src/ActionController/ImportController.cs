@@ -135,9 +135,9 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
         {
             WebClientWithTimeout wc = new WebClientWithTimeout(3000);
             wc.Encoding = System.Text.Encoding.UTF8;
-            String altavelLiveStatData = BRIRIVEL.Encoder.Produkce.Classes.Settings.WcfDataService.AltavelLiveStatsWebClient.Replace("{VideoId}", Program.VideoId.ToString());
+            String altavelLiveStatUrl = BRIRIVEL.Encoder.Produkce.Classes.Settings.WcfDataService.AltavelLiveStatsWebClient.Replace("{VideoId}", Program.VideoId.ToString());
             wc.DownloadStringCompleted += Wc_DownloadStringCompleted;
-            wc.DownloadStringAsync(new Uri(altavelLiveStatData));
+            wc.DownloadStringAsync(new Uri(altavelLiveStatUrl));
         }
 
         private void Wc_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)

@@ -17,8 +17,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes
             String s;
             try
             {
-                String altavelLiveStatData = Settings.WcfDataService.AltavelLiveStatsWebClient.Replace("{VideoId}", Program.VideoId.ToString());
-                s = wc.DownloadString(altavelLiveStatData);
+                String altavelLiveStatUrl = Settings.WcfDataService.AltavelLiveStatsWebClient.Replace("{VideoId}", Program.VideoId.ToString());
+                s = wc.DownloadString(altavelLiveStatUrl);
 
                 if (s == "Error")
                 {
