@@ -124,17 +124,17 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
                     throw new NotImplementedException();
             }
 
-            foreach (Penalty gt in activePenalties)
+            foreach (Penalty penalty in activePenalties)
             {
-                if (gt.IsHomeTeam)
+                if (penalty.IsHomeTeam)
                 {
                     homePenaltyIndex++;
-                    BRIRIVEL.Encoder.Produkce.Classes.Xaml.Display.SetXamlText(Program.GraphicSettings.ScoreTemplateGuid.Value, gt.GetPenaltyRemainingTime().ToString(@"m\:ss"), "Penalty" + homePenaltyIndex.ToString() + "Home" + (Program.IsGtZipTemplate ? ".Text" : ""));
+                    BRIRIVEL.Encoder.Produkce.Classes.Xaml.Display.SetXamlText(Program.GraphicSettings.ScoreTemplateGuid.Value, penalty.GetPenaltyRemainingTime().ToString(@"m\:ss"), "Penalty" + homePenaltyIndex.ToString() + "Home" + (Program.IsGtZipTemplate ? ".Text" : ""));
                 }
                 else
                 {
                     awayPenaltyIndex++;
-                    BRIRIVEL.Encoder.Produkce.Classes.Xaml.Display.SetXamlText(Program.GraphicSettings.ScoreTemplateGuid.Value, gt.GetPenaltyRemainingTime().ToString(@"m\:ss"), "Penalty" + awayPenaltyIndex.ToString() + "Away" + (Program.IsGtZipTemplate ? ".Text" : ""));
+                    BRIRIVEL.Encoder.Produkce.Classes.Xaml.Display.SetXamlText(Program.GraphicSettings.ScoreTemplateGuid.Value, penalty.GetPenaltyRemainingTime().ToString(@"m\:ss"), "Penalty" + awayPenaltyIndex.ToString() + "Away" + (Program.IsGtZipTemplate ? ".Text" : ""));
                     
                 }
             }
