@@ -92,7 +92,6 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
 
         private void RenderPenaltyToScore(List<Penalty> ActivePenalties)
         {
-            DateTime dt = DateTime.Now;
             if (!Program.GraphicSettings.ScoreTemplateGuid.HasValue) return;
 
             int homePenaltyIndex = 0;
