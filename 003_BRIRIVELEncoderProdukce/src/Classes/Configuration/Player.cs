@@ -50,12 +50,12 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Configuration
 
         public Player(XElement player)
         {
-            Id = ((string) player.Attribute("Id").Value).ToInteger();
-            Number = ((string) player.Attribute("Number").Value).ToInteger();
+            Id = player.Attribute("Id").Value.ToInteger();
+            Number = player.Attribute("Number").Value.ToInteger();
             FirstName = player.Attribute("FirstName") == null ? "" : player.Attribute("FirstName").Value;
             LastName = player.Attribute("LastName") == null ? "" : player.Attribute("LastName").Value;
             Deleted = Convert.ToBoolean(player.Attribute("Deleted").Value);
-            PlayerType = (PlayerType)((string)player.Attribute("PlayerType").Value).ToInteger();
+            PlayerType = (PlayerType)player.Attribute("PlayerType").Value.ToInteger();
             Captain = Convert.ToBoolean(player.Attribute("Captain").Value);
             IsOnBoard = Convert.ToBoolean(player.Attribute("IsOnBoard").Value);
             if (player.Attribute("StartingGrid") != null)
