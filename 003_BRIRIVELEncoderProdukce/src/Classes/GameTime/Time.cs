@@ -164,7 +164,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.GameTime
             var check = gameTime.Add(TimeSpan.FromSeconds(seconds));
             if (check < new TimeSpan())
             {
-                seconds = Math.Round((double)gameTime.TotalSeconds).ToInteger() * -1;
+                seconds = Math.Round(gameTime.TotalSeconds).ToInteger() * -1;
             }
 
             gameTime = gameTime.Add(TimeSpan.FromSeconds(seconds));
