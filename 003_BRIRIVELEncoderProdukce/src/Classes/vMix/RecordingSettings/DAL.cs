@@ -60,7 +60,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
                         where el.Attribute("name").Value == "RecordingSettings"
                         select el;
 
-            XElement RecordingSettings = (XElement)captureCardConfig.SingleOrDefault();
+            XElement RecordingSettings = captureCardConfig.SingleOrDefault();
             if (RecordingSettings == null)
                 return settings;
             RecordingSettings = RecordingSettings.Element("value");
