@@ -55,12 +55,12 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
             XDocument xmlDoc = XDocument.Load(vmiXmlPath);
 
             // Get Recording settings
-            IEnumerable<XElement> captureCardConfig =
+            IEnumerable<XElement> recordingSettingsConfig =
                         from el in xmlDoc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting")
                         where el.Attribute("name").Value == "RecordingSettings"
                         select el;
 
-            XElement RecordingSettings = captureCardConfig.SingleOrDefault();
+            XElement RecordingSettings = recordingSettingsConfig.SingleOrDefault();
             if (RecordingSettings == null)
                 return settings;
             RecordingSettings = RecordingSettings.Element("value");
