@@ -11,7 +11,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
     public static class DAL
     {
         [Obsolete]
-        public static bool GetCurrenctRecorfing(out int? selectedTab, out string dimension, out int? videmMbps)
+        public static bool GetCurrentRecording(out int? selectedTab, out string dimension, out int? videmMbps)
         {
             selectedTab = null;
             dimension = null;
