@@ -11,11 +11,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
     public static class DAL
     {
         [Obsolete]
-        public static bool GetCurrentRecording(out int? selectedTab, out string dimension, out int? videmMbps)
+        public static bool GetCurrentRecording(out int? selectedTab, out string dimension, out int? videoMbps)
         {
             selectedTab = null;
             dimension = null;
-            videmMbps = null;
+            videoMbps = null;
 
             RecordingSetting setting = null;
 
@@ -33,7 +33,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
             {
                 selectedTab = setting.SelectedTab;
                 dimension = setting.Size;
-                videmMbps = setting.MPEGBitRate;
+                videoMbps = setting.MPEGBitRate;
                 return true;
             }
 
@@ -41,7 +41,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
             {
                 selectedTab = setting.SelectedTab;
                 dimension = setting.Size;
-                videmMbps = 0;
+                videoMbps = 0;
                 return true;
             }
 
