@@ -216,11 +216,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
             string vMixPath = GlobalConfig.GetVMixUserConfig();
             XDocument doc = XDocument.Load(vMixPath);
             var vMixExternalOutput = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
-            XElement outputSize = vMixExternalOutput.Where(p => p.Attribute("name").Value == "AspectRatio").Single();
+            XElement aspectRatio = vMixExternalOutput.Where(p => p.Attribute("name").Value == "AspectRatio").Single();
             string desiredValue = ((int) (IsWideScreen ? AspectRatioEnum.WideScreen : AspectRatioEnum.Normal)).ToString();
-            if (outputSize.Element("value").Value != desiredValue)
+            if (aspectRatio.Element("value").Value != desiredValue)
             {
-                outputSize.Element("value").Value = desiredValue;
+                aspectRatio.Element("value").Value = desiredValue;
                 doc.Save(vMixPath);
             }
             else
