@@ -78,12 +78,12 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
 
             string vMixPath = GlobalConfig.GetVMixUserConfig();
             XDocument doc = XDocument.Load(vMixPath);
-            var vMixExternalOutput =
+            var vMixSettings =
                 doc.Root.Element("userSettings")
                     .Element("vMix.My.MySettings")
                     .Elements("setting");
             XElement externalOutput =
-                vMixExternalOutput.Where(p => p.Attribute("name").Value == "OutputsExternal").Single();
+                vMixSettings.Where(p => p.Attribute("name").Value == "OutputsExternal").Single();
 
             string processString = "<value>" + externalOutput.Value + "</value>";
 
@@ -193,8 +193,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
         {
             string vMixPath = GlobalConfig.GetVMixUserConfig();
             XDocument doc = XDocument.Load(vMixPath);
-            var vMixExternalOutput = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
-            XElement outputSize = vMixExternalOutput.Where(p => p.Attribute("name").Value == "OutputSize").Single();
+            var vMixSettings = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
+            XElement outputSize = vMixSettings.Where(p => p.Attribute("name").Value == "OutputSize").Single();
             if (outputSize.Element("value").Value != dim)
             {
                 outputSize.Element("value").Value = dim;
@@ -215,8 +215,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
             //Normal - 0, WideScreen - 1
             string vMixPath = GlobalConfig.GetVMixUserConfig();
             XDocument doc = XDocument.Load(vMixPath);
-            var vMixExternalOutput = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
-            XElement aspectRatio = vMixExternalOutput.Where(p => p.Attribute("name").Value == "AspectRatio").Single();
+            var vMixSettings = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
+            XElement aspectRatio = vMixSettings.Where(p => p.Attribute("name").Value == "AspectRatio").Single();
             string desiredValue = ((int) (IsWideScreen ? AspectRatioEnum.WideScreen : AspectRatioEnum.Normal)).ToString();
             if (aspectRatio.Element("value").Value != desiredValue)
             {
@@ -233,10 +233,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
         {
             string vMixPath = GlobalConfig.GetVMixUserConfig();
             XDocument doc = XDocument.Load(vMixPath);
-            var vMixExternalOutput = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
-            XElement FrameRate = vMixExternalOutput.Where(p => p.Attribute("name").Value == "FrameRate").Single();
+            var vMixSettings = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
+            XElement FrameRate = vMixSettings.Where(p => p.Attribute("name").Value == "FrameRate").Single();
             XElement InterlacedFrameRate =
-                vMixExternalOutput.Where(p => p.Attribute("name").Value == "FrameRateInterlaced").Single();
+                vMixSettings.Where(p => p.Attribute("name").Value == "FrameRateInterlaced").Single();
             if (FrameRate.Element("value").Value != 400000.ToString()
                 || InterlacedFrameRate.Element("value").Value != "False")
             {
@@ -254,10 +254,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
         {
             string vMixPath = GlobalConfig.GetVMixUserConfig();
             XDocument doc = XDocument.Load(vMixPath);
-            var vMixExternalOutput = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
-            XElement FrameRate = vMixExternalOutput.Where(p => p.Attribute("name").Value == "FrameRate").Single();
+            var vMixSettings = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
+            XElement FrameRate = vMixSettings.Where(p => p.Attribute("name").Value == "FrameRate").Single();
             XElement InterlacedFrameRate =
-                vMixExternalOutput.Where(p => p.Attribute("name").Value == "FrameRateInterlaced").Single();
+                vMixSettings.Where(p => p.Attribute("name").Value == "FrameRateInterlaced").Single();
             if (FrameRate.Element("value").Value != 200000.ToString()
                 || InterlacedFrameRate.Element("value").Value != "False")
             {
@@ -272,10 +272,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
         {
             string vMixPath = GlobalConfig.GetVMixUserConfig();
             XDocument doc = XDocument.Load(vMixPath);
-            var vMixExternalOutput = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
-            XElement FrameRate = vMixExternalOutput.Where(p => p.Attribute("name").Value == "FrameRate").Single();
+            var vMixSettings = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
+            XElement FrameRate = vMixSettings.Where(p => p.Attribute("name").Value == "FrameRate").Single();
             XElement InterlacedFrameRate =
-                vMixExternalOutput.Where(p => p.Attribute("name").Value == "FrameRateInterlaced").Single();
+                vMixSettings.Where(p => p.Attribute("name").Value == "FrameRateInterlaced").Single();
             if (FrameRate.Element("value").Value != 400000.ToString()
                 || InterlacedFrameRate.Element("value").Value != "True")
             {
@@ -290,11 +290,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
         {
             string vMixPath = GlobalConfig.GetVMixUserConfig();
             XDocument doc = XDocument.Load(vMixPath);
-            var vMixExternalInput = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
+            var vMixSettings = doc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting");
             bool save = false;
 
             XElement webEnabled =
-                vMixExternalInput.Where(p => p.Attribute("name").Value == "WebServerEnabled").SingleOrDefault();
+                vMixSettings.Where(p => p.Attribute("name").Value == "WebServerEnabled").SingleOrDefault();
             if (webEnabled == null)
             {
                 webEnabled = new XElement("setting");
