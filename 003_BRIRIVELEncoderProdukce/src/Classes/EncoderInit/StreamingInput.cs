@@ -10,17 +10,17 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.EncoderInit
         public static string GetInputVideoDevice()
         {
             var devices = DsDevice.GetDevicesOfCat(FilterCategory.VideoInputDevice);
-            var existYv12 = false;
+            var existVmixVideo = false;
 
             foreach (var dev in devices)
             {
                 if (dev.Name == "vMix Video YV12")
                     return dev.Name;
                 if (dev.Name == "vMix Video")
-                    existYv12 = true;
+                    existVmixVideo = true;
             }
 
-            return existYv12 ? "vMix Video" : null;
+            return existVmixVideo ? "vMix Video" : null;
         }
 
         public static string GetInputAudioDevice()
