@@ -108,7 +108,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action
 
         public void ParseXmlTag(XElement xElement)
         {
-            if (xElement.Name != (XName)GetType().Name)
+            if (xElement.Name != GetType().Name)
                 throw new Exception();
 
             foreach (PropertyInfo propertyInfo in GetType().GetProperties())
@@ -193,7 +193,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action
         public virtual XElement GetXmlTag()
         {
             string tagName = GetType().Name;
-            XElement xElement = new XElement((XName)tagName);
+            XElement xElement = new XElement(tagName);
             foreach (PropertyInfo propertyInfo in GetType().GetProperties())
             {
                 string propName = propertyInfo.Name;
@@ -237,7 +237,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action
                         value = (int)value;
                     }
                 }
-                xElement.SetAttributeValue((XName)propName, value);
+                xElement.SetAttributeValue(propName, value);
             }
 
             return xElement;

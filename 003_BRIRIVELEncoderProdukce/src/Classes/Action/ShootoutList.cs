@@ -16,7 +16,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action
 
         public override XElement GetXmlData(string tagName)
         {
-            XElement xElement = new XElement((System.Xml.Linq.XName)tagName);
+            XElement xElement = new XElement(tagName);
             foreach (Shootout data in GetData())
             {
                 XElement childElement = data.GetXmlTag();
@@ -30,10 +30,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action
         {
             XDocument xDocument = XDocument.Load(GetConfigFile());
             XElement xElement = xDocument.Root;
-            XElement xElementEvents = xElement.Element((XName)"Shootouts");
+            XElement xElementEvents = xElement.Element("Shootouts");
             if (xElementEvents == null)
             {
-                xElementEvents = new XElement((XName)"Shootouts");
+                xElementEvents = new XElement("Shootouts");
                 xElement.Add(xElementEvents);
             }
             else
@@ -47,7 +47,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action
         {
             XDocument xDocument = XDocument.Load(GetConfigFile());
             XElement xElement = xDocument.Root;
-            XElement xElementEvents = xElement.Element((XName)"Shootouts");
+            XElement xElementEvents = xElement.Element("Shootouts");
             if (xElementEvents == null)
                 return;
 

@@ -10,7 +10,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
 
         public override XElement GetXmlData(string tagName)
         {
-            XElement xElement = new XElement((System.Xml.Linq.XName)tagName);
+            XElement xElement = new XElement(tagName);
             foreach (Alternation data in Program.AlternationList.GetData())
             {
                 XElement childElement = data.GetXmlTag();
@@ -24,10 +24,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
         {
             XDocument xDocument = XDocument.Load(GetConfigFile());
             XElement xElement = xDocument.Root;
-            XElement xElementEvents = xElement.Element((XName)"Alternations");
+            XElement xElementEvents = xElement.Element("Alternations");
             if (xElementEvents == null)
             {
-                xElementEvents = new XElement((XName)"Alternations");
+                xElementEvents = new XElement("Alternations");
                 xElement.Add(xElementEvents);
             }
             else
@@ -46,7 +46,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
         {
             XDocument xDocument = XDocument.Load(GetConfigFile());
             XElement xElement = xDocument.Root;
-            XElement xElementEvents = xElement.Element((XName)"Alternations");
+            XElement xElementEvents = xElement.Element("Alternations");
             if (xElementEvents == null)
                 return;
 

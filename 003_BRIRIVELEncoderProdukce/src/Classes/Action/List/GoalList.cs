@@ -16,7 +16,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
 
         public override XElement GetXmlData(string tagName)
         {
-            XElement xElement = new XElement((System.Xml.Linq.XName)tagName);
+            XElement xElement = new XElement(tagName);
             foreach (Goal data in GetData())
             {
                 XElement childElement = data.GetXmlTag();
@@ -54,10 +54,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
         {
             XDocument xDocument = XDocument.Load(GetConfigFile());
             XElement xElement = xDocument.Root;
-            XElement xElementEvents = xElement.Element((XName)"Goals");
+            XElement xElementEvents = xElement.Element("Goals");
             if (xElementEvents == null)
             {
-                xElementEvents = new XElement((XName)"Goals");
+                xElementEvents = new XElement("Goals");
                 xElement.Add(xElementEvents);
             }
             else
@@ -71,7 +71,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
         {
             XDocument xDocument = XDocument.Load(GetConfigFile());
             XElement xElement = xDocument.Root;
-            XElement xElementEvents = xElement.Element((XName)"Goals"); 
+            XElement xElementEvents = xElement.Element("Goals"); 
             if (xElementEvents == null)
                 return;
 

@@ -15,7 +15,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
         }
         public override XElement GetXmlData(string tagName)
         {
-            XElement xElement = new XElement((System.Xml.Linq.XName)tagName);
+            XElement xElement = new XElement(tagName);
             foreach (Penalty data in GetData())
             {
                 XElement childElement = data.GetXmlTag();
@@ -34,10 +34,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
         {
             XDocument xDocument = XDocument.Load(GetConfigFile());
             XElement xElement = xDocument.Root;
-            XElement xElementEvents = xElement.Element((XName)"Penalties");
+            XElement xElementEvents = xElement.Element("Penalties");
             if (xElementEvents == null)
             {
-                xElementEvents = new XElement((XName)"Penalties");
+                xElementEvents = new XElement("Penalties");
                 xElement.Add(xElementEvents);
             }
             else
@@ -51,7 +51,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Action.List
         {
             XDocument xDocument = XDocument.Load(GetConfigFile());
             XElement xElement = xDocument.Root;
-            XElement xElementEvents = xElement.Element((XName)"Penalties");
+            XElement xElementEvents = xElement.Element("Penalties");
             if (xElementEvents == null)
                 return;
 
