@@ -1,4 +1,4 @@
-// Stand-in for vMix, the Windows video mixer: its HTTP API (state and functions) as 003's Classes/vMix/config.cs and Classes/Xaml/Display.cs call it.
+// Stand-in for vMix, the Windows video mixer: its HTTP API (state and functions) as 003's Classes/vMix/Api.cs and Classes/Xaml/Display.cs call it.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
