@@ -131,10 +131,10 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Performance
                 try
                 {
                     float val = PerformanceCounter.NextValue();
-                    int val2 = (CounterName == "Pocitac" || CounterName == "RAM" || CounterName == "Disk" || CounterName == "NetOut")
+                    int value = (CounterName == "Pocitac" || CounterName == "RAM" || CounterName == "Disk" || CounterName == "NetOut")
                         ? (int) val
                         : (int) (val/Environment.ProcessorCount);
-                    this.Value = val2;
+                    this.Value = value;
                     this.Measured = System.DateTime.Now;
                 }
                 catch
