@@ -208,7 +208,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
 
             // pokud neexistuje žádná konfigurace, nebo ta co je neodpovídá
             var index = xmlConfig.Root == null ? 1 : xmlConfig.Root.Elements("GrabDevice").Count() + 1;
-            SaveVmixConfigFie(videoPath, audioPath, dimension, fps, Application.StartupPath + "\\Config\\GrabCard" + index + ".vmix");
+            SaveVmixConfigFile(videoPath, audioPath, dimension, fps, Application.StartupPath + "\\Config\\GrabCard" + index + ".vmix");
 
             XElement grabDeviceElement = new XElement("GrabDevice");
             grabDeviceElement.SetAttributeValue("Index", index);
@@ -224,7 +224,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
             return grabDeviceElement.Attribute("Index").Value.ToInteger();
         }
 
-        public static void SaveVmixConfigFie(string videoDevice, string audioDevice, Size dimension, string fps, string configFile)
+        public static void SaveVmixConfigFile(string videoDevice, string audioDevice, Size dimension, string fps, string configFile)
         {
             string audioFormat = "48000 Hz 16 Bit 2 Channels";
             if (audioDevice == null)
