@@ -30,7 +30,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMixConfiguration
         }
 
         //vytvori parametry pro finary TS urceny pro publikaci na CDN, TS format neumi profily (pouze mpeg), proto nejde o HDMP4 irespektuje
-        public static RecordingConfig GeTs(vMixInputEventArgs vMixInputSetting)
+        public static RecordingConfig GetTs(vMixInputEventArgs vMixInputSetting)
         {
             RecordingConfig rc = new RecordingConfig {RecordingType = 5, AudioBitRate = 384};
             rc.Fps = vMixInputSetting.Fps;
