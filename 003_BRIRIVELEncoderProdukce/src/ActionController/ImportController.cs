@@ -30,10 +30,10 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
         }
         private void OnAltavelWebStatisticsReceived(EventArgs e)
         {
-            EventHandler<EventArgs> connecting = AltavelWebStatisticsReceived;
-            if (connecting != null)
+            EventHandler<EventArgs> received = AltavelWebStatisticsReceived;
+            if (received != null)
             {
-                connecting(null, e);
+                received(null, e);
             }
         }
         private void OnAltavelWebStatisticsError(EventArgs e)
@@ -46,34 +46,34 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
         }
         private void OnMelbeVioStatisticsReceived(EventArgs e)
         {
-            EventHandler<EventArgs> error = MelbeVioStatisticsReceived;
-            if (error != null)
+            EventHandler<EventArgs> received = MelbeVioStatisticsReceived;
+            if (received != null)
             {
-                error(null, e);
+                received(null, e);
             }
         }
         private void OnTeamsShortcutChange(TeamsShortcutChangeEventsArgs e)
         {
-            EventHandler<TeamsShortcutChangeEventsArgs> error = TeamsShortcutChange;
-            if (error != null)
+            EventHandler<TeamsShortcutChangeEventsArgs> shortcutChange = TeamsShortcutChange;
+            if (shortcutChange != null)
             {
-                error(null, e);
+                shortcutChange(null, e);
             }
         }
         private void OnTeamsNameChange(TeamsNameChangeEventsArgs e)
         {
-            EventHandler<TeamsNameChangeEventsArgs> error = TeamsNameChange;
-            if (error != null)
+            EventHandler<TeamsNameChangeEventsArgs> nameChange = TeamsNameChange;
+            if (nameChange != null)
             {
-                error(null, e);
+                nameChange(null, e);
             }
         }
         private void OnSettingsChange(ImportSystemTypeEventsArgs e)
         {
-            EventHandler<ImportSystemTypeEventsArgs> error = SettingsChange;
-            if (error != null)
+            EventHandler<ImportSystemTypeEventsArgs> settingsChange = SettingsChange;
+            if (settingsChange != null)
             {
-                error(null, e);
+                settingsChange(null, e);
             }
         }
 
@@ -107,13 +107,13 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
                     if (MelbeVioTeamData == null)
                     {
                         TeamsShortcutChangeEventsArgs e1 = new TeamsShortcutChangeEventsArgs();
-                        e1.HomeShortcut = (MelbeVio.Reader.TeamData == null) ? (string)null : MelbeVio.Reader.TeamData.GetTeam1().Shortcut;
-                        e1.AwayShortcut = (MelbeVio.Reader.TeamData == null) ? (string)null : MelbeVio.Reader.TeamData.GetTeam2().Shortcut;
+                        e1.HomeShortcut = (MelbeVio.Reader.TeamData == null) ? null : MelbeVio.Reader.TeamData.GetTeam1().Shortcut;
+                        e1.AwayShortcut = (MelbeVio.Reader.TeamData == null) ? null : MelbeVio.Reader.TeamData.GetTeam2().Shortcut;
                         OnTeamsShortcutChange(e1);
 
                         TeamsNameChangeEventsArgs e2 = new TeamsNameChangeEventsArgs();
-                        e2.HomeName = (MelbeVio.Reader.TeamData == null) ? (string)null : MelbeVio.Reader.TeamData.GetTeam1().Name;
-                        e2.AwayName = (MelbeVio.Reader.TeamData == null) ? (string)null : MelbeVio.Reader.TeamData.GetTeam2().Name;
+                        e2.HomeName = (MelbeVio.Reader.TeamData == null) ? null : MelbeVio.Reader.TeamData.GetTeam1().Name;
+                        e2.AwayName = (MelbeVio.Reader.TeamData == null) ? null : MelbeVio.Reader.TeamData.GetTeam2().Name;
                         OnTeamsNameChange(e2);
                     }
                     this.MelbeVioTeamData = MelbeVio.Reader.TeamData;
@@ -135,9 +135,9 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
         {
             WebClientWithTimeout wc = new WebClientWithTimeout(3000);
             wc.Encoding = System.Text.Encoding.UTF8;
-            String altavelLiveStatData = BRIRIVEL.Encoder.Produkce.Classes.Settings.WcfDataService.AltavelLiveStatsWebClient.Replace("{VideoId}", Program.VideoId.ToString());
+            String altavelLiveStatUrl = BRIRIVEL.Encoder.Produkce.Classes.Settings.WcfDataService.AltavelLiveStatsWebClient.Replace("{VideoId}", Program.VideoId.ToString());
             wc.DownloadStringCompleted += Wc_DownloadStringCompleted;
-            wc.DownloadStringAsync(new Uri(altavelLiveStatData));
+            wc.DownloadStringAsync(new Uri(altavelLiveStatUrl));
         }
 
         private void Wc_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
@@ -169,13 +169,13 @@ namespace BRIRIVEL.Encoder.Produkce.ActionController
             if (LastAltavelWebStatsData == null)
             {
                 TeamsShortcutChangeEventsArgs e1 = new TeamsShortcutChangeEventsArgs();
-                e1.HomeShortcut = (result == null) ? (string)null : result.Home.ShortCut;
-                e1.AwayShortcut = (result == null) ? (string)null : result.Away.ShortCut;
+                e1.HomeShortcut = (result == null) ? null : result.Home.ShortCut;
+                e1.AwayShortcut = (result == null) ? null : result.Away.ShortCut;
                 OnTeamsShortcutChange(e1);
 
                 TeamsNameChangeEventsArgs e2 = new TeamsNameChangeEventsArgs();
-                e2.HomeName = (result == null) ? (string)null : result.Home.Name;
-                e2.AwayName = (result == null) ? (string)null : result.Away.Name;
+                e2.HomeName = (result == null) ? null : result.Home.Name;
+                e2.AwayName = (result == null) ? null : result.Away.Name;
                 OnTeamsNameChange(e2);
             }
             LastAltavelWebStatsData = result;

@@ -11,11 +11,11 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
     public static class DAL
     {
         [Obsolete]
-        public static bool GetCurrenctRecorfing(out int? selectedTab, out string dimension, out int? videmMbps)
+        public static bool GetCurrentRecording(out int? selectedTab, out string dimension, out int? videoMbps)
         {
             selectedTab = null;
             dimension = null;
-            videmMbps = null;
+            videoMbps = null;
 
             RecordingSetting setting = null;
 
@@ -33,7 +33,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
             {
                 selectedTab = setting.SelectedTab;
                 dimension = setting.Size;
-                videmMbps = setting.MPEGBitRate;
+                videoMbps = setting.MPEGBitRate;
                 return true;
             }
 
@@ -41,7 +41,7 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
             {
                 selectedTab = setting.SelectedTab;
                 dimension = setting.Size;
-                videmMbps = 0;
+                videoMbps = 0;
                 return true;
             }
 
@@ -55,12 +55,12 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.vMix.RecordingSettings
             XDocument xmlDoc = XDocument.Load(vmiXmlPath);
 
             // Get Recording settings
-            IEnumerable<XElement> captureCardConfig =
+            IEnumerable<XElement> recordingSettingsConfig =
                         from el in xmlDoc.Root.Element("userSettings").Element("vMix.My.MySettings").Elements("setting")
                         where el.Attribute("name").Value == "RecordingSettings"
                         select el;
 
-            XElement RecordingSettings = (XElement)captureCardConfig.SingleOrDefault();
+            XElement RecordingSettings = recordingSettingsConfig.SingleOrDefault();
             if (RecordingSettings == null)
                 return settings;
             RecordingSettings = RecordingSettings.Element("value");
