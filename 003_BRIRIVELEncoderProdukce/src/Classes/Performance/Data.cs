@@ -123,8 +123,8 @@ namespace BRIRIVEL.Encoder.Produkce.Classes.Performance
                 {
                     using (var cnt = new PerformanceCounter("Process", "ID Process", instance, true))
                     {
-                        var val = (uint)cnt.RawValue;
-                        if (val == pid)
+                        var instanceProcessId = (uint)cnt.RawValue;
+                        if (instanceProcessId == pid)
                         {
                             return instance;
                         }
